@@ -507,5 +507,26 @@ namespace BraraRia.Entities
         #endregion
 
         #endregion
+
+        /// <summary>
+        /// 规格的主芯截面：规格按型号的规格解读规则关联截面组合表，取主芯截面
+        /// </summary>
+        /// <param name="sXLGGID">规格</param>
+        /// <param name="sXLXHID">型号</param>
+        /// <returns>主芯截面，未找到时为空串</returns>
+        public static string GetZXJMByXLGGID(string sXLGGID, string sXLXHID)
+        {
+            TDatabase pDataServer = TContextDatabases.GetDatabase("DBERP");
+            SqlCommandBuilder pSQL = new SqlCommandBuilder(pDataServer);
+            pSQL.Add("select XLDTJMZHB_DTJM1 from XLGGB ");
+            pSQL.Add("  left join XLDTJMZHB on XLDTJMZHB_DTJMZHID=XLGGB_DTJMZHID ");
+            pSQL.Add(" where XLGGB_XLGGID=REPLACE(:pXLGGID,'*','×') ");
+            pSQL.Add("   and XLGGB_XLGGJDGZ=isnull((select XLXHB_XLGGJDGZ from XLXHB where XLXHB_XLXHID=:pXLXHID),'0') ");
+            pSQL.ParamByName("pXLGGID").Value = sXLGGID;
+            pSQL.ParamByName("pXLXHID").Value = sXLXHID;
+            DataSet ds = pDataServer.OpenDataSet(pSQL);
+            if (ds.Tables[0].Rows.Count == 0) return "";
+            return ds.Tables[0].Rows[0][0].ToString().Trim();
+        }
     }
 }

@@ -1,0 +1,272 @@
+// Stand-in for the page framework's data layer (BraraRia.N_MISPRO.Data): named databases, command
+// builder with :name parameters, and the CMISproDataBase helpers, over Npgsql on the PostgreSQL
+// database that stands in for SQL Server. Only the members that src/ calls.
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+using System.Xml;
+using Npgsql;
+using NpgsqlTypes;
+
+namespace BraraRia.N_MISPRO.Data
+{
+    public static class TContextDatabases
+    {
+        [ThreadStatic] private static Dictionary<string, TDatabase> threadDatabases;
+
+        /// <summary>The database of that name for this request (or thread), so that a transaction
+        /// begun on it is seen by every caller that asks for the same name.</summary>
+        public static TDatabase GetDatabase(string name)
+        {
+            Dictionary<string, TDatabase> map;
+            HttpContext context = HttpContext.Current;
+            if (context != null)
+            {
+                map = context.Items["TContextDatabases"] as Dictionary<string, TDatabase>;
+                if (map == null) context.Items["TContextDatabases"] = map = new Dictionary<string, TDatabase>(StringComparer.OrdinalIgnoreCase);
+            }
+            else
+            {
+                map = threadDatabases ?? (threadDatabases = new Dictionary<string, TDatabase>(StringComparer.OrdinalIgnoreCase));
+            }
+            TDatabase db;
+            if (!map.TryGetValue(name, out db)) map[name] = db = new TDatabase(ConnectionString(name));
+            return db;
+        }
+
+        /// <summary>The connection string of that name: from the running application's configuration,
+        /// else from the Web.config found above the program's folder (tests read the same file).</summary>
+        public static string ConnectionString(string name)
+        {
+            ConnectionStringSettings setting = ConfigurationManager.ConnectionStrings[name];
+            if (setting != null) return setting.ConnectionString;
+            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string path = Path.Combine(dir.FullName, "Web.config");
+                if (!File.Exists(path)) continue;
+                XmlDocument doc = new XmlDocument();
+                doc.Load(path);
+                XmlElement node = doc.SelectSingleNode("/configuration/connectionStrings/add[@name='" + name + "']") as XmlElement;
+                if (node != null) return node.GetAttribute("connectionString");
+            }
+            throw new ConfigurationErrorsException("No connection string named " + name);
+        }
+    }
+
+    public class TDatabase
+    {
+        private readonly string connectionString;
+        private NpgsqlConnection transConnection;
+        private NpgsqlTransaction transaction;
+
+        public TDatabase(string connectionString)
+        {
+            this.connectionString = connectionString;
+        }
+
+        public bool InTransaction { get { return transaction != null; } }
+
+        public void BeginTrans()
+        {
+            transConnection = new NpgsqlConnection(connectionString);
+            transConnection.Open();
+            transaction = transConnection.BeginTransaction();
+        }
+
+        public void CommitTrans()
+        {
+            if (transaction == null) return;
+            try { transaction.Commit(); } finally { EndTrans(); }
+        }
+
+        public void RollbackTrans()
+        {
+            if (transaction == null) return;
+            try { transaction.Rollback(); } finally { EndTrans(); }
+        }
+
+        private void EndTrans()
+        {
+            transaction = null;
+            transConnection.Dispose();
+            transConnection = null;
+        }
+
+        public DataSet OpenDataSet(SqlCommandBuilder sql)
+        {
+            return Run(sql.Text, sql.Params, cmd =>
+            {
+                DataSet ds = new DataSet();
+                new NpgsqlDataAdapter(cmd).Fill(ds);
+                if (ds.Tables.Count == 0) ds.Tables.Add(new DataTable());
+                foreach (DataTable table in ds.Tables)
+                    foreach (DataColumn column in table.Columns) column.ReadOnly = false;
+                return ds;
+            });
+        }
+
+        public DataSet OpenDataSet(string sql)
+        {
+            return OpenDataSet(new SqlCommandBuilder(this, sql));
+        }
+
+        public int ExecSQL(SqlCommandBuilder sql)
+        {
+            return Run(sql.Text, sql.Params, cmd => cmd.ExecuteNonQuery());
+        }
+
+        public int ExecSQL(string sql)
+        {
+            return ExecSQL(new SqlCommandBuilder(this, sql));
+        }
+
+        public int ExecSQL(string sql, object unused)
+        {
+            return ExecSQL(sql);
+        }
+
+        private T Run<T>(string text, IEnumerable<SqlParam> parameters, Func<NpgsqlCommand, T> work)
+        {
+            NpgsqlConnection conn = transConnection ?? new NpgsqlConnection(connectionString);
+            try
+            {
+                if (transConnection == null) conn.Open();
+                using (NpgsqlCommand cmd = new NpgsqlCommand(TSql.Rewrite(text), conn, transaction))
+                {
+                    foreach (SqlParam p in parameters) cmd.Parameters.Add(p.ToNpgsql());
+                    return work(cmd);
+                }
+            }
+            finally
+            {
+                if (transConnection == null) conn.Dispose();
+            }
+        }
+    }
+
+    /// <summary>One :name parameter of a command.</summary>
+    public class SqlParam
+    {
+        public SqlParam(string name) { Name = name; }
+        public string Name { get; private set; }
+        public object Value { get; set; }
+
+        internal NpgsqlParameter ToNpgsql()
+        {
+            object v = Value ?? DBNull.Value;
+            // Strings go untyped, so that the server reads them as the column or function they meet
+            // needs (SQL Server converts a string parameter the same way).
+            if (v is string || v is char) return new NpgsqlParameter(Name, NpgsqlDbType.Unknown) { Value = v.ToString() };
+            if (v is float || v is double) return new NpgsqlParameter(Name, NpgsqlDbType.Numeric) { Value = Convert.ToDecimal(v) };
+            if (v is bool) return new NpgsqlParameter(Name, NpgsqlDbType.Unknown) { Value = (bool)v ? "1" : "0" };
+            if (v == DBNull.Value) return new NpgsqlParameter(Name, NpgsqlDbType.Unknown) { Value = DBNull.Value };
+            return new NpgsqlParameter(Name, v);
+        }
+    }
+
+    public class SqlCommandBuilder
+    {
+        private readonly StringBuilder text = new StringBuilder();
+        private readonly Dictionary<string, SqlParam> parameters = new Dictionary<string, SqlParam>(StringComparer.OrdinalIgnoreCase);
+
+        public SqlCommandBuilder(TDatabase database) { Database = database; }
+        public SqlCommandBuilder(TDatabase database, string sql) : this(database) { Add(sql); }
+
+        public TDatabase Database { get; private set; }
+
+        public string Text
+        {
+            get { return text.ToString(); }
+            set { text.Clear(); text.Append(value); }
+        }
+
+        public IEnumerable<SqlParam> Params { get { return parameters.Values; } }
+
+        public void Add(string sql)
+        {
+            text.Append(sql).Append('\n');
+        }
+
+        public void Clear()
+        {
+            text.Clear();
+            parameters.Clear();
+        }
+
+        /// <summary>The parameter of that name (without its colon); every :name in the text is bound to it.</summary>
+        public SqlParam ParamByName(string name)
+        {
+            SqlParam p;
+            if (!parameters.TryGetValue(name, out p)) parameters[name] = p = new SqlParam(name);
+            return p;
+        }
+
+        public override string ToString() { return Text; }
+    }
+
+    /// <summary>The few rewrites that SQL Server text needs to run on PostgreSQL where no SQL
+    /// function can do it (stubs/tsql.sql holds the functions).</summary>
+    public static class TSql
+    {
+        private static readonly Regex NoLock = new Regex(@"with\s*\(\s*nolock\s*\)", RegexOptions.IgnoreCase);
+        private static readonly Regex OuterTop = new Regex(@"^\s*select\s+(distinct\s+)?top\s+(\d+)\s", RegexOptions.IgnoreCase);
+
+        public static string Rewrite(string sql)
+        {
+            sql = NoLock.Replace(sql, "");
+            Match top = OuterTop.Match(sql);
+            if (top.Success)
+                sql = "select " + top.Groups[1].Value + sql.Substring(top.Length) + " limit " + top.Groups[2].Value;
+            return sql;
+        }
+    }
+
+    public static class CMISproDataBase
+    {
+        public static bool ExistsRecord(string db, string sql)
+        {
+            DataSet ds = TContextDatabases.GetDatabase(db).OpenDataSet(sql);
+            return ds.Tables[0].Rows.Count > 0;
+        }
+
+        /// <summary>The highest value of the field (0 when the table has none).</summary>
+        public static int GetMaxXH(string db, string table, string field, string where)
+        {
+            string sql = "select coalesce(max(" + field + "),0) from " + table;
+            if (!string.IsNullOrEmpty(where) && where.Trim() != "") sql += " where " + where;
+            DataSet ds = TContextDatabases.GetDatabase(db).OpenDataSet(sql);
+            return Convert.ToInt32(ds.Tables[0].Rows[0][0]);
+        }
+
+        /// <summary>A new id for the table: one more than the highest of its <table>_ID column.</summary>
+        public static int NewID(string db, string table)
+        {
+            return GetMaxXH(db, table, table + "_ID", "") + 1;
+        }
+
+        /// <summary>" (field='a' or field='b' ...)" for a comma-separated list of values.</summary>
+        public static string GetWhereEqual(string field, string values)
+        {
+            return GetWhere(field, values, "='{0}'");
+        }
+
+        /// <summary>" (field like 'a%' or ...)": the field starts with one of the comma-separated values.</summary>
+        public static string GetWhereLead(string field, string values)
+        {
+            return GetWhere(field, values, " like '{0}%'");
+        }
+
+        private static string GetWhere(string field, string values, string format)
+        {
+            List<string> terms = new List<string>();
+            foreach (string v in (values ?? "").Split(','))
+                if (v.Trim() != "") terms.Add(field + string.Format(format, v.Trim().Replace("'", "''")));
+            return terms.Count == 0 ? " (1=2) " : " (" + string.Join(" or ", terms) + ") ";
+        }
+    }
+}
