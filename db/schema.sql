@@ -32,3 +32,11 @@ create table XLDTJMZHB (XLDTJMZHB_DTJMZHID bpchar primary key, XLDTJMZHB_DTJM1 n
 create table XLXSBJXHML (XLXSBJXHML_CPMLID bpchar, XLXSBJXHML_XLXHID bpchar, XLXSBJXHML_DYDJID bpchar);
 create table XLXSCPML (XLXSCPML_CPMLID bpchar primary key, XLXSCPML_CPMLIDS bpchar);
 create table XLXSBJCPYS (XLXSBJCPYS_XLJBXHID bpchar, XLXSBJCPYS_DYDJID bpchar, XLXSBJCPYS_XXJGID bpchar);
+
+-- freight: weight bands (mode 6: price ranges) and regional rates
+create table XLXSBJYFJZQJ (XLXSBJYFJZQJ_YFJZQH bpchar primary key, XLXSBJYFJZQJ_YFJZQJMC bpchar,
+  XLXSBJYFJZQJ_YFJZXX numeric, XLXSBJYFJZQJ_YFJZSX numeric, XLXSBJYFJZQJ_YFJSGS bpchar, XLXSBJYFJZQJ_YFJSGS3 bpchar,
+  XLXSBJYFJZQJ_WHR bpchar, XLXSBJYFJZQJ_WHRID bpchar, XLXSBJYFJZQJ_WHSJ timestamp);
+create table XLXSBJDQYFB (XLXSBJDQYFB_XZQHID bpchar not null, XLXSBJDQYFB_YFJZQH bpchar not null, XLXSBJDQYFB_GCID bpchar,
+  XLXSBJDQYFB_YFDJ numeric, XLXSBJDQYFB_YSFL numeric,
+  XLXSBJDQYFB_WHR bpchar, XLXSBJDQYFB_WHRID bpchar, XLXSBJDQYFB_WHSJ timestamp);

@@ -3,7 +3,6 @@ using BraraRia.N_MISPRO;
 using BraraRia.N_MISPRO.Data;
 using BraraRia.N_MISPRO.Utility;
 using BraraRia.N_MODEL;
-using BraraRia.N_MODEL.Config;
 using BraraRia.N_MODEL.Page;
 using System;
 using System.Data;

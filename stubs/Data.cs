@@ -60,6 +60,7 @@ namespace BraraRia.N_MISPRO.Data
 
     public class TDatabase
     {
+        internal static readonly Regex ParamName = new Regex(@"(?<![:\w]):([A-Za-z_][A-Za-z0-9_]*)");
         private readonly string connectionString;
         private NpgsqlConnection transConnection;
         private NpgsqlTransaction transaction;
@@ -105,7 +106,11 @@ namespace BraraRia.N_MISPRO.Data
                 new NpgsqlDataAdapter(cmd).Fill(ds);
                 if (ds.Tables.Count == 0) ds.Tables.Add(new DataTable());
                 foreach (DataTable table in ds.Tables)
-                    foreach (DataColumn column in table.Columns) column.ReadOnly = false;
+                    foreach (DataColumn column in table.Columns)
+                    {
+                        column.ReadOnly = false;
+                        column.ColumnName = TSql.ColumnCase(sql.Text, column.ColumnName);
+                    }
                 return ds;
             });
         }
@@ -139,6 +144,9 @@ namespace BraraRia.N_MISPRO.Data
                 using (NpgsqlCommand cmd = new NpgsqlCommand(TSql.Rewrite(text), conn, transaction))
                 {
                     foreach (SqlParam p in parameters) cmd.Parameters.Add(p.ToNpgsql());
+                    // a :name that was never given a value is bound to NULL
+                    foreach (Match m in ParamName.Matches(text))
+                        if (!cmd.Parameters.Contains(m.Groups[1].Value)) cmd.Parameters.Add(new SqlParam(m.Groups[1].Value).ToNpgsql());
                     return work(cmd);
                 }
             }
@@ -215,6 +223,14 @@ namespace BraraRia.N_MISPRO.Data
     {
         private static readonly Regex NoLock = new Regex(@"with\s*\(\s*nolock\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex OuterTop = new Regex(@"^\s*select\s+(distinct\s+)?top\s+(\d+)\s", RegexOptions.IgnoreCase);
+
+        /// <summary>A result column under the name as the SQL spells it (PostgreSQL folds unquoted names to
+        /// lower case; SQL Server keeps them as written).</summary>
+        public static string ColumnCase(string sql, string column)
+        {
+            Match m = Regex.Match(sql, @"(?<![\w])" + Regex.Escape(column) + @"(?![\w])", RegexOptions.IgnoreCase);
+            return m.Success ? m.Value : column;
+        }
 
         public static string Rewrite(string sql)
         {

@@ -1,0 +1,87 @@
+// Stand-in for the framework's master pages (BraraRia.N_MODEL.Page): the code behind stubs/*.master,
+// with the toolbar buttons that the pages enable or disable; a button's command goes to the page.
+using System;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using BraraRia.N_CONTROL;
+
+namespace BraraRia.N_MODEL.Page
+{
+    public class MasterBase : MasterPage
+    {
+        protected ContentPlaceHolder Content;
+
+        public Control ContentFormControl { get { return Content; } }
+
+        public virtual void Attach(PageBase page) { }
+
+        protected void Toolbar_Command(object sender, CommandEventArgs e)
+        {
+            ((PageBase)Page).DoCommand(e.CommandName, sender, e);
+        }
+
+        protected static void Enable(Button b, bool value)
+        {
+            if (b != null) b.Enabled = value;
+        }
+    }
+
+    public class MasterSingleGrid : MasterBase
+    {
+        protected gtToolButton btnNew, btnCopy, btnView, btnEdit, btnDelete, btnQuery, btnRefresh, btnPrint, btnAttach;
+
+        public Button StandardNewButton { get { return btnNew; } }
+        public Button StandardCopyButton { get { return btnCopy; } }
+        public Button StandardViewButton { get { return btnView; } }
+        public Button StandardEditButton { get { return btnEdit; } }
+        public Button StandardDeleteButton { get { return btnDelete; } }
+
+        public bool EnableNewBtn { set { Enable(btnNew, value); } }
+        public bool EnableCopyBtn { set { Enable(btnCopy, value); } }
+        public bool EnableViewBtn { set { Enable(btnView, value); } }
+        public bool EnableEditBtn { set { Enable(btnEdit, value); } }
+        public bool EnableDeleteBtn { set { Enable(btnDelete, value); } }
+        public bool EnableQueryBtn { set { Enable(btnQuery, value); } }
+        public bool EnableRefreshBtn { set { Enable(btnRefresh, value); } }
+        public bool EnablePrintBtn { set { Enable(btnPrint, value); } }
+        public bool EnableAttachBtn { set { Enable(btnAttach, value); } }
+
+        // module rights of the session user (all granted: rights are not rebuilt)
+        public bool RightNewBtn { get { return true; } set { } }
+        public bool RightCopyBtn { get { return true; } set { } }
+        public bool RightViewBtn { get { return true; } set { } }
+        public bool RightEditBtn { get { return true; } set { } }
+        public bool RightDeleteBtn { get { return true; } set { } }
+    }
+
+    public class MasterSingleCard : MasterBase
+    {
+        protected gtToolButton btnInsert, btnCopy, btnEdit, btnDelete, btnSave, btnCancel, btnRefresh, btnPrint, btnAttach;
+
+        public bool EnableInsertBtn { set { Enable(btnInsert, value); } }
+        public bool EnableCopyBtn { set { Enable(btnCopy, value); } }
+        public bool EnableEditBtn { set { Enable(btnEdit, value); } }
+        public bool EnableDeleteBtn { set { Enable(btnDelete, value); } }
+        public bool EnableSaveBtn { set { Enable(btnSave, value); } }
+        public bool EnableCancelBtn { set { Enable(btnCancel, value); } }
+        public bool EnableRefreshBtn { set { Enable(btnRefresh, value); } }
+        public bool EnablePrintBtn { set { Enable(btnPrint, value); } }
+        public bool EnableAttachBtn { set { Enable(btnAttach, value); } }
+        public bool EnableViewBtn { set { } }
+    }
+
+    public class MasterSingleQuery : MasterBase
+    {
+        protected gtToolButton btnOK;
+    }
+
+    public class MasterOperation : MasterBase
+    {
+        protected Panel pnlQuery, pnlBill;
+        protected gtToolButton btnQuery, btnOK;
+
+        public Panel PnlQuery { get { return pnlQuery; } }
+        public Panel PnlBill { get { return pnlBill; } }
+        public bool BtnQueryVisible { set { if (btnQuery != null) btnQuery.Visible = value; } }
+    }
+}

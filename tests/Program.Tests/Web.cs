@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace Program.Tests
+{
+    /// <summary>One browser session on the running host (./run.sh test starts it): GET a page, then post
+    /// its form back with the fields the test changes and the button it presses.</summary>
+    public class Web
+    {
+        public const string Root = "http://127.0.0.1:8080/src/";
+        private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() });
+
+        public string Url { get; private set; }
+        public string Html { get; private set; }
+
+        public Web Get(string url)
+        {
+            Url = url;
+            return Load(client.GetAsync(Root + url).Result);
+        }
+
+        /// <summary>Posts the current form: its fields as the page rendered them, then the changes; the
+        /// button (a name ending, such as "btnSave") is pressed.</summary>
+        public Web Post(string button, params string[] changes)
+        {
+            Dictionary<string, string> form = Fields();
+            if (button != null) form[Name(button)] = "x";
+            for (int i = 0; i + 1 < changes.Length; i += 2) form[Name(changes[i])] = changes[i + 1];
+            return Load(client.PostAsync(Root + Url, new FormUrlEncodedContent(form)).Result);
+        }
+
+        /// <summary>Posts the form with a file in the upload field (a name ending).</summary>
+        public Web Upload(string fileField, string fileName, byte[] content, string button, params string[] changes)
+        {
+            Dictionary<string, string> form = Fields();
+            form[Name(button)] = "x";
+            for (int i = 0; i + 1 < changes.Length; i += 2) form[Name(changes[i])] = changes[i + 1];
+            MultipartFormDataContent body = new MultipartFormDataContent();
+            foreach (KeyValuePair<string, string> kv in form) body.Add(new StringContent(kv.Value, Encoding.UTF8), kv.Key);
+            body.Add(new ByteArrayContent(content), Name(fileField), fileName);
+            return Load(client.PostAsync(Root + Url, body).Result);
+        }
+
+        private Web Load(HttpResponseMessage response)
+        {
+            Html = Encoding.UTF8.GetString(response.Content.ReadAsByteArrayAsync().Result);
+            if (!response.IsSuccessStatusCode)
+                throw new Exception("HTTP " + (int)response.StatusCode + " from " + Url + ": " + Text(Html));
+            return this;
+        }
+
+        /// <summary>The full name of the field whose name ends with $ending (or is it).</summary>
+        public string Name(string ending)
+        {
+            foreach (Match m in Regex.Matches(Html, "name=\"([^\"]*)\""))
+            {
+                string n = WebUtility.HtmlDecode(m.Groups[1].Value);
+                if (n == ending || n.EndsWith("$" + ending)) return n;
+            }
+            return ending;
+        }
+
+        /// <summary>The form's fields as a browser posts them: enabled inputs (no buttons, checked boxes
+        /// only), selects with their selected option, text areas.</summary>
+        public Dictionary<string, string> Fields()
+        {
+            Dictionary<string, string> d = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(Html, "<input[^>]*>"))
+            {
+                string tag = m.Value, name = Attr(tag, "name"), type = Attr(tag, "type") ?? "text";
+                if (name == null || tag.Contains("disabled=") || type == "submit" || type == "button" || type == "file") continue;
+                if ((type == "checkbox" || type == "radio") && !tag.Contains("checked=")) continue;
+                d[name] = Attr(tag, "value") ?? (type == "checkbox" ? "on" : "");
+            }
+            foreach (Match m in Regex.Matches(Html, "<select([^>]*)>(.*?)</select>", RegexOptions.Singleline))
+            {
+                string name = Attr(m.Groups[1].Value, "name");
+                if (name == null || m.Groups[1].Value.Contains("disabled=")) continue;
+                MatchCollection options = Regex.Matches(m.Groups[2].Value, "<option([^>]*)>");
+                Match selected = options.Cast<Match>().FirstOrDefault(o => o.Value.Contains("selected=")) ?? options.Cast<Match>().FirstOrDefault();
+                if (selected != null) d[name] = Attr(selected.Value, "value") ?? "";
+            }
+            foreach (Match m in Regex.Matches(Html, "<textarea([^>]*)>(.*?)</textarea>", RegexOptions.Singleline))
+            {
+                string name = Attr(m.Groups[1].Value, "name");
+                if (name != null) d[name] = WebUtility.HtmlDecode(m.Groups[2].Value);
+            }
+            return d;
+        }
+
+        /// <summary>The value of an input (a name ending), as rendered.</summary>
+        public string Value(string ending)
+        {
+            string name = Name(ending);
+            foreach (Match m in Regex.Matches(Html, "<input[^>]*>"))
+                if (Attr(m.Value, "name") == name) return Attr(m.Value, "value") ?? "";
+            return null;
+        }
+
+        /// <summary>The messages the page shows (ShowMessage).</summary>
+        public List<string> Messages()
+        {
+            return Regex.Matches(Html, "gtMessage\\(\"((?:[^\"\\\\]|\\\\.)*)\"\\)").Cast<Match>()
+                .Select(m => Regex.Unescape(m.Groups[1].Value)).ToList();
+        }
+
+        /// <summary>The dialogs the page opens (OpenDialog), as URLs.</summary>
+        public List<string> Dialogs()
+        {
+            return Regex.Matches(Html, "gtOpenDialog\\(\"((?:[^\"\\\\]|\\\\.)*)\"").Cast<Match>()
+                .Select(m => Regex.Unescape(m.Groups[1].Value)).ToList();
+        }
+
+        /// <summary>The grid's data rows: the cell texts of each row.</summary>
+        public List<List<string>> Rows(string gridId)
+        {
+            Match table = Regex.Match(Html, "<table[^>]*id=\"[^\"]*" + gridId + "\"[^>]*>(.*?)</table>", RegexOptions.Singleline);
+            List<List<string>> rows = new List<List<string>>();
+            foreach (Match tr in Regex.Matches(table.Groups[1].Value, "<tr[^>]*data-row=[^>]*>(.*?)</tr>", RegexOptions.Singleline))
+                rows.Add(Regex.Matches(tr.Groups[1].Value, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Cast<Match>()
+                    .Select(td => Text(td.Groups[1].Value)).ToList());
+            return rows;
+        }
+
+        public List<string> Headers(string gridId)
+        {
+            Match table = Regex.Match(Html, "<table[^>]*id=\"[^\"]*" + gridId + "\"[^>]*>(.*?)</table>", RegexOptions.Singleline);
+            return Regex.Matches(table.Groups[1].Value, "<th[^>]*>(.*?)</th>", RegexOptions.Singleline).Cast<Match>()
+                .Select(th => Text(th.Groups[1].Value)).ToList();
+        }
+
+        private static string Attr(string tag, string name)
+        {
+            Match m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"");
+            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+        }
+
+        public static string Text(string html)
+        {
+            return WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", "")).Replace('\u00a0', ' ').Trim();
+        }
+    }
+}
