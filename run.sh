@@ -8,6 +8,8 @@ set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$(pwd)
 export MONO_IOMAP=all
+# GT_DB, GT_PORT and GT_FCGI let several checkouts run side by side (defaults: dberp, 8080, 9000).
+export GT_DB=${GT_DB:-dberp} GT_PORT=${GT_PORT:-8080} GT_FCGI=${GT_FCGI:-9000}
 
 pg_up() {
   if ! pg_lsclusters -h | awk '{print $4}' | grep -q online; then
@@ -20,15 +22,15 @@ pg_up() {
 psql_su() { runuser -u postgres -- psql -v ON_ERROR_STOP=1 -q "$@"; }
 
 db_load() {
-  psql_su -c "drop database if exists dberp with (force)"
+  psql_su -c "drop database if exists $GT_DB with (force)"
   psql_su -tAc "select 1 from pg_roles where rolname='erp'" | grep -q 1 || psql_su -c "create role erp login password 'erp'"
-  psql_su -c "create database dberp owner erp encoding 'UTF8' template template0"
-  PGPASSWORD=erp psql -h 127.0.0.1 -U erp -d dberp -v ON_ERROR_STOP=1 -q -f stubs/tsql.sql -f db/schema.sql
+  psql_su -c "create database $GT_DB owner erp encoding 'UTF8' template template0"
+  PGPASSWORD=erp psql -h 127.0.0.1 -U erp -d "$GT_DB" -v ON_ERROR_STOP=1 -q -f stubs/tsql.sql -f db/schema.sql
 }
 
 db_ensure() {
   pg_up
-  psql_su -tAc "select 1 from pg_database where datname='dberp'" | grep -q 1 || db_load
+  psql_su -tAc "select 1 from pg_database where datname='$GT_DB'" | grep -q 1 || db_load
 }
 
 build() {
@@ -53,24 +55,24 @@ http {
   scgi_temp_path $ROOT/.run/tmp/scgi;
   client_max_body_size 100m;
   server {
-    listen 127.0.0.1:8080;
+    listen 127.0.0.1:$GT_PORT;
     root $ROOT;
     location / {
       include /etc/nginx/fastcgi_params;
       fastcgi_param PATH_INFO "";
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
       fastcgi_read_timeout 300;
-      fastcgi_pass 127.0.0.1:9000;
+      fastcgi_pass 127.0.0.1:$GT_FCGI;
     }
   }
 }
 CONF
-  setsid fastcgi-mono-server4 /applications=/:"$ROOT" /socket=tcp:127.0.0.1:9000 /printlog=false \
+  setsid fastcgi-mono-server4 /applications=/:"$ROOT" /socket=tcp:127.0.0.1:$GT_FCGI /printlog=false \
     > .run/fastcgi.log 2>&1 < /dev/null &
   echo $! > .run/fastcgi.pid
   nginx -c "$ROOT/.run/nginx.conf"
   for _ in $(seq 1 60); do
-    curl -sf -o /dev/null http://127.0.0.1:8080/stubs/gt.js && return 0
+    curl -sf -o /dev/null http://127.0.0.1:$GT_PORT/stubs/gt.js && return 0
     sleep 1
   done
   echo "web host did not start (see .run/fastcgi.log)" >&2; return 1
@@ -84,7 +86,7 @@ host_stop() {
 }
 
 case "${1:-}" in
-  start) db_ensure; build; host_start; echo "http://127.0.0.1:8080/src/BJYFJZQJList.aspx" ;;
+  start) db_ensure; build; host_start; echo "http://127.0.0.1:$GT_PORT/src/BJYFJZQJList.aspx?YFJSFS=1" ;;
   stop) host_stop ;;
   test)
     pg_up; db_load; build

@@ -528,5 +528,42 @@ namespace BraraRia.Entities
             if (ds.Tables[0].Rows.Count == 0) return "";
             return ds.Tables[0].Rows[0][0].ToString().Trim();
         }
+
+        /// <summary>
+        /// 因子信息：调价因子表中该因子编码的记录（按调价表排序取第一条）
+        /// </summary>
+        /// <param name="sYZID">因子编码</param>
+        /// <returns>因子记录，未找到时各字段为空串</returns>
+        public static PriceFactorRecord GetYZXXByYZID(string sYZID)
+        {
+            TDatabase pDataServer = TContextDatabases.GetDatabase("DBERP");
+            SqlCommandBuilder pSQL = new SqlCommandBuilder(pDataServer);
+            pSQL.Add("select XLXSTZYZ_JGBID,XLXSTZYZ_YZID,XLXSTZYZ_YZMC from XLXSTZYZ where XLXSTZYZ_YZID=:pYZID order by XLXSTZYZ_JGBID");
+            pSQL.ParamByName("pYZID").Value = sYZID;
+            DataSet ds = pDataServer.OpenDataSet(pSQL);
+            PriceFactorRecord record = new PriceFactorRecord();
+            if (ds.Tables[0].Rows.Count > 0)
+            {
+                record.XLXSTZYZ_JGBID = ds.Tables[0].Rows[0]["XLXSTZYZ_JGBID"].ToString().Trim();
+                record.XLXSTZYZ_YZID = ds.Tables[0].Rows[0]["XLXSTZYZ_YZID"].ToString().Trim();
+                record.XLXSTZYZ_YZMC = ds.Tables[0].Rows[0]["XLXSTZYZ_YZMC"].ToString().Trim();
+            }
+            return record;
+        }
+
+        /// <summary>
+        /// 读取Excel文件：第一行为列名
+        /// </summary>
+        /// <param name="sPath">文件路径</param>
+        /// <param name="iSheet">工作表序号</param>
+        /// <param name="sColumns">未使用</param>
+        /// <returns>首表为该工作表数据的数据集</returns>
+        public static DataSet ReadFromExcelFile(string sPath, int iSheet, string sColumns)
+        {
+            string sError = "";
+            DataSet ds = TExcelData.ReadExcel_NPOI(sPath, iSheet, true, ref sError);
+            if (!sError.Equals("")) throw new System.Exception(sError);
+            return ds;
+        }
     }
 }

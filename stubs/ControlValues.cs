@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 
 namespace BraraRia.N_CONTROL
 {
-    public static class ControlValues
+    public static partial class ControlValues
     {
         private static readonly string[] QueryPrefixes = { "txt", "cbx", "chk", "drp", "dat", "num", "acbx", "hid" };
 

@@ -9,16 +9,16 @@ using System.Web.UI.WebControls;
 
 namespace BraraRia.N_CONTROL
 {
-    public class gtTextBox : TextBox { }
+    public partial class gtTextBox : TextBox { }
 
-    public class gtLabel : Label { }
+    public partial class gtLabel : Label { }
 
-    public class gtButton : Button { }
+    public partial class gtButton : Button { }
 
     /// <summary>A toolbar button of a page's own toolbar.</summary>
-    public class gtToolButton : Button { }
+    public partial class gtToolButton : Button { }
 
-    public class gtCheckBox : CheckBox
+    public partial class gtCheckBox : CheckBox
     {
         /// <summary>"Y" when checked, else "N".</summary>
         public string Value
@@ -29,7 +29,7 @@ namespace BraraRia.N_CONTROL
     }
 
     /// <summary>A number box: Value is the number typed (0 when blank), shown with DecimalPlaces.</summary>
-    public class gtNumTextBox : TextBox
+    public partial class gtNumTextBox : TextBox
     {
         public int DecimalPlaces
         {
@@ -48,7 +48,7 @@ namespace BraraRia.N_CONTROL
         }
     }
 
-    public class gtDateTime : TextBox
+    public partial class gtDateTime : TextBox
     {
         public string Value
         {
@@ -57,9 +57,9 @@ namespace BraraRia.N_CONTROL
         }
     }
 
-    public class gtDateTimeTextBox : gtDateTime { }
+    public partial class gtDateTimeTextBox : gtDateTime { }
 
-    public class gtComboBox : DropDownList
+    public partial class gtComboBox : DropDownList
     {
         public void ClearItems() { Items.Clear(); }
 
@@ -78,10 +78,10 @@ namespace BraraRia.N_CONTROL
         }
     }
 
-    public class gtAjaxComboBox : gtComboBox { }
+    public partial class gtAjaxComboBox : gtComboBox { }
 
     /// <summary>A drop-down of check boxes: SelectedValue is the checked values, comma-joined.</summary>
-    public class gtCheckedDropDownList : ListBox
+    public partial class gtCheckedDropDownList : ListBox
     {
         public gtCheckedDropDownList() { SelectionMode = ListSelectionMode.Multiple; }
 
@@ -105,7 +105,7 @@ namespace BraraRia.N_CONTROL
 
     /// <summary>File upload: a file posted with the form is saved under the application's temp folder
     /// and FilePath tells where (kept across postbacks until another file comes).</summary>
-    public class gtAsyncFileUpload : FileUpload
+    public partial class gtAsyncFileUpload : FileUpload
     {
         public enum DFileSaveType { FileSave_Server, Model, NamePath, StrSaveCusPath, TEMP_DIR, TempDir, ftRelativePath }
 
@@ -130,13 +130,13 @@ namespace BraraRia.N_CONTROL
         }
     }
 
-    public class gtHTMLEditor : TextBox { }
+    public partial class gtHTMLEditor : TextBox { }
 
-    public class gtPageControl : Panel { }
+    public partial class gtPageControl : Panel { }
 
-    public class gtPagePanel : Panel { }
+    public partial class gtPagePanel : Panel { }
 
-    public class gtPager : WebControl
+    public partial class gtPager : WebControl
     {
         public int PageSize { get; set; }
         public int CurrentPageIndex { get; set; }
@@ -150,7 +150,7 @@ namespace BraraRia.N_CONTROL
     public enum TDateTimeEditKinds { DK_DATETIME, DateTime, ymdhms, Date }
 
     /// <summary>Display settings of one grid column (the BoundField in Columns holds the data).</summary>
-    public class gtGridView_Column
+    public partial class gtGridView_Column
     {
         public string DataField { get; set; }
         public TEditType EditType { get; set; }
@@ -159,7 +159,7 @@ namespace BraraRia.N_CONTROL
         public TDateTimeEditKinds DateTimeEditKins { get; set; }
     }
 
-    public class RowDoubleClickEventArgs : EventArgs
+    public partial class RowDoubleClickEventArgs : EventArgs
     {
         public RowDoubleClickEventArgs(int rowIndex) { RowIndex = rowIndex; }
         public int RowIndex { get; private set; }
@@ -168,7 +168,7 @@ namespace BraraRia.N_CONTROL
     /// <summary>A grid whose rows can be selected, double-clicked and checked from the browser: the
     /// hidden fields &lt;id&gt;$sel, &lt;id&gt;$dbl and &lt;id&gt;$chk carry the row index, the double-clicked row and the
     /// checked rows (comma-separated) back with the form.</summary>
-    public class gtGridView : GridView
+    public partial class gtGridView : GridView
     {
         private readonly List<gtGridView_Column> columnsEx = new List<gtGridView_Column>();
 
@@ -262,7 +262,7 @@ namespace BraraRia.N_CONTROL
         }
     }
 
-    public class gtAjaxGridView : gtGridView
+    public partial class gtAjaxGridView : gtGridView
     {
         public void BeginUpdate() { }
         public void EndUpdate() { }

@@ -15,7 +15,7 @@ using NpgsqlTypes;
 
 namespace BraraRia.N_MISPRO.Data
 {
-    public static class TContextDatabases
+    public static partial class TContextDatabases
     {
         [ThreadStatic] private static Dictionary<string, TDatabase> threadDatabases;
 
@@ -44,7 +44,7 @@ namespace BraraRia.N_MISPRO.Data
         public static string ConnectionString(string name)
         {
             ConnectionStringSettings setting = ConfigurationManager.ConnectionStrings[name];
-            if (setting != null) return setting.ConnectionString;
+            if (setting != null) return Local(setting.ConnectionString);
             for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
             {
                 string path = Path.Combine(dir.FullName, "Web.config");
@@ -52,13 +52,20 @@ namespace BraraRia.N_MISPRO.Data
                 XmlDocument doc = new XmlDocument();
                 doc.Load(path);
                 XmlElement node = doc.SelectSingleNode("/configuration/connectionStrings/add[@name='" + name + "']") as XmlElement;
-                if (node != null) return node.GetAttribute("connectionString");
+                if (node != null) return Local(node.GetAttribute("connectionString"));
             }
             throw new ConfigurationErrorsException("No connection string named " + name);
         }
+
+        /// <summary>The database of run.sh's GT_DB where it is set (several checkouts side by side).</summary>
+        private static string Local(string connectionString)
+        {
+            string db = Environment.GetEnvironmentVariable("GT_DB");
+            return string.IsNullOrEmpty(db) ? connectionString : new NpgsqlConnectionStringBuilder(connectionString) { Database = db }.ConnectionString;
+        }
     }
 
-    public class TDatabase
+    public partial class TDatabase
     {
         internal static readonly Regex ParamName = new Regex(@"(?<![:\w]):([A-Za-z_][A-Za-z0-9_]*)");
         private readonly string connectionString;
@@ -158,7 +165,7 @@ namespace BraraRia.N_MISPRO.Data
     }
 
     /// <summary>One :name parameter of a command.</summary>
-    public class SqlParam
+    public partial class SqlParam
     {
         public SqlParam(string name) { Name = name; }
         public string Name { get; private set; }
@@ -177,7 +184,7 @@ namespace BraraRia.N_MISPRO.Data
         }
     }
 
-    public class SqlCommandBuilder
+    public partial class SqlCommandBuilder
     {
         private readonly StringBuilder text = new StringBuilder();
         private readonly Dictionary<string, SqlParam> parameters = new Dictionary<string, SqlParam>(StringComparer.OrdinalIgnoreCase);
@@ -219,7 +226,7 @@ namespace BraraRia.N_MISPRO.Data
 
     /// <summary>The few rewrites that SQL Server text needs to run on PostgreSQL where no SQL
     /// function can do it (stubs/tsql.sql holds the functions).</summary>
-    public static class TSql
+    public static partial class TSql
     {
         private static readonly Regex NoLock = new Regex(@"with\s*\(\s*nolock\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex OuterTop = new Regex(@"^\s*select\s+(distinct\s+)?top\s+(\d+)\s", RegexOptions.IgnoreCase);
@@ -242,7 +249,7 @@ namespace BraraRia.N_MISPRO.Data
         }
     }
 
-    public static class CMISproDataBase
+    public static partial class CMISproDataBase
     {
         public static bool ExistsRecord(string db, string sql)
         {

@@ -25,7 +25,7 @@ namespace BraraRia.N_MODEL.Page
     }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public class TableMapAttribute : Attribute
+    public partial class TableMapAttribute : Attribute
     {
         public TableMapAttribute() { }
         public TableMapAttribute(string db, string dbTableName, int umid) { DB = db; DbTableName = dbTableName; Umid = umid; }
@@ -43,7 +43,7 @@ namespace BraraRia.N_MODEL.Page
     }
 
     [AttributeUsage(AttributeTargets.Property)]
-    public class ColumnMapAttribute : Attribute
+    public partial class ColumnMapAttribute : Attribute
     {
         public string DbField { get; set; }
         public string CtrlName { get; set; }
@@ -57,7 +57,7 @@ namespace BraraRia.N_MODEL.Page
     }
 
     /// <summary>The SQL texts of one entity; pages change them before a query or delete.</summary>
-    public class TEntityTable
+    public partial class TEntityTable
     {
         public string DB { get; set; }
         public string DbTableName { get; set; }
@@ -70,7 +70,7 @@ namespace BraraRia.N_MODEL.Page
     }
 
     /// <summary>Named values bound to the :names of the entity's SQL before the field values are.</summary>
-    public class TParamList
+    public partial class TParamList
     {
         private readonly Dictionary<string, object> values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 
@@ -80,7 +80,7 @@ namespace BraraRia.N_MODEL.Page
         public IEnumerable<KeyValuePair<string, object>> Items { get { return values; } }
     }
 
-    public class EntityManager
+    public partial class EntityManager
     {
         private static readonly Regex ParamName = new Regex(@"(?<![:\w]):([A-Za-z_][A-Za-z0-9_]*)");
 
@@ -291,10 +291,10 @@ namespace BraraRia.N_MODEL.Page
         }
     }
 
-    public class TreeEntityManager : EntityManager { }
+    public partial class TreeEntityManager : EntityManager { }
 
     /// <summary>One field of a named query: the value a query page hands to its list page.</summary>
-    public class TQueryField
+    public partial class TQueryField
     {
         public TQueryField(string name, string title) { Name = name; Title = title; Value = ""; }
         public string Name { get; private set; }
@@ -305,7 +305,7 @@ namespace BraraRia.N_MODEL.Page
 
     /// <summary>A named query: the fields that a query page fills (control id = prefix + field name) and
     /// that the list page reads through FieldByName.</summary>
-    public class TBaseNamedQuery
+    public partial class TBaseNamedQuery
     {
         private readonly Dictionary<string, TQueryField> fields = new Dictionary<string, TQueryField>(StringComparer.OrdinalIgnoreCase);
         private readonly List<TQueryField> order = new List<TQueryField>();

@@ -7,7 +7,7 @@ using BraraRia.N_CONTROL;
 
 namespace BraraRia.N_MODEL.Page
 {
-    public class MasterBase : MasterPage
+    public partial class MasterBase : MasterPage
     {
         protected ContentPlaceHolder Content;
 
@@ -26,7 +26,7 @@ namespace BraraRia.N_MODEL.Page
         }
     }
 
-    public class MasterSingleGrid : MasterBase
+    public partial class MasterSingleGrid : MasterBase
     {
         protected gtToolButton btnNew, btnCopy, btnView, btnEdit, btnDelete, btnQuery, btnRefresh, btnPrint, btnAttach;
 
@@ -54,7 +54,7 @@ namespace BraraRia.N_MODEL.Page
         public bool RightDeleteBtn { get { return true; } set { } }
     }
 
-    public class MasterSingleCard : MasterBase
+    public partial class MasterSingleCard : MasterBase
     {
         protected gtToolButton btnInsert, btnCopy, btnEdit, btnDelete, btnSave, btnCancel, btnRefresh, btnPrint, btnAttach;
 
@@ -70,12 +70,12 @@ namespace BraraRia.N_MODEL.Page
         public bool EnableViewBtn { set { } }
     }
 
-    public class MasterSingleQuery : MasterBase
+    public partial class MasterSingleQuery : MasterBase
     {
         protected gtToolButton btnOK;
     }
 
-    public class MasterOperation : MasterBase
+    public partial class MasterOperation : MasterBase
     {
         protected Panel pnlQuery, pnlBill;
         protected gtToolButton btnQuery, btnOK;

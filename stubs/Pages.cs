@@ -29,7 +29,7 @@ namespace BraraRia.N_MODEL.Page
     }
 
     /// <summary>Page parameters: the query string of a page, or the parameters handed to a page it opens.</summary>
-    public class TPageParams
+    public partial class TPageParams
     {
         private readonly List<KeyValuePair<string, string>> items = new List<KeyValuePair<string, string>>();
 
@@ -86,7 +86,7 @@ namespace BraraRia.N_MODEL.Page
 
     /// <summary>A yes/no question asked in the browser: Ask sends it, the answer comes back as the form
     /// field TConfirm_&lt;key&gt; ("Y" or "N") with the same button pressed again.</summary>
-    public class TConfirm
+    public partial class TConfirm
     {
         public enum cBtnText { Default, YesNo, btYesNo, bt_YesNo, ytybtYN }
 
@@ -120,7 +120,7 @@ namespace BraraRia.N_MODEL.Page
     }
 
     /// <summary>Script that a dialog runs on its opener: set a field, click a button, close itself.</summary>
-    public class DialogOperationScript
+    public partial class DialogOperationScript
     {
         private readonly System.Web.UI.Page page;
         private readonly StringBuilder script = new StringBuilder();
@@ -147,7 +147,7 @@ namespace BraraRia.N_MODEL.Page
         }
     }
 
-    public class PageBase : System.Web.UI.Page
+    public partial class PageBase : System.Web.UI.Page
     {
         private TPageParams pageParam;
         private TConfirm confirm;
@@ -247,7 +247,7 @@ namespace BraraRia.N_MODEL.Page
 
     /// <summary>List page: grid bound from the entity's QuerySelSql, paging, row links to the card
     /// (sURLTarget), delete of the selected row, and criteria from the query page (sQueryURLTarget).</summary>
-    public class SingleGridBase : PageBase
+    public partial class SingleGridBase : PageBase
     {
         private readonly TPageParams linkPageParam = new TPageParams();
         private TPageParams newFormParam = new TPageParams();
@@ -381,7 +381,7 @@ namespace BraraRia.N_MODEL.Page
 
     /// <summary>Card page: the record of the entity, loaded by its keys from the page parameters, created,
     /// copied, edited, saved and deleted from the toolbar.</summary>
-    public class SingleCardBase : PageBase
+    public partial class SingleCardBase : PageBase
     {
         public TControlState ControlState
         {
@@ -546,7 +546,7 @@ namespace BraraRia.N_MODEL.Page
 
     /// <summary>Query page: its controls (prefix + field of the named query) are handed to the list page
     /// that opened it (page parameter QueryKey), which then requeries.</summary>
-    public class SingleQueryBase : PageBase
+    public partial class SingleQueryBase : PageBase
     {
         public Table CurQueryTable { get; set; }
 
@@ -567,7 +567,7 @@ namespace BraraRia.N_MODEL.Page
     }
 
     /// <summary>Operation page: query criteria above, a grid of records below, and an OK button.</summary>
-    public class OperationBase : PageBase
+    public partial class OperationBase : PageBase
     {
         public override void InitPage()
         {
@@ -596,8 +596,8 @@ namespace BraraRia.N_MODEL.Page
         protected virtual void Grid_RowDataBound(object sender, GridViewRowEventArgs e) { }
     }
 
-    public class HelpBase : PageBase { }
+    public partial class HelpBase : PageBase { }
 
     /// <summary>Bill page: a card with a detail grid.</summary>
-    public class BDOBillBase : SingleCardBase { }
+    public partial class BDOBillBase : SingleCardBase { }
 }

@@ -5,7 +5,7 @@ using System.Configuration;
 
 namespace BraraRia.N_MISPRO
 {
-    public class CMISproSession
+    public partial class CMISproSession
     {
         public string UserId { get { return Setting("UserId"); } }
         public string UserName { get { return Setting("UserName"); } }

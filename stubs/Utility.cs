@@ -5,7 +5,7 @@ using System.Globalization;
 
 namespace BraraRia.N_MISPRO.Utility
 {
-    public static class CMISproConvert
+    public static partial class CMISproConvert
     {
         public static double StrToFloat(string s)
         {

@@ -12,7 +12,7 @@ namespace Program.Tests
     /// its form back with the fields the test changes and the button it presses.</summary>
     public class Web
     {
-        public const string Root = "http://127.0.0.1:8080/src/";
+        public static readonly string Root = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("GT_PORT") ?? "8080") + "/src/";
         private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() });
 
         public string Url { get; private set; }
