@@ -565,5 +565,52 @@ namespace BraraRia.Entities
             if (!sError.Equals("")) throw new System.Exception(sError);
             return ds;
         }
+
+        /// <summary>
+        /// 价格表信息：价格表目录中该价格表、该模型编号的记录
+        /// </summary>
+        /// <param name="sJGBID">价格表</param>
+        /// <param name="sMXBH">模型编号</param>
+        /// <returns>价格表记录，未找到时各字段为空串</returns>
+        public static JGBMLXX GetXLXSJGBXX(string sJGBID, string sMXBH)
+        {
+            TDatabase pDataServer = TContextDatabases.GetDatabase("DBERP");
+            SqlCommandBuilder pSQL = new SqlCommandBuilder(pDataServer);
+            pSQL.Add("select XLXSJGB_JGBID,XLXSJGB_MXBH,XLXSJGB_TJYS,XLXSJGB_JJLY,XLXSJGB_BJLY,XLXSJGB_WSJGJSLY,XLXSJGB_ZZSL,XLXSJGB_JSBLFS from XLXSJGB where XLXSJGB_JGBID=:pJGBID and XLXSJGB_MXBH=:pMXBH");
+            pSQL.ParamByName("pJGBID").Value = sJGBID;
+            pSQL.ParamByName("pMXBH").Value = sMXBH;
+            DataSet ds = pDataServer.OpenDataSet(pSQL);
+            JGBMLXX record = new JGBMLXX();
+            if (ds.Tables[0].Rows.Count > 0)
+            {
+                foreach (DataColumn column in ds.Tables[0].Columns)
+                    typeof(JGBMLXX).GetProperty(column.ColumnName).SetValue(record, ds.Tables[0].Rows[0][column].ToString().Trim(), null);
+            }
+            return record;
+        }
+
+        /// <summary>
+        /// 报价参数设置：该模块的 XLXSBJPZ 记录
+        /// </summary>
+        /// <param name="iMDID">模块编号</param>
+        /// <returns>参数设置，未找到时各字段为空串</returns>
+        public static XLXSBJPZXX GetXLXSBJPZXX(int iMDID)
+        {
+            TDatabase pDataServer = TContextDatabases.GetDatabase("DBERP");
+            SqlCommandBuilder pSQL = new SqlCommandBuilder(pDataServer);
+            pSQL.Add("select * from XLXSBJPZ where XLXSBJPZ_MDID=:pMDID");
+            pSQL.ParamByName("pMDID").Value = iMDID;
+            DataSet ds = pDataServer.OpenDataSet(pSQL);
+            XLXSBJPZXX record = new XLXSBJPZXX();
+            if (ds.Tables[0].Rows.Count > 0)
+            {
+                foreach (DataColumn column in ds.Tables[0].Columns)
+                {
+                    System.Reflection.PropertyInfo property = typeof(XLXSBJPZXX).GetProperty(column.ColumnName.ToUpperInvariant());
+                    if (property != null) property.SetValue(record, ds.Tables[0].Rows[0][column].ToString().Trim(), null);
+                }
+            }
+            return record;
+        }
     }
 }
