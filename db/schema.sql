@@ -73,3 +73,9 @@ create table XLXSBJPZ (
   XLXSBJPZ_YSCPCLCBGS1 bpchar, XLXSBJPZ_YXFCDJLDW bpchar, XLXSBJPZ_YXQCPWL bpchar, XLXSBJPZ_YXTZCZBFZR bpchar, XLXSBJPZ_ZBLRGS bpchar,
   XLXSBJPZ_ZCCF bpchar, XLXSBJPZ_ZDBMIDS bpchar, XLXSBJPZ_ZDQRWPID bpchar, XLXSBJPZ_ZDRGHS bpchar, XLXSBJPZ_ZDYJLDWS bpchar,
   XLXSBJPZ_ZDZD bpchar, XLXSBJPZ_ZDZDLX bpchar, XLXSBJPZ_ZDZDYF bpchar);
+
+-- Freight ratios by copper/aluminium price range, and the freight import
+create table XZQH (XZQH_XZQHID bpchar primary key, XZQH_FID bpchar, XZQH_PROVINCE bpchar, XZQH_CITY bpchar, XZQH_COUNTY bpchar);
+create table XLXSBJDQYFZB (XLXSBJDQYFZB_XZQHID bpchar not null, XLXSBJDQYFZB_GCID bpchar not null, XLXSBJDQYFZB_YFJSFS bpchar,
+  XLXSBJDQYFZB_WHR bpchar, XLXSBJDQYFZB_WHRID bpchar, XLXSBJDQYFZB_WHSJ timestamp,
+  primary key (XLXSBJDQYFZB_XZQHID, XLXSBJDQYFZB_GCID));

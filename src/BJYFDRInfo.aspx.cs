@@ -16,10 +16,6 @@ using BraraRia.N_MISPRO.Utility;
 using BraraRia.N_MISPROAS;
 using BraraRia.N_MODEL;
 using BraraRia.N_CONTROL;
-using BraraRia.N_MODELA.DBModel;
-using BraraRia.N_MODELA.UM;
-using BraraRia.N_PRG2;
-using BraraRia.N_WEBTOOLS2;
 
 namespace BraraRia.Entities
 {
@@ -37,7 +33,7 @@ namespace BraraRia.Entities
         protected gtAsyncFileUpload fupdPost;
         protected Label lblTitle;
 
-        private FreightImportEntity entity = new FreightImportEntity();
+        private QuoteFreightWeightBand entity = new QuoteFreightWeightBand();
         public N_MODEL.Page.MasterSingleCard Master
         {
             get { return (N_MODEL.Page.MasterSingleCard)this.Page.Master; }

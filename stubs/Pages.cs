@@ -366,7 +366,7 @@ namespace BraraRia.N_MODEL.Page
 
         protected virtual void moduleGV_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
-            ModuleGV.PageIndex = e.NewPageIndex;
+            if (e != null) ModuleGV.PageIndex = e.NewPageIndex;
             if (CurEntity != null) CurEntity.GridDataBind(ModuleGV, tSession);
         }
 
@@ -589,8 +589,8 @@ namespace BraraRia.N_MODEL.Page
         }
 
         protected virtual void Master_OnQuery() { GridDataBind(); }
-        protected virtual void GridDataBind() { }
-        protected virtual bool Master_OnBeforeOK(object sender, EventArgs e) { return true; }
+        protected virtual void GridDataBind() { BindListSets(); }
+        protected virtual bool Master_OnBeforeOK(object sender, EventArgs e) { return DataLogicValid(); }
         protected virtual bool Master_OnOK() { return true; }
         protected virtual bool DataLogicValid() { return true; }
         protected virtual void Grid_RowDataBound(object sender, GridViewRowEventArgs e) { }

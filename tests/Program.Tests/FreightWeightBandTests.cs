@@ -5,6 +5,7 @@ using Xunit;
 namespace Program.Tests
 {
     /// <summary>The freight weight bands: list BJYFJZQJList.aspx and card QuoteFreightWeightBandInfo.aspx.</summary>
+    [Collection("Freight bands")]
     public class FreightWeightBandTests
     {
         private const string Card = "QuoteFreightWeightBandInfo.aspx";

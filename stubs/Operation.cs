@@ -1,0 +1,130 @@
+// Stand-in for the framework's operation-page pieces (BraraRia.N_MODEL.Page, BraraRia.N_CONTROL): the
+// tab control and the grids an operation page registers (AddListSetMap / ListSet), bound from their
+// entity's query; the editable grid (gtAjaxGridView) whose rows come back with the form; combo boxes
+// filled from SQL (TComboBox); and the list page's hand-over of query criteria (InitEntityByCondition).
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using BraraRia.N_CONTROL;
+using BraraRia.N_MISPRO.Data;
+
+namespace BraraRia.N_MODEL.Page
+{
+    /// <summary>One grid of an operation page: its tab page, grid, entity and update panel.</summary>
+    public partial class ListSet
+    {
+        public ListSet(string pageId, object pager, GridView grid, EntityManager entity, UpdatePanel panel)
+        {
+            PageId = pageId;
+            Grid = grid;
+            Entity = entity;
+        }
+
+        public string PageId { get; private set; }
+        public GridView Grid { get; private set; }
+        public EntityManager Entity { get; private set; }
+    }
+
+    public partial class OperationBase
+    {
+        private readonly List<ListSet> listSets = new List<ListSet>();
+
+        public gtPageControl Tabs { get; set; }
+
+        public void AddListSetMap(ListSet listSet) { listSets.Add(listSet); }
+
+        /// <summary>Binds each registered grid from its entity's QuerySelSql.</summary>
+        private void BindListSets()
+        {
+            foreach (ListSet l in listSets)
+                if (l.Grid != null && l.Entity != null && !string.IsNullOrEmpty(l.Entity.EntityTable.QuerySelSql))
+                    l.Entity.GridDataBind(l.Grid, tSession);
+        }
+    }
+
+    public partial class SingleGridBase
+    {
+        /// <summary>The criteria of the query page are already in CurQueryEntity (handed over by the
+        /// Query command, kept in view state), so nothing is left to do here.</summary>
+        public void InitEntityByCondition() { }
+    }
+}
+
+namespace BraraRia.N_CONTROL
+{
+    public enum DSaveDataFlag { N, Y }
+
+    public partial class TSaveDataInfo
+    {
+        public DSaveDataFlag SaveDataFlag { get; set; }
+    }
+
+    /// <summary>An editable grid: its rows are kept in view state, every BoundField not marked ReadOnly
+    /// is an input (&lt;id&gt;$e&lt;row&gt;_&lt;column&gt;) whose posted value the row then holds.</summary>
+    public partial class gtAjaxGridView
+    {
+        private readonly TSaveDataInfo saveDataInfo = new TSaveDataInfo();
+
+        public TSaveDataInfo SaveDataInfo { get { return saveDataInfo; } }
+
+        /// <summary>The rows to be saved: every data row the grid holds.</summary>
+        public List<GridViewRow> NewRows
+        {
+            get
+            {
+                List<GridViewRow> rows = new List<GridViewRow>();
+                foreach (GridViewRow row in Rows) if (row.RowType == DataControlRowType.DataRow) rows.Add(row);
+                return rows;
+            }
+        }
+
+        private bool Editable(int column)
+        {
+            BoundField b = Columns[column] as BoundField;
+            return b != null && b.Visible && !b.ReadOnly;
+        }
+
+        private string EditName(GridViewRow row, int column) { return UniqueID + "$e" + row.RowIndex + "_" + column; }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (!Page.IsPostBack) return;
+            foreach (GridViewRow row in Rows)
+                for (int i = 0; i < Columns.Count && i < row.Cells.Count; i++)
+                {
+                    string posted = Editable(i) ? Page.Request.Form[EditName(row, i)] : null;
+                    if (posted != null) row.Cells[i].Text = HttpUtility.HtmlEncode(posted);
+                }
+        }
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            foreach (GridViewRow row in Rows)
+                for (int i = 0; i < Columns.Count && i < row.Cells.Count; i++)
+                    if (Editable(i))
+                    {
+                        string value = HttpUtility.HtmlDecode(row.Cells[i].Text).Replace("\u00a0", " ").Trim();
+                        row.Cells[i].Text = "<input type=\"text\" name=\"" + EditName(row, i) + "\" value=\"" + HttpUtility.HtmlAttributeEncode(value) + "\" />";
+                    }
+            base.Render(writer);
+        }
+    }
+
+    public static partial class TComboBox
+    {
+        /// <summary>Fills the combo from the SQL (first column the value, second the text), after a blank
+        /// item when addBlank.</summary>
+        public static void SetComboBox(string db, gtComboBox combo, string sql, bool addBlank)
+        {
+            DataTable table = TContextDatabases.GetDatabase(db).OpenDataSet(sql).Tables[0];
+            combo.ClearItems();
+            if (addBlank) combo.Items.Add(new ListItem("", ""));
+            foreach (DataRow row in table.Rows)
+                combo.Items.Add(new ListItem(Convert.ToString(row[1]).Trim(), Convert.ToString(row[0]).Trim()));
+        }
+    }
+}
