@@ -64,16 +64,17 @@ namespace BraraRia.N_CONTROL
         public void ClearItems() { Items.Clear(); }
 
         /// <summary>Setting a value that is not in the list selects nothing (the framework's combo does
-        /// not throw as DropDownList does).</summary>
+        /// not throw as DropDownList does); the value is kept until items holding it are added (stubs/Operation.cs).</summary>
         public override string SelectedValue
         {
-            get { return base.SelectedValue; }
+            get { ApplyPending(); return base.SelectedValue; }
             set
             {
                 ListItem item = Items.FindByValue(value ?? "");
                 if (item == null && value != null) item = Items.FindByValue(value.Trim());
                 ClearSelection();
                 if (item != null) item.Selected = true;
+                pending = item == null && value != null && value.Trim() != "" ? value.Trim() : null;
             }
         }
     }

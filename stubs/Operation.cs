@@ -1,7 +1,8 @@
 // Stand-in for the framework's operation-page pieces (BraraRia.N_MODEL.Page, BraraRia.N_CONTROL): the
 // tab control and the grids an operation page registers (AddListSetMap / ListSet), bound from their
 // entity's query; the editable grid (gtAjaxGridView) whose rows come back with the form; combo boxes
-// filled from SQL (TComboBox); and the list page's hand-over of query criteria (InitEntityByCondition).
+// filled from SQL (TComboBox) and keeping a value set before their items; and the list page's hand-over
+// of query criteria (InitEntityByCondition).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -111,6 +112,33 @@ namespace BraraRia.N_CONTROL
                         row.Cells[i].Text = "<input type=\"text\" name=\"" + EditName(row, i) + "\" value=\"" + HttpUtility.HtmlAttributeEncode(value) + "\" />";
                     }
             base.Render(writer);
+        }
+    }
+
+    /// <summary>A value set before the items that hold it (SelectedValue) is selected once they are there.</summary>
+    public partial class gtComboBox
+    {
+        private string pending;
+
+        private void ApplyPending()
+        {
+            ListItem item = pending == null ? null : Items.FindByValue(pending);
+            if (item == null) return;
+            ClearSelection();
+            item.Selected = true;
+            pending = null;
+        }
+
+        public override int SelectedIndex
+        {
+            get { ApplyPending(); return base.SelectedIndex; }
+            set { pending = null; base.SelectedIndex = value; }
+        }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            ApplyPending();
+            base.OnPreRender(e);
         }
     }
 

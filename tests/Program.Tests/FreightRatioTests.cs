@@ -108,14 +108,18 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void Info_DeletesTheRegionsRatios_AfterConfirm()
+        public void Info_OpensARegion_SavesItsEditedRatios_AndDeletesThemAfterConfirm()
         {
             string[] a = Region();
             string r = Range();
             Ratio(a[1], r, 5);
-            Web w = new Web().Get(Info + "?XLXSBJDQYFB_XZQHID=" + a[1]).Post("btnDel");
+            Web w = new Web().Get(Info + "?XLXSBJDQYFB_XZQHID=" + a[1]);
+            Assert.Equal(a[1], w.Fields()[w.Name("cbxKHSZDCITY")]);
+            w.Post("btnOK", "grdSHD$e" + w.Rows("grdSHD").FindIndex(x => x[0] == r) + "_2", "8");
+            Assert.Equal(8, RatioOf(a[1], r));
+            w.Post("btnDel");
             Assert.Contains("gtConfirm(\"IsQD\"", w.Html);
-            Assert.Equal(5, RatioOf(a[1], r));
+            Assert.Equal(8, RatioOf(a[1], r));
             w.Post("btnDel", "TConfirm_IsQD", "Y");
             Assert.Contains("删除成功！", w.Messages());
             Assert.Null(RatioOf(a[1], r));
