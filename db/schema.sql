@@ -3,7 +3,7 @@
 
 -- price tables and their factors
 create table XLXSTZYZ (
-  XLXSTZYZ_JGBID bpchar not null, XLXSTZYZ_YZID bpchar not null, XLXSTZYZ_YZMC bpchar, XLXSTZYZ_MXBH bpchar,
+  XLXSTZYZ_JGBID bpchar not null, XLXSTZYZ_YZID bpchar not null, XLXSTZYZ_YZMC bpchar, XLXSTZYZ_MXBH bpchar, XLXSTZYZ_TJYS bpchar, XLXSTZYZ_FGQCP bpchar,
   primary key (XLXSTZYZ_JGBID, XLXSTZYZ_YZID));
 create table XLXSJGBYZ (XLXSJGBYZ_JGBID bpchar not null, XLXSJGBYZ_YZID bpchar not null,
   primary key (XLXSJGBYZ_JGBID, XLXSJGBYZ_YZID));
@@ -27,7 +27,7 @@ create table XLXSJGBYZZC (XLXSJGBYZZC_JGBID bpchar not null, XLXSJGBYZZC_YZID bp
 
 -- product catalogue
 create table XLXHB (XLXHB_XLXHID bpchar primary key, XLXHB_DTCLID bpchar, XLXHB_XLGGJDGZ bpchar);
-create table XLGGB (XLGGB_XLGGID bpchar not null, XLGGB_XLGGJDGZ bpchar, XLGGB_DTJMZHID bpchar, XLGGB_XXJGID bpchar);
+create table XLGGB (XLGGB_XLGGID bpchar not null, XLGGB_XLGGJDGZ bpchar, XLGGB_DTJMZHID bpchar, XLGGB_XXJGID bpchar, XLGGB_GGZXS numeric);
 create table XLDTJMZHB (XLDTJMZHB_DTJMZHID bpchar primary key, XLDTJMZHB_DTJM1 numeric);
 create table XLXSBJXHML (XLXSBJXHML_CPMLID bpchar, XLXSBJXHML_XLXHID bpchar, XLXSBJXHML_DYDJID bpchar);
 create table XLXSCPML (XLXSCPML_CPMLID bpchar primary key, XLXSCPML_CPMLIDS bpchar);
@@ -73,3 +73,68 @@ create table XLXSBJPZ (
   XLXSBJPZ_YSCPCLCBGS1 bpchar, XLXSBJPZ_YXFCDJLDW bpchar, XLXSBJPZ_YXQCPWL bpchar, XLXSBJPZ_YXTZCZBFZR bpchar, XLXSBJPZ_ZBLRGS bpchar,
   XLXSBJPZ_ZCCF bpchar, XLXSBJPZ_ZDBMIDS bpchar, XLXSBJPZ_ZDQRWPID bpchar, XLXSBJPZ_ZDRGHS bpchar, XLXSBJPZ_ZDYJLDWS bpchar,
   XLXSBJPZ_ZDZD bpchar, XLXSBJPZ_ZDZDLX bpchar, XLXSBJPZ_ZDZDYF bpchar);
+
+-- The pricing utilities: XLBJDUtils and PriceAdjustFactorList
+-- price table lines, their factor values (YZZ01..YZZ20 = factors JZ01..JZ20) and the remaining factor rule tables
+create table XLXSJGBMX (XLXSJGBMX_JGBID bpchar not null, XLXSJGBMX_XH numeric not null, XLXSJGBMX_JLDW bpchar,
+  XLXSJGBMX_XLXHID bpchar, XLXSJGBMX_XLGGID bpchar, XLXSJGBMX_XLBZID bpchar, XLXSJGBMX_DYDJID bpchar, XLXSJGBMX_SYXH numeric,
+  XLXSJGBMX_HSJJ numeric, XLXSJGBMX_HSJJM numeric, XLXSJGBMX_HSBJ numeric, XLXSJGBMX_HSBJM numeric,
+  XLXSJGBMX_WSJJ numeric, XLXSJGBMX_WSJJM numeric, XLXSJGBMX_WSBJ numeric, XLXSJGBMX_WSBJM numeric, XLXSJGBMX_CJ numeric,
+  primary key (XLXSJGBMX_JGBID, XLXSJGBMX_XH));
+create table XLXSJGBYZZ0 (XLXSJGBYZZ0_JGBID bpchar not null, XLXSJGBYZZ0_XH numeric not null,
+  XLXSJGBYZZ0_YZZ01 numeric, XLXSJGBYZZ0_YZZ02 numeric, XLXSJGBYZZ0_YZZ03 numeric, XLXSJGBYZZ0_YZZ04 numeric, XLXSJGBYZZ0_YZZ05 numeric,
+  XLXSJGBYZZ0_YZZ06 numeric, XLXSJGBYZZ0_YZZ07 numeric, XLXSJGBYZZ0_YZZ08 numeric, XLXSJGBYZZ0_YZZ09 numeric, XLXSJGBYZZ0_YZZ10 numeric,
+  XLXSJGBYZZ0_YZZ11 numeric, XLXSJGBYZZ0_YZZ12 numeric, XLXSJGBYZZ0_YZZ13 numeric, XLXSJGBYZZ0_YZZ14 numeric, XLXSJGBYZZ0_YZZ15 numeric,
+  XLXSJGBYZZ0_YZZ16 numeric, XLXSJGBYZZ0_YZZ17 numeric, XLXSJGBYZZ0_YZZ18 numeric, XLXSJGBYZZ0_YZZ19 numeric, XLXSJGBYZZ0_YZZ20 numeric,
+  primary key (XLXSJGBYZZ0_JGBID, XLXSJGBYZZ0_XH));
+create table XLXSJGBYZZ5 (XLXSJGBYZZ5_JGBID bpchar not null, XLXSJGBYZZ5_YZID bpchar not null, XLXSJGBYZZ5_YZZ numeric,
+  XLXSJGBYZZ5_XLXHID bpchar, XLXSJGBYZZ5_DYDJID bpchar, XLXSJGBYZZ5_ZXJMXX numeric, XLXSJGBYZZ5_ZXJMSX numeric,
+  XLXSJGBYZZ5_ZXSXX numeric, XLXSJGBYZZ5_ZXSSX numeric);
+create table XLXSJGBYZZ8 (XLXSJGBYZZ8_JGBID bpchar not null, XLXSJGBYZZ8_YZID bpchar not null, XLXSJGBYZZ8_YZZ numeric,
+  XLXSJGBYZZ8_XLXHID bpchar, XLXSJGBYZZ8_XLGGID bpchar, XLXSJGBYZZ8_XLBZID bpchar, XLXSJGBYZZ8_DYDJID bpchar);
+create table XLXSBJTJXHML (XLXSBJTJXHML_XLXHID bpchar, XLXSBJTJXHML_DYDJID bpchar, XLXSBJTJXHML_CPMLID bpchar);
+-- work rows of AddPriceFactors
+create table V_XLXSBJTJ (V_XLXSBJTJ_ID numeric, V_XLXSBJTJ_JGBID bpchar, V_XLXSBJTJ_XH numeric, V_XLXSBJTJ_YZZ numeric,
+  V_XLXSBJTJ_TIMESTAMP timestamp, V_XLXSBJTJ_WHR bpchar, V_XLXSBJTJ_WHRID bpchar, V_XLXSBJTJ_WHSJ timestamp);
+-- the price table's difference formula
+create schema dbo;
+create table dbo.JGBCJGS (JGBID bpchar primary key, CJGS bpchar);
+
+-- material lists (columns n = 第n列) and material prices
+create table XLJGCZBML (XLJGCZBML_JGCZBID bpchar primary key, XLJGCZBML_CZBLX bpchar);
+create table XLJGCZBLM (XLJGCZBLM_JGCZBID bpchar not null, XLJGCZBLM_JGCZBBBID bpchar not null, XLJGCZBLM_CLQDL bpchar not null,
+  XLJGCZBLM_BJCLID bpchar, XLJGCZBLM_BJRCLCB bpchar, XLJGCZBLM_XLCLZLID bpchar, XLJGCZBLM_CZBLMMC bpchar,
+  primary key (XLJGCZBLM_JGCZBID, XLJGCZBLM_JGCZBBBID, XLJGCZBLM_CLQDL));
+create table XLXSCLQD (XLXSCLQD_JGCZBID bpchar not null, XLXSCLQD_JGCZBBBID bpchar not null, XLXSCLQD_JGCZBXH numeric not null,
+  XLXSCLQD_DRHH numeric not null, XLXSCLQD_XLXHID bpchar, XLXSCLQD_XLGGID bpchar, XLXSCLQD_XLBZID bpchar, XLXSCLQD_DYDJID bpchar,
+  XLXSCLQD_WPID bpchar, XLXSCLQD_CLZL numeric, XLXSCLQD_JGBWSCB numeric, XLXSCLQD_JGBHSCB numeric,
+  primary key (XLXSCLQD_JGCZBID, XLXSCLQD_JGCZBBBID, XLXSCLQD_JGCZBXH, XLXSCLQD_DRHH));
+create table XLXSCLQDWL (XLXSCLQDWL_JGCZBID bpchar not null, XLXSCLQDWL_JGCZBBBID bpchar not null, XLXSCLQDWL_JGCZBXH numeric not null,
+  XLXSCLQDWL_DRHH numeric not null, primary key (XLXSCLQDWL_JGCZBID, XLXSCLQDWL_JGCZBBBID, XLXSCLQDWL_JGCZBXH, XLXSCLQDWL_DRHH));
+create table V_XLXSCLQDWLHQ (V_XLXSCLQDWLHQ_ID numeric, V_XLXSCLQDWLHQ_TIMESTAMP timestamp, V_XLXSCLQDWLHQ_JGCZBID bpchar,
+  V_XLXSCLQDWLHQ_JGCZBBBID bpchar, V_XLXSCLQDWLHQ_JGCZBXH numeric, V_XLXSCLQDWLHQ_DRHH numeric, V_XLXSCLQDWLHQ_HSBZ bpchar);
+do $$ begin for n in 1..40 loop
+  execute format('alter table XLXSCLQD add XLXSCLQD_SL%s numeric, add XLXSCLQD_SHL%s numeric, add XLXSCLQD_CLJGBL%s numeric', n, n, n);
+  execute format('alter table XLXSCLQDWL add XLXSCLQDWL_WLID%s bpchar', n);
+  execute format('alter table V_XLXSCLQDWLHQ add V_XLXSCLQDWLHQ_JG%s numeric', n);
+end loop; end $$;
+create table XLXSBJCL (XLXSBJCL_BJCLID bpchar primary key, XLXSBJCL_BJCLMC bpchar, XLXSBJCL_BJHQ bpchar, XLXSBJCL_JGYBJCLID bpchar);
+create table XLXSBJCLWL (XLXSBJCLWL_WLID bpchar not null, XLXSBJCLWL_BJCLID bpchar, XLXSBJCLWL_JGYWLID bpchar);
+create table WL (WL_WLID bpchar primary key, WL_MC bpchar, WL_GG bpchar);
+create table XLXSWLHQ (XLXSWLHQ_WLID bpchar not null, XLXSWLHQ_JGBID bpchar not null, XLXSWLHQ_YXQS timestamp, XLXSWLHQ_YXQZ timestamp,
+  XLXSWLHQ_WSJG numeric, XLXSWLHQ_HSJG numeric, XLXSWLHQ_WSJGF numeric, XLXSWLHQ_HSJGF numeric,
+  XLXSWLHQ_JGYBJCLID1 bpchar, XLXSWLHQ_JGBL1 numeric);
+create table XLXSCLHQ (XLXSCLHQ_JGBID bpchar not null, XLXSCLHQ_BJCLID bpchar not null, XLXSCLHQ_WSJG numeric, XLXSCLHQ_HSJG numeric,
+  XLXSCLHQ_WSJGF numeric, XLXSCLHQ_HSJGF numeric, XLXSCLHQ_BZ bpchar, XLXSCLHQ_JGYBJCLID1 bpchar, XLXSCLHQ_HSJG1 numeric,
+  XLXSCLHQ_WSJG1 numeric, XLXSCLHQ_JGBL1 numeric, XLXSCLHQ_YXQS timestamp, XLXSCLHQ_YXQZ timestamp,
+  XLXSCLHQ_WHR bpchar, XLXSCLHQ_WHRID bpchar, XLXSCLHQ_WHSJ timestamp);
+-- one user's working copy of a price table's material prices
+create table V_XLXSCLHQ (V_XLXSCLHQ_ID numeric, V_XLXSCLHQ_JGBID bpchar, V_XLXSCLHQ_BJCLID bpchar, V_XLXSCLHQ_WSJG numeric,
+  V_XLXSCLHQ_HSJG numeric, V_XLXSCLHQ_WSJGF numeric, V_XLXSCLHQ_HSJGF numeric, V_XLXSCLHQ_BZ bpchar, V_XLXSCLHQ_JGYBJCLID1 bpchar,
+  V_XLXSCLHQ_HSJG1 numeric, V_XLXSCLHQ_WSJG1 numeric, V_XLXSCLHQ_JGBL1 numeric, V_XLXSCLHQ_YXQS timestamp,
+  V_XLXSCLHQ_TZRYID bpchar, V_XLXSCLHQ_TZRYGH bpchar, V_XLXSCLHQ_TZRYMC bpchar,
+  V_XLXSCLHQ_WHR bpchar, V_XLXSCLHQ_WHRID bpchar, V_XLXSCLHQ_WHSJ timestamp);
+
+-- RoundFix(x, n): x rounded to n decimals, halves away from zero
+create or replace function RoundFix(numeric, integer) returns numeric
+  as 'select round($1, $2)' language sql immutable;

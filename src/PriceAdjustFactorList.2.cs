@@ -14,7 +14,7 @@ namespace BraraRia.Entities
     /// material lists used by one price table. Database writes happen one statement at a time, so
     /// any transaction scope is up to the caller.
     /// </summary>
-    public class PriceAdjustFactorList : OperationBase
+    public partial class PriceAdjustFactorList : OperationBase
     {
         /// <summary>
         /// sJGBID selects the price table. sLX "QTCLSH" or "DTCLSH" limits which material columns

@@ -5,20 +5,14 @@ using System.Data;
 using BraraRia.N_MISPRO;
 using BraraRia.N_MISPRO.Utility;
 using BraraRia.N_MISPRO.Data;
-using BraraRia.N_PUBLIC;
-using BraraRia.N_PUBLIC.Data;
-using BraraRia.N_WORKFLOW;
-using BraraRia.N_WORKFLOW.Data;
-using BraraRia.N_CONTROL.Grid;
 using BraraRia.N_MODEL.Page;
-using BraraRia.N_MODEL.PageGrid;
 
 using Mac;
 
 namespace BraraRia.Entities
 {
     //类 定额工料机调整列表
-    public class PriceAdjustFactorList : OperationBase
+    public partial class PriceAdjustFactorList : OperationBase
     {
         /// <summary>
         /// Recomputes the factor columns of XLXSJGBYZZ0 for price table sJGBID. Each sTJYSList

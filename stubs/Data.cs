@@ -230,6 +230,8 @@ namespace BraraRia.N_MISPRO.Data
     {
         private static readonly Regex NoLock = new Regex(@"with\s*\(\s*nolock\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex OuterTop = new Regex(@"^\s*select\s+(distinct\s+)?top\s+(\d+)\s", RegexOptions.IgnoreCase);
+        private static readonly Regex ConvertChar = new Regex(@"\bconvert\s*\(\s*char\s*,", RegexOptions.IgnoreCase);
+        private static readonly Regex MergeAlias = new Regex(@"^\s*merge\s+into\s+\w+\s+(\w+)[\s\S]*?when\s+matched\s+then\s+update\s+set\s", RegexOptions.IgnoreCase);
 
         /// <summary>A result column under the name as the SQL spells it (PostgreSQL folds unquoted names to
         /// lower case; SQL Server keeps them as written).</summary>
@@ -242,6 +244,11 @@ namespace BraraRia.N_MISPRO.Data
         public static string Rewrite(string sql)
         {
             sql = NoLock.Replace(sql, "");
+            // convert(char, x) -> convert_char(x) (stubs/tsql.sql); a MERGE's SET names its columns without the target alias
+            sql = ConvertChar.Replace(sql, "convert_char(");
+            Match merge = MergeAlias.Match(sql);
+            if (merge.Success)
+                sql = sql.Substring(0, merge.Length - 4) + Regex.Replace(sql.Substring(merge.Length - 4), @"(\bset\s+|,\s*)" + merge.Groups[1].Value + @"\.(\w+\s*=)", "$1$2", RegexOptions.IgnoreCase);
             Match top = OuterTop.Match(sql);
             if (top.Success)
                 sql = "select " + top.Groups[1].Value + sql.Substring(top.Length) + " limit " + top.Groups[2].Value;

@@ -2,3 +2,6 @@
 -- runs unchanged on PostgreSQL. Loaded before db/schema.sql.
 create or replace function isnull(anycompatible, anycompatible) returns anycompatible
   as 'select coalesce($1, $2)' language sql immutable;
+-- convert(char, x): TSql.Rewrite turns it into convert_char(x)
+create or replace function convert_char(anyelement) returns bpchar
+  as 'select $1::text::bpchar' language sql immutable;
