@@ -97,7 +97,7 @@ create table XLXSBJTJXHML (XLXSBJTJXHML_XLXHID bpchar, XLXSBJTJXHML_DYDJID bpcha
 create table V_XLXSBJTJ (V_XLXSBJTJ_ID numeric, V_XLXSBJTJ_JGBID bpchar, V_XLXSBJTJ_XH numeric, V_XLXSBJTJ_YZZ numeric,
   V_XLXSBJTJ_TIMESTAMP timestamp, V_XLXSBJTJ_WHR bpchar, V_XLXSBJTJ_WHRID bpchar, V_XLXSBJTJ_WHSJ timestamp);
 -- the price table's difference formula
-create schema dbo;
+create schema if not exists dbo;
 create table dbo.JGBCJGS (JGBID bpchar primary key, CJGS bpchar);
 
 -- material lists (columns n = 第n列) and material prices
