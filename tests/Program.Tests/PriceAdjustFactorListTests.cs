@@ -67,6 +67,15 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AddPriceFactors_RefusesAFactorIdThatIsNoColumnName_BeforeWriting()
+        {
+            string jgb = Db.NewKey("JGB");
+            Line(jgb, 1, "X", "G", " ", " ");
+            Assert.Throws<ArgumentException>(() => PriceAdjustFactorList.AddPriceFactors(Erp, "JZJ", jgb, "", "JZ13", "", "", "", "", "", "", "JZ14=0 --", "", true, "", "", 0));
+            Assert.Empty(Db.Query("select 1 from XLXSJGBYZZ0 where XLXSJGBYZZ0_JGBID=:p0", jgb).Rows);
+        }
+
+        [Fact]
         public void UpdateCLSH_CostsTheMaterialListBehindThePriceTable()
         {
             string jgb = Db.NewKey("JGB"), czb = Db.NewKey("CZB"), xh = Db.NewKey("XH"), gg = Db.NewKey("GG");
