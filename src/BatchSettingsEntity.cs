@@ -1,16 +1,8 @@
 using System.Web;
-using BraraRia.N_UTILITY;
-using BraraRia.N_PUBLIC;
 using BraraRia.N_MODEL.Page;
 using BraraRia.N_CONTROL;
-using BraraRia.N_MODEL.Tool;
-using BraraRia.Helper;
-using Newtonsoft.Json;
-using static BraraRia.N_MODEL.Tool.ImportDll;
 using BraraRia.Entities;
-using ErpPubDll;
 using BraraRia.N_MISPRO;
-using BraraRia.N_UTILITY.Zip;
 
 namespace BraraRia.Entities
 {

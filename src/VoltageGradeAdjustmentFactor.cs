@@ -1,11 +1,8 @@
 using System;
 using System.Linq;
 using System.Web;
-using BraraRia.N_MODEL.DB;
-using BraraRia.N_COMPRESS;
 using BraraRia.N_MODEL.Page;
 using BraraRia.N_MODEL;
-using BraraRia.N_COMMOM;
 using BraraRia.N_MISPRO;
 
 

@@ -1,11 +1,7 @@
 using System.Web;
-using BraraRia.N_MODEL.DB;
-using BraraRia.N_COMPRESS;
 using BraraRia.N_MODEL.Page;
 using BraraRia.N_MODEL;
-using BraraRia.N_COMMOM;
 using BraraRia.N_MISPRO;
-using BraraRia.N_SQL;
 
 namespace BraraRia.Entities
 {

@@ -1,9 +1,5 @@
 using BraraRia.N_CONTROL;
 using BraraRia.N_MODEL.Page;
-using BraraRia.N_MODEL.Tool;
-using BraraRia.N_WORKFLOW;
-using BraraRia.Helper;
-using ErpPubDll;
 
 namespace BraraRia.Entities
 {

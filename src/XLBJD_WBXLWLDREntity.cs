@@ -1,8 +1,5 @@
 using BraraRia.N_CONTROL;
 using BraraRia.N_MODEL.Page;
-using BraraRia.N_COMPRESS;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 
 namespace BraraRia.Entities
 {

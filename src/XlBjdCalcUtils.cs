@@ -1,8 +1,4 @@
-using BraraRia.N_CONTROL.Page;
 using BraraRia.N_MODEL.Page;
-using BraraRia.N_PUBLIC2.N_DBVisitProxy;
-using BraraRia.N_PUBLIC2.N_SQLUtil;
-using BraraRia.N_PUBLIC2.N_STRINGUtils;
 
 namespace BraraRia.Entities
 {

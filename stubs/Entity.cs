@@ -351,3 +351,9 @@ namespace BraraRia.N_MODEL.Page
         }
     }
 }
+
+namespace BraraRia.N_MODEL.ModelBase
+{
+    /// <summary>Base of the framework's plain model classes (no member is called).</summary>
+    public partial class ModelBase { }
+}
