@@ -73,3 +73,29 @@ create table XLXSBJPZ (
   XLXSBJPZ_YSCPCLCBGS1 bpchar, XLXSBJPZ_YXFCDJLDW bpchar, XLXSBJPZ_YXQCPWL bpchar, XLXSBJPZ_YXTZCZBFZR bpchar, XLXSBJPZ_ZBLRGS bpchar,
   XLXSBJPZ_ZCCF bpchar, XLXSBJPZ_ZDBMIDS bpchar, XLXSBJPZ_ZDQRWPID bpchar, XLXSBJPZ_ZDRGHS bpchar, XLXSBJPZ_ZDYJLDWS bpchar,
   XLXSBJPZ_ZDZD bpchar, XLXSBJPZ_ZDZDLX bpchar, XLXSBJPZ_ZDZDYF bpchar);
+
+-- Quote materials, product material usage, reel unit weights, and the help and query pages of the quotation (UMIDs 100860013, 100860045, 100860132, 100860140, 100860154, 100860156, 100860070)
+-- factories, material categories, materials, and the material usage of products by factory
+create table GC (GC_GCID bpchar primary key, GC_GCMC bpchar, GC_TYBZ bpchar);
+create table PL (PL_PIID bpchar primary key, PL_MC bpchar, PL_TYBZ bpchar);
+create table WL (WL_WLID bpchar primary key, WL_PIID bpchar);
+create table CLYLJSJG (CLYLJSJG_GCID bpchar, CLYLJSJG_CPWLID bpchar, CLYLJSJG_WLID bpchar);
+-- quote-material mapping of materials
+create table XLXSBJCLWL (XLXSBJCLWL_WLID bpchar primary key, XLXSBJCLWL_BJCLID bpchar, XLXSBJCLWL_BZ bpchar,
+  XLXSBJCLWL_WHRID bpchar, XLXSBJCLWL_WHR bpchar, XLXSBJCLWL_WHSJ timestamp);
+-- product material usage summaries and their detail rows
+create table XLXSCPWLML (XLXSCPWLML_CPWLMLID bpchar primary key, XLXSCPWLML_CPWLMLMC bpchar, XLXSCPWLML_BZ bpchar,
+  XLXSCPWLML_WHR bpchar, XLXSCPWLML_WHRID bpchar, XLXSCPWLML_WHSJ timestamp);
+create table XLXSCPWLMX (XLXSCPWLMX_CPWLMLID bpchar not null);
+-- reel unit weights by model, voltage grade, spec and standard; voltage grades; standards
+create table XLBJPJDWZL (XLBJPJDWZL_XLXHID bpchar not null, XLBJPJDWZL_DYDJID bpchar not null, XLBJPJDWZL_XLGGID bpchar not null,
+  XLBJPJDWZL_XLBZID bpchar not null, XLBJPJDWZL_PJDWZL numeric, XLBJPJDWZL_BJCPJLDW bpchar,
+  XLBJPJDWZL_WHR bpchar, XLBJPJDWZL_WHRID bpchar, XLBJPJDWZL_WHSJ timestamp,
+  primary key (XLBJPJDWZL_XLXHID, XLBJPJDWZL_DYDJID, XLBJPJDWZL_XLGGID, XLBJPJDWZL_XLBZID));
+create table XLDYDJB (XLDYDJB_DYDJID bpchar primary key);
+create table XLBZ (XLBZ_XLBZID bpchar primary key);
+-- quote categories
+create table XLXSBJFL (XLXSBJFL_BJFLID bpchar primary key, XLXSBJFL_BJFLMC bpchar, XLXSBJFL_TYBZ bpchar, XLXSBJFL_XSXH numeric);
+-- read by the stand-in (stubs/Workflow.cs): the workflows of a business object, and the staff
+create table WF (WF_DXID bpchar not null, WF_WFID bpchar primary key, WF_WFMC bpchar);
+create table RYXX (RYXX_GH bpchar primary key, RYXX_XM bpchar);

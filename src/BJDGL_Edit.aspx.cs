@@ -8,13 +8,7 @@ using System.Web.UI.HtmlControls;
 
 using BraraRia.N_MODEL.Page;
 using BraraRia.N_MISPRO.Data;
-using BraraRia.N_PUBLIC2.Data;
-using BraraRia.N_PUBLIC.Util;
-using BraraRia.N_PUBLIC2.Util;
 using BraraRia.N_CONTROL;
-using BraraRia.N_WORKFLOW.DesForm;
-using BraraRia.N_MODEL.Engine;
-using BraraRia.N_MISPRO.Util;
 
 
 

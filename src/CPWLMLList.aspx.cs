@@ -1,3 +1,4 @@
+using BraraRia.N_CONTROL;
 using BraraRia.N_MISPRO;
 using BraraRia.N_MISPRO.Data;
 using BraraRia.N_MODEL.Page;

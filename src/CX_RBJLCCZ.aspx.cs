@@ -1,7 +1,6 @@
 using System;
 using BraraRia.N_MISPRO;
 using BraraRia.N_MISPRO.Data;
-using BraraRia.N_WORKFLOW;
 using BraraRia.N_PUBLIC;
 using BraraRia.N_CONTROL;
 using BraraRia.N_MODEL.Page;
