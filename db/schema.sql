@@ -119,8 +119,6 @@ do $$ begin for n in 1..40 loop
   execute format('alter table V_XLXSCLQDWLHQ add V_XLXSCLQDWLHQ_JG%s numeric', n);
 end loop; end $$;
 create table XLXSBJCL (XLXSBJCL_BJCLID bpchar primary key, XLXSBJCL_BJCLMC bpchar, XLXSBJCL_BJHQ bpchar, XLXSBJCL_JGYBJCLID bpchar);
-create table XLXSBJCLWL (XLXSBJCLWL_WLID bpchar not null, XLXSBJCLWL_BJCLID bpchar, XLXSBJCLWL_JGYWLID bpchar);
-create table WL (WL_WLID bpchar primary key, WL_MC bpchar, WL_GG bpchar);
 create table XLXSWLHQ (XLXSWLHQ_WLID bpchar not null, XLXSWLHQ_JGBID bpchar not null, XLXSWLHQ_YXQS timestamp, XLXSWLHQ_YXQZ timestamp,
   XLXSWLHQ_WSJG numeric, XLXSWLHQ_HSJG numeric, XLXSWLHQ_WSJGF numeric, XLXSWLHQ_HSJGF numeric,
   XLXSWLHQ_JGYBJCLID1 bpchar, XLXSWLHQ_JGBL1 numeric);
@@ -138,3 +136,28 @@ create table V_XLXSCLHQ (V_XLXSCLHQ_ID numeric, V_XLXSCLHQ_JGBID bpchar, V_XLXSC
 -- RoundFix(x, n): x rounded to n decimals, halves away from zero
 create or replace function RoundFix(numeric, integer) returns numeric
   as 'select round($1, $2)' language sql immutable;
+-- Quote materials, product material usage, reel unit weights, and the help and query pages of the quotation (UMIDs 100860013, 100860045, 100860132, 100860140, 100860154, 100860156, 100860070)
+-- factories, material categories, materials, and the material usage of products by factory
+create table GC (GC_GCID bpchar primary key, GC_GCMC bpchar, GC_TYBZ bpchar);
+create table PL (PL_PIID bpchar primary key, PL_MC bpchar, PL_TYBZ bpchar);
+create table WL (WL_WLID bpchar primary key, WL_MC bpchar, WL_GG bpchar, WL_PIID bpchar);
+create table CLYLJSJG (CLYLJSJG_GCID bpchar, CLYLJSJG_CPWLID bpchar, CLYLJSJG_WLID bpchar);
+-- quote-material mapping of materials
+create table XLXSBJCLWL (XLXSBJCLWL_WLID bpchar primary key, XLXSBJCLWL_BJCLID bpchar, XLXSBJCLWL_JGYWLID bpchar, XLXSBJCLWL_BZ bpchar,
+  XLXSBJCLWL_WHRID bpchar, XLXSBJCLWL_WHR bpchar, XLXSBJCLWL_WHSJ timestamp);
+-- product material usage summaries and their detail rows
+create table XLXSCPWLML (XLXSCPWLML_CPWLMLID bpchar primary key, XLXSCPWLML_CPWLMLMC bpchar, XLXSCPWLML_BZ bpchar,
+  XLXSCPWLML_WHR bpchar, XLXSCPWLML_WHRID bpchar, XLXSCPWLML_WHSJ timestamp);
+create table XLXSCPWLMX (XLXSCPWLMX_CPWLMLID bpchar not null);
+-- reel unit weights by model, voltage grade, spec and standard; voltage grades; standards
+create table XLBJPJDWZL (XLBJPJDWZL_XLXHID bpchar not null, XLBJPJDWZL_DYDJID bpchar not null, XLBJPJDWZL_XLGGID bpchar not null,
+  XLBJPJDWZL_XLBZID bpchar not null, XLBJPJDWZL_PJDWZL numeric, XLBJPJDWZL_BJCPJLDW bpchar,
+  XLBJPJDWZL_WHR bpchar, XLBJPJDWZL_WHRID bpchar, XLBJPJDWZL_WHSJ timestamp,
+  primary key (XLBJPJDWZL_XLXHID, XLBJPJDWZL_DYDJID, XLBJPJDWZL_XLGGID, XLBJPJDWZL_XLBZID));
+create table XLDYDJB (XLDYDJB_DYDJID bpchar primary key);
+create table XLBZ (XLBZ_XLBZID bpchar primary key);
+-- quote categories
+create table XLXSBJFL (XLXSBJFL_BJFLID bpchar primary key, XLXSBJFL_BJFLMC bpchar, XLXSBJFL_TYBZ bpchar, XLXSBJFL_XSXH numeric);
+-- read by the stand-in (stubs/Workflow.cs): the workflows of a business object, and the staff
+create table WF (WF_DXID bpchar not null, WF_WFID bpchar primary key, WF_WFMC bpchar);
+create table RYXX (RYXX_GH bpchar primary key, RYXX_XM bpchar);
