@@ -1,11 +1,10 @@
 // Stand-in for the framework's operation-page pieces (BraraRia.N_MODEL.Page, BraraRia.N_CONTROL): the
 // tab control and the grids an operation page registers (AddListSetMap / ListSet), bound from their
 // entity's query; the editable grid (gtAjaxGridView) whose rows come back with the form; combo boxes
-// filled from SQL (TComboBox) and keeping a value set before their items; and the list page's hand-over
+// keeping a value set before their items; and the list page's hand-over
 // of query criteria (InitEntityByCondition).
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -139,20 +138,6 @@ namespace BraraRia.N_CONTROL
         {
             ApplyPending();
             base.OnPreRender(e);
-        }
-    }
-
-    public static partial class TComboBox
-    {
-        /// <summary>Fills the combo from the SQL (first column the value, second the text), after a blank
-        /// item when addBlank.</summary>
-        public static void SetComboBox(string db, gtComboBox combo, string sql, bool addBlank)
-        {
-            DataTable table = TContextDatabases.GetDatabase(db).OpenDataSet(sql).Tables[0];
-            combo.ClearItems();
-            if (addBlank) combo.Items.Add(new ListItem("", ""));
-            foreach (DataRow row in table.Rows)
-                combo.Items.Add(new ListItem(Convert.ToString(row[1]).Trim(), Convert.ToString(row[0]).Trim()));
         }
     }
 }
