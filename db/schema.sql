@@ -4,6 +4,7 @@
 -- price tables and their factors
 create table XLXSTZYZ (
   XLXSTZYZ_JGBID bpchar not null, XLXSTZYZ_YZID bpchar not null, XLXSTZYZ_YZMC bpchar, XLXSTZYZ_MXBH bpchar,
+  XLXSTZYZ_TJYS bpchar, XLXSTZYZ_JJFS bpchar, XLXSTZYZ_XSXH numeric, XLXSTZYZ_MRTBYZ bpchar,
   primary key (XLXSTZYZ_JGBID, XLXSTZYZ_YZID));
 create table XLXSJGBYZ (XLXSJGBYZ_JGBID bpchar not null, XLXSJGBYZ_YZID bpchar not null,
   primary key (XLXSJGBYZ_JGBID, XLXSJGBYZ_YZID));
@@ -15,7 +16,8 @@ create table XLXSJGBYZZ3 (XLXSJGBYZZ3_JGBID bpchar not null, XLXSJGBYZZ3_YZID bp
   XLXSJGBYZZ3_XLXHID bpchar, XLXSJGBYZZ3_ZXJM numeric, XLXSJGBYZZ3_DTCLID bpchar, XLXSJGBYZZ3_XSQYID bpchar);
 create table XLXSJGBYZZ4 (XLXSJGBYZZ4_JGBID bpchar not null, XLXSJGBYZZ4_YZID bpchar not null, XLXSJGBYZZ4_YZZ numeric,
   XLXSJGBYZZ4_XLXHID bpchar, XLXSJGBYZZ4_DYDJID bpchar, XLXSJGBYZZ4_XXJGID bpchar,
-  XLXSJGBYZZ4_ZXJMXX numeric, XLXSJGBYZZ4_ZXJMSX numeric);
+  XLXSJGBYZZ4_ZXJMXX numeric, XLXSJGBYZZ4_ZXJMSX numeric,
+  XLXSJGBYZZ4_WHR bpchar, XLXSJGBYZZ4_WHRID bpchar, XLXSJGBYZZ4_WHSJ timestamp);
 create table XLXSJGBYZZ9 (XLXSJGBYZZ9_JGBID bpchar not null, XLXSJGBYZZ9_YZID bpchar not null, XLXSJGBYZZ9_YZZ numeric,
   XLXSJGBYZZ9_XLXHID bpchar, XLXSJGBYZZ9_XLGGID bpchar, XLXSJGBYZZ9_DYDJID bpchar);
 create table XLXSJGBYZZA (XLXSJGBYZZA_JGBID bpchar not null, XLXSJGBYZZA_YZID bpchar not null, XLXSJGBYZZA_YZZ numeric,
@@ -26,11 +28,11 @@ create table XLXSJGBYZZC (XLXSJGBYZZC_JGBID bpchar not null, XLXSJGBYZZC_YZID bp
   XLXSJGBYZZC_ZXJM numeric, XLXSJGBYZZC_CPTX bpchar);
 
 -- product catalogue
-create table XLXHB (XLXHB_XLXHID bpchar primary key, XLXHB_DTCLID bpchar, XLXHB_XLGGJDGZ bpchar);
+create table XLXHB (XLXHB_XLXHID bpchar primary key, XLXHB_DTCLID bpchar, XLXHB_XLGGJDGZ bpchar, XLXHB_TYBZ bpchar);
 create table XLGGB (XLGGB_XLGGID bpchar not null, XLGGB_XLGGJDGZ bpchar, XLGGB_DTJMZHID bpchar, XLGGB_XXJGID bpchar);
 create table XLDTJMZHB (XLDTJMZHB_DTJMZHID bpchar primary key, XLDTJMZHB_DTJM1 numeric);
 create table XLXSBJXHML (XLXSBJXHML_CPMLID bpchar, XLXSBJXHML_XLXHID bpchar, XLXSBJXHML_DYDJID bpchar);
-create table XLXSCPML (XLXSCPML_CPMLID bpchar primary key, XLXSCPML_CPMLIDS bpchar);
+create table XLXSCPML (XLXSCPML_CPMLID bpchar primary key, XLXSCPML_CPMLIDS bpchar, XLXSCPML_CPMLMC bpchar);
 create table XLXSBJCPYS (XLXSBJCPYS_XLJBXHID bpchar, XLXSBJCPYS_DYDJID bpchar, XLXSBJCPYS_XXJGID bpchar);
 
 -- freight: weight bands (mode 6: price ranges) and regional rates
@@ -73,3 +75,25 @@ create table XLXSBJPZ (
   XLXSBJPZ_YSCPCLCBGS1 bpchar, XLXSBJPZ_YXFCDJLDW bpchar, XLXSBJPZ_YXQCPWL bpchar, XLXSBJPZ_YXTZCZBFZR bpchar, XLXSBJPZ_ZBLRGS bpchar,
   XLXSBJPZ_ZCCF bpchar, XLXSBJPZ_ZDBMIDS bpchar, XLXSBJPZ_ZDQRWPID bpchar, XLXSBJPZ_ZDRGHS bpchar, XLXSBJPZ_ZDYJLDWS bpchar,
   XLXSBJPZ_ZDZD bpchar, XLXSBJPZ_ZDZDLX bpchar, XLXSBJPZ_ZDZDYF bpchar);
+
+-- Quote factors by model, spec, voltage grade and quantity range (UMID 100860178), and the other quote-factor pages
+-- factor values by model/spec/voltage and quantity range (an upper bound of 0: no upper end)
+create table XLXSBJDYZZM (XLXSBJDYZZM_JGBID bpchar not null, XLXSBJDYZZM_XLXHID bpchar not null,
+  XLXSBJDYZZM_XLGGID bpchar not null, XLXSBJDYZZM_DYDJID bpchar not null, XLXSBJDYZZM_BJSLSX numeric not null,
+  XLXSBJDYZZM_BJSLXX numeric not null, XLXSBJDYZZM_YZID bpchar not null, XLXSBJDYZZM_YZZ numeric,
+  XLXSBJDYZZM_WHR bpchar, XLXSBJDYZZM_WHRID bpchar, XLXSBJDYZZM_WHSJ timestamp,
+  primary key (XLXSBJDYZZM_JGBID, XLXSBJDYZZM_XLXHID, XLXSBJDYZZM_XLGGID, XLXSBJDYZZM_DYDJID,
+    XLXSBJDYZZM_BJSLSX, XLXSBJDYZZM_BJSLXX, XLXSBJDYZZM_YZID));
+-- quotation factor values by model/voltage/core structure/cross-section range (copied from XLXSJGBYZZ4)
+create table XLXSBJDYZZ7 (XLXSBJDYZZ7_JGBID bpchar not null, XLXSBJDYZZ7_YZID bpchar not null, XLXSBJDYZZ7_YZZ numeric,
+  XLXSBJDYZZ7_XLXHID bpchar, XLXSBJDYZZ7_DYDJID bpchar, XLXSBJDYZZ7_XXJGID bpchar,
+  XLXSBJDYZZ7_ZXJMXX numeric, XLXSBJDYZZ7_ZXJMSX numeric,
+  XLXSBJDYZZ7_WHR bpchar, XLXSBJDYZZ7_WHRID bpchar, XLXSBJDYZZ7_WHSJ timestamp);
+-- factor add-point expansion: a model (voltage) expands to another with the add-point value
+create table TJYZJDKCB (TJYZJDKCB_YZID bpchar not null, TJYZJDKCB_KCQXLXHID bpchar not null, TJYZJDKCB_KCHXLXHID bpchar not null,
+  TJYZJDKCB_DYDJID bpchar, TJYZJDKCB_KCHDYDJID bpchar, TJYZJDKCB_XXJGID bpchar,
+  TJYZJDKCB_ZXJMXX numeric, TJYZJDKCB_ZXJMSX numeric, TJYZJDKCB_JDZ numeric,
+  TJYZJDKCB_WHR bpchar, TJYZJDKCB_WHRID bpchar, TJYZJDKCB_WHSJ timestamp);
+-- voltage grades, and the product catalogue of a model (and voltage; ' ' for every voltage)
+create table XLDYDJB (XLDYDJB_DYDJID bpchar primary key, XLDYDJB_TYBZ bpchar, XLDYDJB_XH numeric);
+create table XLXSBJTJXHML (XLXSBJTJXHML_XLXHID bpchar not null, XLXSBJTJXHML_DYDJID bpchar not null, XLXSBJTJXHML_CPMLID bpchar);

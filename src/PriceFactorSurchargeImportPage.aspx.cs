@@ -7,15 +7,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using BraraRia.N_MODEL;
 using BraraRia.N_MODEL.Page;
-using BraraRia.N_MODEL.ExceptionCode;
 using BraraRia.N_MISPRO;
-using BraraRia.N_MISPRO.ExceptionCode;
 using BraraRia.N_MISPRO.Utility;
 using BraraRia.N_MISPRO.Data;
-using BraraRia.N_MISPRO.Action;
-using BraraRia.N_MISPRO.Object;
 using BraraRia.N_MISPROAS;
 using BraraRia.N_CONTROL;
 
@@ -136,7 +131,7 @@ namespace BraraRia.Entities
             finally
             {
                 // The uploaded file is deleted whether the import succeeds or fails.
-                System.IO.File.Delete(fupdPost.FilePath.Trim());
+                if (!fupdPost.FilePath.Trim().Equals("")) System.IO.File.Delete(fupdPost.FilePath.Trim());
             }
 
             this.CloseWindowNoQuery();

@@ -1,13 +1,3 @@
-using BraraRia.N_MODEL;
-using BraraRia.N_MODEL.Page;
-using BraraRia.N_MODEL.ExceptionCode;
-using BraraRia.N_MISPRO;
-using BraraRia.N_MISPRO.ExceptionCode;
-using BraraRia.N_MISPRO.Utility;
-using BraraRia.N_MISPRO.Data;
-using BraraRia.N_MISPRO.Action;
-using BraraRia.N_MISPRO.Object;
-using BraraRia.N_MISPRO.Workflow;
 
 namespace BraraRia.Entities {
     public partial class PriceFactorSurchargeImportPage {

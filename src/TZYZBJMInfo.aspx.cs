@@ -10,10 +10,7 @@ using System.Web.UI.HtmlControls;
 using BraraRia.N_MISPRO;
 using BraraRia.N_MISPRO.Utility;
 using BraraRia.N_MISPRO.Data;
-using BraraRia.N_MODEL;
-using BraraRia.N_MODEL.Flow;
 using BraraRia.N_MODEL.Page;
-using BraraRia.N_MODEL.SingleTable;
 using BraraRia.N_CONTROL;
 
 namespace BraraRia.Entities

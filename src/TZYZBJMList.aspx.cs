@@ -294,6 +294,10 @@ namespace BraraRia.Entities
         /// <returns></returns>
         private void InitGridView()
         {
+            //删除原有的动态列
+            for (int i = grdContentGrid.Columns.Count - 1; i >= 0; i--)
+                if (grdContentGrid.Columns[i] is BoundField && ((BoundField)grdContentGrid.Columns[i]).DataField.StartsWith("TZYZ_")) grdContentGrid.Columns.RemoveAt(i);
+            grdContentGrid.ColumnsEx.RemoveAll(c => c.DataField.StartsWith("TZYZ_"));
             TDatabase db = TContextDatabases.GetDatabase("DBERP");
             SqlCommandBuilder SQL = new SqlCommandBuilder(db);
 

@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using BraraRia.N_CONTROL;
-using BraraRia.N_MODEL.Tool;
 using BraraRia.N_MODEL.Page;
 
 namespace BraraRia.Entities
@@ -14,7 +13,7 @@ namespace BraraRia.Entities
         protected System.Web.UI.WebControls.Table QueryTalbe;
         protected gtCheckBox FilterCheckBox;
 
-        private PriceFactorEntity queryentity = new PriceFactorEntity();
+        private PriceTableFactorQuery queryentity = new PriceTableFactorQuery();
 
         public MasterSingleQuery Master
         {

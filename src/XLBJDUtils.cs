@@ -509,6 +509,17 @@ namespace BraraRia.Entities
         #endregion
 
         /// <summary>
+        /// 报价数量单位（选项BJU003）：选项值去空格，未设置时为价格计算的基本单位M
+        /// </summary>
+        /// <param name="sBJU003">选项BJU003的值</param>
+        /// <returns>报价数量单位</returns>
+        public static string GetDefaultBJU003(string sBJU003)
+        {
+            string sJLDW = (sBJU003 ?? "").Trim();
+            return sJLDW.Equals("") ? "M" : sJLDW;
+        }
+
+        /// <summary>
         /// 规格的主芯截面：规格按型号的规格解读规则关联截面组合表，取主芯截面
         /// </summary>
         /// <param name="sXLGGID">规格</param>

@@ -176,6 +176,9 @@ namespace BraraRia.N_MISPRO.Data
             object v = Value ?? DBNull.Value;
             // Strings go untyped, so that the server reads them as the column or function they meet
             // needs (SQL Server converts a string parameter the same way).
+            // A blank (the code's ' ' for "none") goes as bpchar, so that isnull(:p,' ') stays
+            // blank-insensitive when compared with a bpchar column.
+            if (v is string && v.ToString().Length > 0 && v.ToString().Trim().Length == 0) return new NpgsqlParameter(Name, NpgsqlDbType.Char) { Value = v.ToString() };
             if (v is string || v is char) return new NpgsqlParameter(Name, NpgsqlDbType.Unknown) { Value = v.ToString() };
             if (v is float || v is double) return new NpgsqlParameter(Name, NpgsqlDbType.Numeric) { Value = Convert.ToDecimal(v) };
             if (v is bool) return new NpgsqlParameter(Name, NpgsqlDbType.Unknown) { Value = (bool)v ? "1" : "0" };

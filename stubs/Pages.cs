@@ -366,7 +366,7 @@ namespace BraraRia.N_MODEL.Page
 
         protected virtual void moduleGV_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
-            ModuleGV.PageIndex = e.NewPageIndex;
+            if (e != null) ModuleGV.PageIndex = e.NewPageIndex;
             if (CurEntity != null) CurEntity.GridDataBind(ModuleGV, tSession);
         }
 
@@ -400,6 +400,7 @@ namespace BraraRia.N_MODEL.Page
                 case "ShowPageDialogEdit": case "Modify": case "edit": ControlState = TControlState.Editting; break;
                 default: ControlState = TControlState.Browse; break;
             }
+            SetComboxItems();
             if (ControlState == TControlState.Append) OnNewRecorder();
             else
             {
