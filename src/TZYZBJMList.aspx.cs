@@ -2,11 +2,9 @@ using System;
 using System.Text;
 using System.Data;
 using System.Web.UI.WebControls;
-using BraraRia.N_MISPRO;
 using BraraRia.N_MISPRO.Data;
 using BraraRia.N_MODEL.Page;
 using BraraRia.N_CONTROL;
-using BraraRia.N_MISPRO.Utility;
 
 namespace BraraRia.Entities
 {
