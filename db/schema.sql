@@ -72,4 +72,30 @@ create table XLXSBJPZ (
   XLXSBJPZ_XZXMYQ bpchar, XLXSBJPZ_YCJGXGLM bpchar, XLXSBJPZ_YFJSGS bpchar, XLXSBJPZ_YJTZRYLIST bpchar, XLXSBJPZ_YLZDMXTZ bpchar,
   XLXSBJPZ_YSCPCLCBGS1 bpchar, XLXSBJPZ_YXFCDJLDW bpchar, XLXSBJPZ_YXQCPWL bpchar, XLXSBJPZ_YXTZCZBFZR bpchar, XLXSBJPZ_ZBLRGS bpchar,
   XLXSBJPZ_ZCCF bpchar, XLXSBJPZ_ZDBMIDS bpchar, XLXSBJPZ_ZDQRWPID bpchar, XLXSBJPZ_ZDRGHS bpchar, XLXSBJPZ_ZDYJLDWS bpchar,
-  XLXSBJPZ_ZDZD bpchar, XLXSBJPZ_ZDZDLX bpchar, XLXSBJPZ_ZDZDYF bpchar);
+  XLXSBJPZ_ZDZD bpchar, XLXSBJPZ_ZDZDLX bpchar, XLXSBJPZ_ZDZDYF bpchar,
+  XLXSBJPZ_GGSLCF bpchar, XLXSBJPZ_GGSLCFGS bpchar, XLXSBJPZ_GGSLCFBL bpchar);
+
+-- Quotation collision analysis (ZDFXList, UMID 100860068) and the quotation settings
+create table XLXSBJD (XLXSBJD_BJDID bpchar primary key, XLXSBJD_BJFLID bpchar, XLXSBJD_BJRQ timestamp, XLXSBJD_BZ bpchar,
+  XLXSBJD_KH bpchar, XLXSBJD_KHLXR bpchar, XLXSBJD_KQZYZDBS bpchar, XLXSBJD_LXDH bpchar, XLXSBJD_SQR bpchar, XLXSBJD_SQRID bpchar,
+  XLXSBJD_TXY bpchar, XLXSBJD_WFID bpchar, XLXSBJD_WFINST bpchar, XLXSBJD_WHR bpchar, XLXSBJD_WHRID bpchar, XLXSBJD_WHSJ timestamp,
+  XLXSBJD_WPID bpchar, XLXSBJD_XMID bpchar, XLXSBJD_XMMC bpchar, XLXSBJD_YWLX bpchar, XLXSBJD_ZB bpchar,
+  XLXSBJD_ZDQRRGH bpchar, XLXSBJD_ZDQRSJ timestamp, XLXSBJD_ZJE numeric);
+create table XLXSBJDMX (XLXSBJDMX_BJDID bpchar not null, XLXSBJDMX_XH numeric not null, XLXSBJDMX_BJSL numeric,
+  XLXSBJDMX_DYDJID bpchar, XLXSBJDMX_JLDW bpchar, XLXSBJDMX_XLBZID bpchar, XLXSBJDMX_XLGGID bpchar, XLXSBJDMX_XLXHID bpchar,
+  XLXSBJDMX_YWLX bpchar, primary key (XLXSBJDMX_BJDID, XLXSBJDMX_XH));
+create table XLXSBJFL (XLXSBJFL_BJFLID bpchar primary key, XLXSBJFL_JLRBJCP bpchar);
+-- words of the project names, and the project names exempt from the check (ClassChangeRecord)
+create table XLXSBJZDCZ (XLXSBJZDCZ_BJDID bpchar not null, XLXSBJZDCZ_XMCZ bpchar not null);
+create table XLXSBJZDBJYXX (XLXSBJZDBJYXX_XXLX bpchar not null, XLXSBJZDBJYXX_XXNR bpchar not null,
+  primary key (XLXSBJZDBJYXX_XXLX, XLXSBJZDBJYXX_XXNR));
+-- model/spec mapping for the analysis
+create table ZDFXXHGGDZB (ZDFXXHGGDZB_XLXHID bpchar, ZDFXXHGGDZB_XLGGID bpchar, ZDFXXHGGDZB_ZDXLXHID bpchar, ZDFXXHGGDZB_ZDXLGGID bpchar);
+-- customers, payments, filed projects
+create table KH (KH_KHID bpchar primary key, KH_MC bpchar, KH_TXY bpchar);
+create table BJD (BJD_BJDID bpchar primary key);
+create table YXXM (YXXM_XMID bpchar primary key, YXXM_TXY bpchar, YXXM_BARQS timestamp, YXXM_BARQZ timestamp, YXXM_CRMKHID bpchar,
+  YXXM_CRMKHID2 bpchar, YXXM_CRMKHID3 bpchar, YXXM_CRMKHID4 bpchar, YXXM_WPID bpchar);
+create table KHXX (KHXX_CRMKHID bpchar primary key, KHXX_MC bpchar);
+-- GE(a, b): a >= b, as the collision SQL uses it for a condition
+create or replace function GE(numeric, numeric) returns boolean as 'select $1 >= $2' language sql immutable;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Web;
 using BraraRia.N_MODEL.Page;
 
 namespace BraraRia.Entities {

@@ -2,22 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using BraraRia.N_MISPRO;
 using BraraRia.N_MODEL.Page;
-using BraraRia.N_MISPRO.Tran;
 using BraraRia.N_MISPRO.Data;
 using BraraRia.N_CONTROL;
-using BraraRia.N_MISPRO.Imp;
 using BraraRia.N_MISPRO.TableCache;
-using BraraRia.N_PUBLIC2A;
-using BraraRia.N_WORKFLOWA;
 using BraraRia.N_MISPRO.Utility;
-using BraraRia.N_PUBLICA;
 
 
 namespace BraraRia.Entities
@@ -303,7 +296,7 @@ namespace BraraRia.Entities
 
             if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_XHGGCF == "Y" || sZDLX1.Contains("7"))
             {
-                if (this.txtCPCFBL.Value <= 0d)
+                if (this.txtXHGGCFBL.Value <= 0d)
                 {
                     ShowMessage("型号规格重复比例必须大于0");
                     return;
@@ -429,7 +422,7 @@ namespace BraraRia.Entities
 
             if (sZDLX1.Equals("") || sZDLX1.Contains("7"))
             {
-                if (this.txtCPCFBL.Value <= 0d)
+                if (this.txtXHGGCFBL.Value <= 0d)
                 {
                     ShowMessage("型号规格重复比例必须大于0");
                     return;

@@ -230,6 +230,9 @@ namespace BraraRia.N_MISPRO.Data
     {
         private static readonly Regex NoLock = new Regex(@"with\s*\(\s*nolock\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex OuterTop = new Regex(@"^\s*select\s+(distinct\s+)?top\s+(\d+)\s", RegexOptions.IgnoreCase);
+        private static readonly Regex DateUnit = new Regex(@"\b(DATEADD|DATEDIFF)\s*\(\s*(year|month|day)\s*,", RegexOptions.IgnoreCase);
+        private static readonly Regex Desc = new Regex(@"(?<![\w.])desc\b(?!\s+nulls)", RegexOptions.IgnoreCase);
+        private static readonly Regex ConvertDateTime = new Regex(@"\bCONVERT\s*\(\s*datetime\s*,\s*([^(),]*)\)", RegexOptions.IgnoreCase);
 
         /// <summary>A result column under the name as the SQL spells it (PostgreSQL folds unquoted names to
         /// lower case; SQL Server keeps them as written).</summary>
@@ -242,6 +245,10 @@ namespace BraraRia.N_MISPRO.Data
         public static string Rewrite(string sql)
         {
             sql = NoLock.Replace(sql, "");
+            sql = DateUnit.Replace(sql, "$1('$2',");
+            sql = ConvertDateTime.Replace(sql, "cast($1 as timestamp)");
+            // SQL Server puts NULLs last in a descending order, PostgreSQL first
+            sql = Desc.Replace(sql, "desc nulls last");
             Match top = OuterTop.Match(sql);
             if (top.Success)
                 sql = "select " + top.Groups[1].Value + sql.Substring(top.Length) + " limit " + top.Groups[2].Value;
