@@ -81,6 +81,16 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void Analysis_LeavesOutProjectNamesOnTheExemptList()
+        {
+            string k = Db.NewKey("ZX");
+            Quotation(k, "客户" + k, "项目" + k);
+            Quotation(k + "C", "客户C" + k, "项目" + k);
+            Db.Exec("insert into XLXSBJZDBJYXX(XLXSBJZDBJYXX_XXLX,XLXSBJZDBJYXX_XXNR) values('XM',:p0)", "项目" + k);
+            Assert.DoesNotContain(k + "C", Reasons(Analyse(k, "3")).Keys);
+        }
+
+        [Fact]
         public void Requery_UsesTheThresholdsTyped_AndRefusesRatiosAbove100()
         {
             string k = Quotations();
