@@ -12,3 +12,6 @@ create or replace function datediff(text, timestamp, timestamp) returns integer
   as $$select case lower($1) when 'year' then (extract(year from $3) - extract(year from $2))::integer
     when 'month' then ((extract(year from $3) - extract(year from $2)) * 12 + extract(month from $3) - extract(month from $2))::integer
     else ($3::date - $2::date) end$$ language sql immutable;
+-- convert(char, x): TSql.Rewrite turns it into convert_char(x)
+create or replace function convert_char(anyelement) returns bpchar
+  as 'select $1::text::bpchar' language sql immutable;
