@@ -603,7 +603,7 @@ namespace BraraRia.Entities
         {
             StringBuilder sqlBuilder = new StringBuilder(); ;
 
-            sqlBuilder.AppendLine("   ( select  XLXSBJD_BJDID from XLXSBJD ");
+            sqlBuilder.AppendLine("   ( select  XLXSBJD_BJDID from XLXSBJD left join BJD on BJD_BJDID=XLXSBJD_BJDID ");
             sqlBuilder.AppendLine("   where XLXSBJD_BJDID<>:pBJDID ");
             sqlBuilder.AppendLine("       and isnull(XLXSBJD_YWLX,' ') = ' ' ");
 
@@ -1485,7 +1485,7 @@ namespace BraraRia.Entities
             }
             if (!CurQueryEntity.FieldByName("BACKRQ").Value.Trim().Equals(""))
             {
-                stbSQL.AppendLine(" and YXXM_BARQS>=:pBARQ and YXXM_BARQZ<=:pBARQ ");
+                stbSQL.AppendLine(" and YXXM_BARQS<=:pBARQ and YXXM_BARQZ>=:pBARQ ");
                 entity.Param.Add("pBARQ", CMISproConvert.StrToDateTime(CurQueryEntity.FieldByName("BACKRQ").Value.Trim()));
             }
             //增加第一行，防止or的问题

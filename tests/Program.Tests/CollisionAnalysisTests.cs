@@ -49,10 +49,10 @@ namespace Program.Tests
         }
 
         /// <summary>The list for quotation k after the query page chose the collision reasons.</summary>
-        private static Web Analyse(string k, string reasons)
+        private static Web Analyse(string k, string reasons, params string[] fields)
         {
             Settings();
-            Web web = new Web().Get("ZDFXQuery.aspx?QueryKey=/src/ZDFXList.aspx").Post("btnOK", "txtZDYY", reasons);
+            Web web = new Web().Get("ZDFXQuery.aspx?QueryKey=/src/ZDFXList.aspx").Post("btnOK", new[] { "txtZDYY", reasons }.Concat(fields).ToArray());
             return web.Get("ZDFXList.aspx?BJDID=" + k).Post("btnQueryDone");
         }
 
@@ -88,6 +88,21 @@ namespace Program.Tests
             Quotation(k + "C", "客户C" + k, "项目" + k);
             Db.Exec("insert into XLXSBJZDBJYXX(XLXSBJZDBJYXX_XXLX,XLXSBJZDBJYXX_XXNR) values('XM',:p0)", "项目" + k);
             Assert.DoesNotContain(k + "C", Reasons(Analyse(k, "3")).Keys);
+        }
+
+        [Fact]
+        public void Analysis_FiltersPaidQuotations_AndFiledProjectsCoveringTheDateGiven()
+        {
+            string k = Db.NewKey("ZF");
+            foreach (string id in new[] { k, k + "B", k + "C" }) Quotation(id, "客户" + k, "项目" + id);
+            Db.Exec("insert into BJD(BJD_BJDID) values(:p0)", k + "B");
+            Assert.Equal(new[] { k + "B" }, Reasons(Analyse(k, "2", "cbxYFK", "True")).Keys.Where(id => id.StartsWith(k)));
+
+            Db.Exec("insert into YXXM(YXXM_XMID,YXXM_BARQS,YXXM_BARQZ) values(:p0,now()-interval '9 day',now()+interval '9 day')", k);
+            Db.Exec("update XLXSBJD set XLXSBJD_XMID=:p0 where XLXSBJD_BJDID like :p1", k, k + "%");
+            Web list = Analyse(k, "9", "datBACKRQ", System.DateTime.Today.ToString("yyyy-MM-dd"));
+            Assert.Equal("备案项目名称重复;", Reasons(list)[k + "C"]);
+            Assert.Equal(2, Reasons(list).Keys.Count(id => id.StartsWith(k)));
         }
 
         [Fact]
