@@ -233,6 +233,9 @@ namespace BraraRia.N_MISPRO.Data
     {
         private static readonly Regex NoLock = new Regex(@"with\s*\(\s*nolock\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex OuterTop = new Regex(@"^\s*select\s+(distinct\s+)?top\s+(\d+)\s", RegexOptions.IgnoreCase);
+        private static readonly Regex DateUnit = new Regex(@"\b(DATEADD|DATEDIFF)\s*\(\s*(year|month|day)\s*,", RegexOptions.IgnoreCase);
+        private static readonly Regex Desc = new Regex(@"(?<![\w.])desc\b(?!\s+nulls)", RegexOptions.IgnoreCase);
+        private static readonly Regex ConvertDateTime = new Regex(@"\bCONVERT\s*\(\s*datetime\s*,\s*([^(),]*)\)", RegexOptions.IgnoreCase);
         private static readonly Regex ConvertChar = new Regex(@"\bconvert\s*\(\s*char\s*,", RegexOptions.IgnoreCase);
         private static readonly Regex MergeAlias = new Regex(@"^\s*merge\s+into\s+\w+\s+(\w+)[\s\S]*?when\s+matched\s+then\s+update\s+set\s", RegexOptions.IgnoreCase);
 
@@ -247,6 +250,10 @@ namespace BraraRia.N_MISPRO.Data
         public static string Rewrite(string sql)
         {
             sql = NoLock.Replace(sql, "");
+            sql = DateUnit.Replace(sql, "$1('$2',");
+            sql = ConvertDateTime.Replace(sql, "cast($1 as timestamp)");
+            // SQL Server puts NULLs last in a descending order, PostgreSQL first
+            sql = Desc.Replace(sql, "desc nulls last");
             // convert(char, x) -> convert_char(x) (stubs/tsql.sql); a MERGE's SET names its columns without the target alias
             sql = ConvertChar.Replace(sql, "convert_char(");
             Match merge = MergeAlias.Match(sql);
