@@ -7,13 +7,9 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using BraraRia.N_MODEL;
 using BraraRia.N_MODEL.Page;
-using BraraRia.N_MODEL.ExceptionCode;
 using BraraRia.N_MISPRO;
-using BraraRia.N_MISPRO.ExceptionCode;
 using BraraRia.N_MISPRO.Utility;
 using BraraRia.N_MISPRO.Data;
-using BraraRia.N_MISPRO.Action;
-using BraraRia.N_MISPRO.Object;
 
 namespace BraraRia.Entities
 {

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using BraraRia.N_MISPRO.Utility;
-using BraraRia.N_ERPWebs;
+using BraraRia.N_MISPRO.Data;
 using BraraRia.N_MODEL;
 using BraraRia.N_MISPRO;
 using BraraRia.N_CONTROL;

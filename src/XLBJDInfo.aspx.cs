@@ -2,21 +2,9 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
-using Newtonsoft.Json;
-using BraraRia.N_MISPRO.N_MISPROA;
 using BraraRia.N_MISPRO;
 using BraraRia.N_MODEL;
 using BraraRia.N_MODEL.Page;
-using BraraRia.N_MODEL.Service;
-using BraraRia.N_MODEL.DAO;
-using BraraRia.N_MODEL.DTO;
-using BraraRia.N_MODEL.Factory;
-using BraraRia.N_MISPRO.N_MODELA;
-using BraraRia.N_MISPRO.N_CONTROLA;
-using BraraRia.N_MISPRO.N_WORKFLOWA;
-using BraraRia.N_MISPRO.N_PUBLIC2A;
-using BraraRia.N_MISPRO.N_PUBLICA;
-using BraraRia.N_MISPRO.N_MISPROASA;
 using BraraRia.N_CONTROL;
 
 namespace BraraRia.Entities

@@ -1,19 +1,8 @@
 using System;
 using System.Linq;
 using System.Data;
-using BraraRia.N_PUBLICA.A1_COMMON;
-using BraraRia.N_PUBLICA.A2_COMMON;
-using BraraRia.N_PUBLIC2A.B1_COMMON;
-using BraraRia.N_PUBLIC2A.B2_COMMON;
 using BraraRia.N_MODEL.Page;
-using BraraRia.N_MODEL.Session;
-using BraraRia.N_MODELA.Service;
 using BraraRia.N_MISPRO.Data;
-using BraraRia.N_MISPRO.Common;
-using BraraRia.N_MISPRO.DynamicImp;
-using BraraRia.N_MISPRO.Bill;
-using BraraRia.N_MISPROA.Data;
-using BraraRia.N_MISPROA.Common;
 
 namespace BraraRia.Entities
 {

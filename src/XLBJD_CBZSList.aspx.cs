@@ -171,7 +171,7 @@ namespace BraraRia.Entities
             string sXLBZID = PageParam.GetRTrimString("XLBZID");
             string sDYDJID = PageParam.GetRTrimString("DYDJID");
 
-            string sTJYSLY = XLBJDUtils.GetXLXSJGBXXByJGBID(sJGBID).XLXSJGB_TJYS;
+            string sTJYSLY = XLBJDUtils.GetXLXSJGBXX(sJGBID, "JZJ").XLXSJGB_TJYS;
             string sCPLJGS = XLBJDUtils.GetCPLJGS();
             bool blHasCLQD = HasCLQD(sXLXHID, sXLGGID, sXLBZID, sDYDJID);
             string sCPLJXLXHID = sXLXHID;
@@ -261,7 +261,7 @@ namespace BraraRia.Entities
 
             DataSet ds = null;
 
-            string sJSBLFS = XLBJDUtils.GetXLXSJGBXXByJGBID(sJGBID).XLXSJGB_JSBLFS;
+            string sJSBLFS = XLBJDUtils.GetXLXSJGBXX(sJGBID, "JZJ").XLXSJGB_JSBLFS;
 
 
             // This sets the number of decimal places for rounding cost upward. It defaults to 5
@@ -850,7 +850,7 @@ namespace BraraRia.Entities
             }
 
             // 是结算比例法则
-            string sTJYSLY = XLBJDUtils.GetXLXSJGBXXByJGBID(sJGBID).XLXSJGB_TJYS;
+            string sTJYSLY = XLBJDUtils.GetXLXSJGBXX(sJGBID, "JZJ").XLXSJGB_TJYS;
             // && binds tighter than ||, so this applies to C1 always and to C2 only when TJYS is
             // "3". The row costs are summed first and then the total is rounded up to nMoney
             // places.

@@ -229,6 +229,7 @@ namespace BraraRia.N_MISPRO.Data
     public static partial class TSql
     {
         private static readonly Regex NoLock = new Regex(@"with\s*\(\s*nolock\s*\)", RegexOptions.IgnoreCase);
+        private static readonly Regex ConvertChar = new Regex(@"convert\s*\(\s*char\s*,\s*([^()]+?)\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex OuterTop = new Regex(@"^\s*select\s+(distinct\s+)?top\s+(\d+)\s", RegexOptions.IgnoreCase);
 
         /// <summary>A result column under the name as the SQL spells it (PostgreSQL folds unquoted names to
@@ -242,6 +243,7 @@ namespace BraraRia.N_MISPRO.Data
         public static string Rewrite(string sql)
         {
             sql = NoLock.Replace(sql, "");
+            sql = ConvertChar.Replace(sql, "cast($1 as varchar)");
             Match top = OuterTop.Match(sql);
             if (top.Success)
                 sql = "select " + top.Groups[1].Value + sql.Substring(top.Length) + " limit " + top.Groups[2].Value;

@@ -556,7 +556,7 @@ namespace BraraRia.N_MODEL.Page
             if (!QueryLogicValid()) return;
             foreach (TQueryField f in CurQueryEntity.Fields)
             {
-                Control c = ControlValues.FindByField(CurQueryTable ?? ContentRoot, f.Name);
+                Control c = string.IsNullOrEmpty(f.CtrlName) ? ControlValues.FindByField(CurQueryTable ?? ContentRoot, f.Name) : ControlValues.Find(CurQueryTable ?? ContentRoot, f.CtrlName);
                 if (c != null) f.Value = ControlValues.Get(c);
             }
             Session["gtQuery:" + PageParam.GetRTrimString("QueryKey")] = CurQueryEntity.Save();

@@ -1,0 +1,136 @@
+// Stand-in for the framework parts the quotation pages use: TComboBox (a combo filled from SQL), the
+// bill page's editable line grid (gtAjaxGridView: typed columns, the posted rows with their EditAction,
+// row edits), NumberUtils (rounding), a query field bound to a control whose id is not prefix + field,
+// and EntityObject (an entity whose list SQL is built in code).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Web.UI.WebControls;
+using BraraRia.N_CONTROL;
+using BraraRia.N_MISPRO.Data;
+
+namespace BraraRia.N_MISPRO.Utility
+{
+    public static partial class TComboBox
+    {
+        /// <summary>Fills the combo from the SQL's first column (value) and second column (text, else the
+        /// value); addBlank puts an empty item first.</summary>
+        public static void SetComboBox(string db, gtComboBox combo, string sql, bool addBlank)
+        {
+            DataTable t = TContextDatabases.GetDatabase(db).OpenDataSet(sql).Tables[0];
+            combo.Items.Clear();
+            if (addBlank) combo.Items.Add(new ListItem("", ""));
+            foreach (DataRow r in t.Rows)
+            {
+                string value = Convert.ToString(r[0]).Trim();
+                combo.Items.Add(new ListItem(t.Columns.Count > 1 ? Convert.ToString(r[1]).Trim() : value, value));
+            }
+        }
+    }
+
+    public static partial class NumberUtils
+    {
+        /// <summary>Rounds half away from zero to the given decimals.</summary>
+        public static double RoundX(double value, int decimals)
+        {
+            return Math.Round(value, Math.Max(0, Math.Min(15, decimals)), MidpointRounding.AwayFromZero);
+        }
+    }
+}
+
+namespace BraraRia.N_MODEL.Page
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public partial class EntityTypeAttribute : Attribute
+    {
+        public string Db { get; set; }
+        public string Table { get; set; }
+        public bool IsWf { get; set; }
+        public bool IsWhr { get; set; }
+        public string WhrPrefix { get; set; }
+        public bool IsAttach { get; set; }
+        public string DocGrpId { get; set; }
+        public string DocFjs { get; set; }
+    }
+
+    /// <summary>An entity whose list query is built in code: SetQuerySql returns the command on the
+    /// entity's database (EntityType Db) that the derived entity fills.</summary>
+    public partial class EntityObject
+    {
+        public virtual SqlCommandBuilder SetQuerySql()
+        {
+            EntityTypeAttribute type = (EntityTypeAttribute)Attribute.GetCustomAttribute(GetType(), typeof(EntityTypeAttribute), true);
+            return new SqlCommandBuilder(TContextDatabases.GetDatabase(type != null && !string.IsNullOrEmpty(type.Db) ? type.Db : "DBERP"));
+        }
+    }
+
+    public partial class TQueryField
+    {
+        /// <summary>The id of the query page control that holds this field, where it is not prefix + name.</summary>
+        public string CtrlName { get; set; }
+    }
+}
+
+namespace BraraRia.N_CONTROL
+{
+    /// <summary>The line grid of a bill page. Its columns are BoundFields (DataField, HeaderText); the rows
+    /// are the rendered ones, each posted back with its edit action in the hidden field
+    /// &lt;id&gt;$act$&lt;row&gt; ("D" deletes, "E" edits, "" unchanged) and its values in &lt;id&gt;$&lt;field&gt;$&lt;row&gt;.</summary>
+    public partial class gtAjaxGridView
+    {
+        private readonly Dictionary<GridViewRow, Dictionary<string, string>> edits = new Dictionary<GridViewRow, Dictionary<string, string>>();
+
+        public new GridColumns Columns { get { return new GridColumns(base.Columns); } }
+
+        public IEnumerable<GridViewRow> NewRows
+        {
+            get
+            {
+                foreach (GridViewRow row in Rows)
+                {
+                    if (row.RowType != DataControlRowType.DataRow) continue;
+                    if (row.Attributes["EditAction"] == null)
+                        row.Attributes["EditAction"] = (Page.Request.Form[UniqueID + "$act$" + row.RowIndex] ?? "").Trim();
+                    yield return row;
+                }
+            }
+        }
+
+        /// <summary>The row's value of the field: its edit, else the posted value, else the bound one.</summary>
+        public new string GetValueByFieldName(string field, GridViewRow row)
+        {
+            Dictionary<string, string> e;
+            if (edits.TryGetValue(row, out e) && e.ContainsKey(field)) return e[field];
+            if (Page != null && Page.IsPostBack)
+            {
+                string posted = Page.Request.Form[UniqueID + "$" + field + "$" + row.RowIndex];
+                if (posted != null) return posted.Trim();
+            }
+            return base.GetValueByFieldName(field, row);
+        }
+
+        public void EditRow(GridViewRow row, string field, string value)
+        {
+            Dictionary<string, string> e;
+            if (!edits.TryGetValue(row, out e)) edits[row] = e = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            e[field] = value;
+            for (int i = 0; i < base.Columns.Count; i++)
+            {
+                BoundField b = base.Columns[i] as BoundField;
+                if (b != null && string.Equals(b.DataField, field, StringComparison.OrdinalIgnoreCase)) row.Cells[i].Text = value;
+            }
+        }
+    }
+
+    public partial class GridColumns : IEnumerable
+    {
+        private readonly DataControlFieldCollection columns;
+        public GridColumns(DataControlFieldCollection columns) { this.columns = columns; }
+        public int Count { get { return columns.Count; } }
+        public BoundField this[int index] { get { return columns[index] as BoundField ?? new BoundField(); } }
+        public void Add(DataControlField field) { columns.Add(field); }
+        public void Clear() { columns.Clear(); }
+        public IEnumerator GetEnumerator() { return columns.GetEnumerator(); }
+    }
+}

@@ -1,0 +1,111 @@
+using System;
+using System.Data;
+using System.Linq;
+using BraraRia.Entities;
+using BraraRia.N_MISPRO.Data;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>The quotation pages: the card XLBJDInfo.aspx (save check), the set-factor dialog, the query
+    /// pages, and PartPhotoEntity.</summary>
+    public class QuotationTests
+    {
+        /// <summary>A quotation of a new category whose one line has the given prices (table price,
+        /// adjustment %, price, quantity, amount); the save check is switched on for both checks.</summary>
+        private static string Quotation(double jgbbj, double tzcpbj, double cpbj, double bjsl, double bjje)
+        {
+            Db.Exec("insert into XLXSBJPZ(XLXSBJPZ_MDID,XLXSBJPZ_BJCSJYLM) values(100860000,'报价数量,调价因子') on conflict (XLXSBJPZ_MDID) do update set XLXSBJPZ_BJCSJYLM='报价数量,调价因子'");
+            string bjfl = Db.NewKey("FL"), bjd = Db.NewKey("BJD");
+            Db.Exec("insert into XLXSBJFL(XLXSBJFL_BJFLID,XLXSBJFL_BJFLMC,XLXSBJFL_CPBJMRXSWS) values(:p0,'分类','2')", bjfl);
+            Db.Exec("insert into XLXSBJD(XLXSBJD_BJDID,XLXSBJD_BJFLID,XLXSBJD_KH) values(:p0,:p1,'客户')", bjd, bjfl);
+            Db.Exec("insert into XLXSBJDMX(XLXSBJDMX_BJDID,XLXSBJDMX_XH,XLXSBJDMX_XSSX,XLXSBJDMX_JGBBJ,XLXSBJDMX_TZCPBJ,XLXSBJDMX_CPBJ,XLXSBJDMX_BJSL,XLXSBJDMX_BJJE,XLXSBJDMX_BJTJCZ) values(:p0,1,7,:p1,:p2,:p3,:p4,:p5,' ')",
+                bjd, jgbbj, tzcpbj, cpbj, bjsl, bjje);
+            return bjd;
+        }
+
+        private static Web SaveCard(string bjd)
+        {
+            return new Web().Get("XLBJDInfo.aspx?CallAction=ShowPageDialogEdit&XLXSBJD_BJDID=" + bjd)
+                .Post("btnSave", "txtXM", "新项目");
+        }
+
+        [Fact]
+        public void SaveCheck_PassingQuotationIsSaved()
+        {
+            // 100 with +5% is 105; 105 x 3 = 315
+            string bjd = Quotation(100, 5, 105, 3, 315);
+            Web card = SaveCard(bjd);
+            Assert.Empty(card.Messages());
+            DataRow row = Db.Query("select * from XLXSBJD where XLXSBJD_BJDID=:p0", bjd).Rows[0];
+            Assert.Equal("新项目", row["XLXSBJD_XM"].ToString().Trim());
+            Assert.NotEqual(DBNull.Value, row["XLXSBJD_WHSJ"]);
+            Assert.Equal("1", card.Rows("grdXLBJDMX")[0][1]);  // display order renumbered from 1 on save
+        }
+
+        [Fact]
+        public void SaveCheck_RefusesAmountOrPriceThatDoNotAdd_AndLogsTheLine()
+        {
+            // amount 300 is not 105 x 3
+            string bjd = Quotation(100, 5, 105, 3, 300);
+            Assert.Equal(new[] { "显示顺序【1】的明细报价金额和报价*报价数量计算结果不一致，请重新检查！" }, SaveCard(bjd).Messages());
+            // price 110 is not table price 100 with +5%
+            string bjd2 = Quotation(100, 5, 110, 3, 330);
+            Assert.Equal(new[] { "显示顺序【1】的明细报价和表价*上点系数计算结果不一致，请重新检查！" }, SaveCard(bjd2).Messages());
+
+            Assert.Equal(DBNull.Value, Db.Query("select XLXSBJD_XM from XLXSBJD where XLXSBJD_BJDID=:p0", bjd).Rows[0][0]);
+            Assert.Equal("报价和表价*上点系数计算结果不一致",
+                Db.Query("select XLXSBJCSYCRZ_YCYY from XLXSBJCSYCRZ where XLXSBJCSYCRZ_BJDID=:p0 and XLXSBJCSYCRZ_XH=1", bjd2).Rows[0][0].ToString().Trim());
+        }
+
+        [Fact]
+        public void SetFactorDialog_HandsFactorValueAndScopeToOpener()
+        {
+            Web dialog = new Web().Get("XLBJD_JGBYZInfo.aspx?PLSZAll=N&YZMC=铜价&YZID=JZ01&txtPLSZAllCID=ownAll&txtPLSZYZListCID=ownList&btnRefreshCID=ownRefresh");
+            Assert.Contains("铜价：", dialog.Html);
+            dialog.Post("SaveButton", "ScopeComboBox", "N", "txtYZZ", "1.5");
+            Assert.Contains("gtSetOwnerValue(\"ownAll\",\"N\");gtSetOwnerValue(\"ownList\",\"JZ01|1.5\");gtClickOwner(\"ownRefresh\");gtCloseSelf();", dialog.Html);
+        }
+
+        [Fact]
+        public void QueryPages_FillTheirListsAndHandOverTheCriteria()
+        {
+            string dydj = Db.NewKey("DY"), bz = Db.NewKey("BZ"), bjfl = Db.NewKey("FL");
+            Db.Exec("insert into XLDYDJB(XLDYDJB_DYDJID,XLDYDJB_TYBZ) values(:p0,'N')", dydj);
+            Db.Exec("insert into XLBZ(XLBZ_XLBZID,XLBZ_XLBZLXMC,XLBZ_PX) values(:p0,'国标',1)", bz);
+            Db.Exec("insert into XLXSBJFL(XLXSBJFL_BJFLID,XLXSBJFL_BJFLMC,XLXSBJFL_TYBZ) values(:p0,'旧分类','Y')", bjfl);
+
+            Web q = new Web().Get("XLBJD_BDBJSelQuery.aspx?QueryKey=k");
+            Assert.Contains(">旧分类(停用)</option>", q.Html);
+            Assert.Contains("gtQueryDone()", q.Post("btnOK", "CategoryComboBox", bjfl, "txtKH", "客户").Html);
+
+            Web r = new Web().Get("QuoteProductRevisionQuery.aspx?QueryKey=k");
+            Assert.Contains(">国标</option>", r.Html);
+            Assert.Contains(">" + dydj + "</option>", r.Html);
+            Assert.Contains("gtQueryDone()", r.Post("btnOK", "StatusComboBox", bz, "VoltageLevelComboBox", dydj).Html);
+
+            Web v = new Web().Get("XLBJD_WBBJDMX_DYDJTHQuery.aspx?QueryKey=k");
+            Assert.Contains(">" + dydj + "</option>", v.Html);
+            Assert.Contains("gtQueryDone()", v.Post("btnOK", "OuterVoltageTextBox", "0.6/1kV", "VoltageLevelComboBox", dydj).Html);
+            Assert.Contains("gtQueryDone()", new Web().Get("XLBJD_WBBJDDXQuery.aspx?QueryKey=k").Post("btnOK", "BeforeModelBox", "YJV").Html);
+        }
+
+        [Fact]
+        public void PartPhotoEntity_ListsReelAssignmentsOfOneLine()
+        {
+            string bjd = Db.NewKey("BJD");
+            Db.Exec("insert into XLXSBJDMXZP(XLXSBJDMXZP_BJDID,XLXSBJDMXZP_BJDXH,XLXSBJDMXZP_ZPXH,XLXSBJDMXZP_PJCZ,XLXSBJDMXZP_PJWJ,XLXSBJDMXZP_PJNJ,XLXSBJDMXZP_PJKD) values(:p0,1,2,'QTP',1600,800,900)", bjd);
+            Db.Exec("insert into XLXSBJDMXZP(XLXSBJDMXZP_BJDID,XLXSBJDMXZP_BJDXH,XLXSBJDMXZP_ZPXH,XLXSBJDMXZP_PJCZ,XLXSBJDMXZP_PJWJ) values(:p0,1,1,'XX',0)", bjd);
+            Db.Exec("insert into XLXSBJDMXZP(XLXSBJDMXZP_BJDID,XLXSBJDMXZP_BJDXH,XLXSBJDMXZP_ZPXH,XLXSBJDMXZP_PJWJ) values(:p0,2,1,0)", bjd);
+
+            PartPhotoEntity entity = new PartPhotoEntity { sBJDID = bjd, PartSerial = "1", DistrictId = "11", FileFlag = "1" };
+            SqlCommandBuilder sql = entity.SetQuerySql();
+            DataTable t = sql.Database.OpenDataSet(sql).Tables[0];
+            Assert.Equal(2, t.Rows.Count);
+            Assert.Equal("", t.Rows[0]["XLXSBJDMXZP_PJCZ"].ToString());
+            Assert.Equal("QTP|全铁盘", t.Rows[1]["XLXSBJDMXZP_PJCZ"].ToString());
+            Assert.Equal("1600×800×900", t.Rows[1]["PJCC"].ToString());
+            Assert.Equal("11", t.Rows[1]["XZQHID"].ToString());
+        }
+    }
+}
