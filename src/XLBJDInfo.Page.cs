@@ -44,17 +44,6 @@ namespace BraraRia.Entities
         /// <summary>The quotation's lines (XLXSBJDMX) in display order.</summary>
         private void BindLines()
         {
-            foreach (string[] col in new string[][] {
-                new[] { "XLXSBJDMX_XH", "序号" }, new[] { "XLXSBJDMX_XSSX", "显示顺序" }, new[] { "XLXSBJDMX_XLXHID", "型号" },
-                new[] { "XLXSBJDMX_XLGGID", "规格" }, new[] { "XLXSBJDMX_JGBBJ", "表价" }, new[] { "XLXSBJDMX_TZCPBJ", "调整成品报价(%)" },
-                new[] { "XLXSBJDMX_CPBJ", "成品报价" }, new[] { "XLXSBJDMX_BJSL", "报价数量" }, new[] { "XLXSBJDMX_BJJE", "报价金额" },
-                new[] { "XLXSBJDMX_BJTJCZ", "调价操作" }, new[] { "XLXSBJDMX_TZZDXJ", "调整最低销价" } })
-            {
-                BoundField field = new BoundField();
-                field.DataField = col[0];
-                field.HeaderText = col[1];
-                this.grdXLBJDMX.Columns.Add(field);
-            }
             TDatabase dbERP = TContextDatabases.GetDatabase("DBERP");
             SqlCommandBuilder sql = new SqlCommandBuilder(dbERP);
             sql.Add("select * from XLXSBJDMX where XLXSBJDMX_BJDID=:pBJDID order by XLXSBJDMX_XSSX,XLXSBJDMX_XH");

@@ -16,7 +16,19 @@
   <tr><td>备注</td><td colspan="3"><gt:gtTextBox ID="txtBZ" runat="server" /></td>
     <td>维护人</td><td><gt:gtTextBox ID="txtWHR" runat="server" /><gt:gtDateTime ID="datWHSJ" runat="server" /></td></tr>
 </table>
-<gt:gtAjaxGridView ID="grdXLBJDMX" runat="server" />
+<gt:gtAjaxGridView ID="grdXLBJDMX" runat="server"><Columns>
+  <asp:BoundField DataField="XLXSBJDMX_XH" HeaderText="序号" />
+  <asp:BoundField DataField="XLXSBJDMX_XSSX" HeaderText="显示顺序" />
+  <asp:BoundField DataField="XLXSBJDMX_XLXHID" HeaderText="型号" />
+  <asp:BoundField DataField="XLXSBJDMX_XLGGID" HeaderText="规格" />
+  <asp:BoundField DataField="XLXSBJDMX_JGBBJ" HeaderText="表价" />
+  <asp:BoundField DataField="XLXSBJDMX_TZCPBJ" HeaderText="调整成品报价(%)" />
+  <asp:BoundField DataField="XLXSBJDMX_CPBJ" HeaderText="成品报价" />
+  <asp:BoundField DataField="XLXSBJDMX_BJSL" HeaderText="报价数量" />
+  <asp:BoundField DataField="XLXSBJDMX_BJJE" HeaderText="报价金额" />
+  <asp:BoundField DataField="XLXSBJDMX_BJTJCZ" HeaderText="调价操作" />
+  <asp:BoundField DataField="XLXSBJDMX_TZZDXJ" HeaderText="调整最低销价" />
+</Columns></gt:gtAjaxGridView>
 <gt:gtPager ID="pgBar" runat="server" PageSize="20" CurrentPageIndex="1" />
 <div style="display:none">
 <gt:gtTextBox ID="txtBJDYZ" runat="server" /><gt:gtTextBox ID="txtXSJEYZ" runat="server" /><gt:gtTextBox ID="txtBTYZ" runat="server" />

@@ -10,6 +10,8 @@ using System.Web.UI.WebControls;
 using BraraRia.N_CONTROL;
 using BraraRia.N_MISPRO.Data;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Program")]
+
 namespace BraraRia.N_MISPRO.Utility
 {
     public static partial class TComboBox
@@ -74,39 +76,38 @@ namespace BraraRia.N_MODEL.Page
 
 namespace BraraRia.N_CONTROL
 {
-    /// <summary>The line grid of a bill page. Its columns are BoundFields (DataField, HeaderText); the rows
-    /// are the rendered ones, each posted back with its edit action in the hidden field
-    /// &lt;id&gt;$act$&lt;row&gt; ("D" deletes, "E" edits, "" unchanged) and its values in &lt;id&gt;$&lt;field&gt;$&lt;row&gt;.</summary>
+    /// <summary>The line grid of a bill page. Its columns are BoundFields (DataField, HeaderText): the
+    /// typed Columns is internal to the stand-in and the program (InternalsVisibleTo), so that the markup
+    /// parser still finds GridView.Columns alone. Each row comes back with its edit action in the hidden
+    /// field &lt;id&gt;$act$&lt;row&gt; ("D" deleted, else ""); EditRow changes a row's value.</summary>
     public partial class gtAjaxGridView
     {
         private readonly Dictionary<GridViewRow, Dictionary<string, string>> edits = new Dictionary<GridViewRow, Dictionary<string, string>>();
 
-        public new GridColumns Columns { get { return new GridColumns(base.Columns); } }
+        internal new GridColumns Columns { get { return new GridColumns(base.Columns); } }
 
-        public IEnumerable<GridViewRow> NewRows
+        /// <summary>The rows to be saved: every data row the grid holds, with its EditAction.</summary>
+        public List<GridViewRow> NewRows
         {
             get
             {
+                List<GridViewRow> rows = new List<GridViewRow>();
                 foreach (GridViewRow row in Rows)
                 {
                     if (row.RowType != DataControlRowType.DataRow) continue;
                     if (row.Attributes["EditAction"] == null)
                         row.Attributes["EditAction"] = (Page.Request.Form[UniqueID + "$act$" + row.RowIndex] ?? "").Trim();
-                    yield return row;
+                    rows.Add(row);
                 }
+                return rows;
             }
         }
 
-        /// <summary>The row's value of the field: its edit, else the posted value, else the bound one.</summary>
+        /// <summary>The row's value of the field: its edit (EditRow), else the row's own.</summary>
         public new string GetValueByFieldName(string field, GridViewRow row)
         {
             Dictionary<string, string> e;
             if (edits.TryGetValue(row, out e) && e.ContainsKey(field)) return e[field];
-            if (Page != null && Page.IsPostBack)
-            {
-                string posted = Page.Request.Form[UniqueID + "$" + field + "$" + row.RowIndex];
-                if (posted != null) return posted.Trim();
-            }
             return base.GetValueByFieldName(field, row);
         }
 
@@ -123,7 +124,7 @@ namespace BraraRia.N_CONTROL
         }
     }
 
-    public partial class GridColumns : IEnumerable
+    internal partial class GridColumns : IEnumerable
     {
         private readonly DataControlFieldCollection columns;
         public GridColumns(DataControlFieldCollection columns) { this.columns = columns; }
