@@ -1,7 +1,7 @@
-// Stand-in for the framework parts the quotation pages use: TComboBox (a combo filled from SQL), the
-// bill page's editable line grid (gtAjaxGridView: typed columns, the posted rows with their EditAction,
-// row edits), NumberUtils (rounding), a query field bound to a control whose id is not prefix + field,
-// and EntityObject (an entity whose list SQL is built in code).
+// Stand-in for the framework parts the quotation pages use: the bill page's editable line grid
+// (gtAjaxGridView: typed columns, the posted rows with their EditAction, row edits), NumberUtils
+// (rounding), a query field bound to a control whose id is not prefix + field, and EntityObject (an
+// entity whose list SQL is built in code).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,23 +14,6 @@ using BraraRia.N_MISPRO.Data;
 
 namespace BraraRia.N_MISPRO.Utility
 {
-    public static partial class TComboBox
-    {
-        /// <summary>Fills the combo from the SQL's first column (value) and second column (text, else the
-        /// value); addBlank puts an empty item first.</summary>
-        public static void SetComboBox(string db, gtComboBox combo, string sql, bool addBlank)
-        {
-            DataTable t = TContextDatabases.GetDatabase(db).OpenDataSet(sql).Tables[0];
-            combo.Items.Clear();
-            if (addBlank) combo.Items.Add(new ListItem("", ""));
-            foreach (DataRow r in t.Rows)
-            {
-                string value = Convert.ToString(r[0]).Trim();
-                combo.Items.Add(new ListItem(t.Columns.Count > 1 ? Convert.ToString(r[1]).Trim() : value, value));
-            }
-        }
-    }
-
     public static partial class NumberUtils
     {
         /// <summary>Rounds half away from zero to the given decimals.</summary>
