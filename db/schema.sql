@@ -164,6 +164,12 @@ create table XLXSBJFL (XLXSBJFL_BJFLID bpchar primary key, XLXSBJFL_BJFLMC bpcha
 create table WF (WF_DXID bpchar not null, WF_WFID bpchar primary key, WF_WFMC bpchar);
 create table RYXX (RYXX_GH bpchar primary key, RYXX_XM bpchar);
 
+-- Freight ratios by copper/aluminium price range, and the freight import
+create table XZQH (XZQH_XZQHID bpchar primary key, XZQH_FID bpchar, XZQH_PROVINCE bpchar, XZQH_CITY bpchar, XZQH_COUNTY bpchar);
+create table XLXSBJDQYFZB (XLXSBJDQYFZB_XZQHID bpchar not null, XLXSBJDQYFZB_GCID bpchar not null, XLXSBJDQYFZB_YFJSFS bpchar,
+  XLXSBJDQYFZB_WHR bpchar, XLXSBJDQYFZB_WHRID bpchar, XLXSBJDQYFZB_WHSJ timestamp,
+  primary key (XLXSBJDQYFZB_XZQHID, XLXSBJDQYFZB_GCID));
+
 -- The quotation pages: the quotation card's save check, set-factor dialog, material cost trace, quotation sheet import and the quotation query pages
 create table XLXSBJFLBJRHQCL (XLXSBJFLBJRHQCL_BJFLID bpchar not null, XLXSBJFLBJRHQCL_BJCLID bpchar not null,
   primary key (XLXSBJFLBJRHQCL_BJFLID, XLXSBJFLBJRHQCL_BJCLID));

@@ -17,8 +17,8 @@
     <td>维护人</td><td><gt:gtTextBox ID="txtWHR" runat="server" /><gt:gtDateTime ID="datWHSJ" runat="server" /></td></tr>
 </table>
 <gt:gtAjaxGridView ID="grdXLBJDMX" runat="server"><Columns>
-  <asp:BoundField DataField="XLXSBJDMX_XH" HeaderText="序号" />
-  <asp:BoundField DataField="XLXSBJDMX_XSSX" HeaderText="显示顺序" />
+  <asp:BoundField DataField="XLXSBJDMX_XH" HeaderText="序号" ReadOnly="true" />
+  <asp:BoundField DataField="XLXSBJDMX_XSSX" HeaderText="显示顺序" ReadOnly="true" />
   <asp:BoundField DataField="XLXSBJDMX_XLXHID" HeaderText="型号" />
   <asp:BoundField DataField="XLXSBJDMX_XLGGID" HeaderText="规格" />
   <asp:BoundField DataField="XLXSBJDMX_JGBBJ" HeaderText="表价" />

@@ -1,5 +1,5 @@
 // Stand-in for the framework parts the quotation pages use: the bill page's editable line grid
-// (gtAjaxGridView: typed columns, the posted rows with their EditAction, row edits), NumberUtils
+// (gtAjaxGridView: typed columns, row edits), NumberUtils
 // (rounding), a query field bound to a control whose id is not prefix + field, and EntityObject (an
 // entity whose list SQL is built in code).
 using System;
@@ -61,30 +61,12 @@ namespace BraraRia.N_CONTROL
 {
     /// <summary>The line grid of a bill page. Its columns are BoundFields (DataField, HeaderText): the
     /// typed Columns is internal to the stand-in and the program (InternalsVisibleTo), so that the markup
-    /// parser still finds GridView.Columns alone. Each row comes back with its edit action in the hidden
-    /// field &lt;id&gt;$act$&lt;row&gt; ("D" deleted, else ""); EditRow changes a row's value.</summary>
+    /// parser still finds GridView.Columns alone. EditRow changes a row's value.</summary>
     public partial class gtAjaxGridView
     {
         private readonly Dictionary<GridViewRow, Dictionary<string, string>> edits = new Dictionary<GridViewRow, Dictionary<string, string>>();
 
         internal new GridColumns Columns { get { return new GridColumns(base.Columns); } }
-
-        /// <summary>The rows to be saved: every data row the grid holds, with its EditAction.</summary>
-        public List<GridViewRow> NewRows
-        {
-            get
-            {
-                List<GridViewRow> rows = new List<GridViewRow>();
-                foreach (GridViewRow row in Rows)
-                {
-                    if (row.RowType != DataControlRowType.DataRow) continue;
-                    if (row.Attributes["EditAction"] == null)
-                        row.Attributes["EditAction"] = (Page.Request.Form[UniqueID + "$act$" + row.RowIndex] ?? "").Trim();
-                    rows.Add(row);
-                }
-                return rows;
-            }
-        }
 
         /// <summary>The row's value of the field: its edit (EditRow), else the row's own.</summary>
         public new string GetValueByFieldName(string field, GridViewRow row)

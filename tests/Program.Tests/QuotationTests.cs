@@ -24,10 +24,10 @@ namespace Program.Tests
             return bjd;
         }
 
-        private static Web SaveCard(string bjd)
+        private static Web SaveCard(string bjd, params string[] changes)
         {
             return new Web().Get("XLBJDInfo.aspx?CallAction=ShowPageDialogEdit&XLXSBJD_BJDID=" + bjd)
-                .Post("btnSave", "txtXM", "新项目");
+                .Post("btnSave", new[] { "txtXM", "新项目" }.Concat(changes).ToArray());
         }
 
         [Fact]
@@ -46,9 +46,9 @@ namespace Program.Tests
         [Fact]
         public void SaveCheck_RefusesAmountOrPriceThatDoNotAdd_AndLogsTheLine()
         {
-            // amount 300 is not 105 x 3
-            string bjd = Quotation(100, 5, 105, 3, 300);
-            Assert.Equal(new[] { "显示顺序【1】的明细报价金额和报价*报价数量计算结果不一致，请重新检查！" }, SaveCard(bjd).Messages());
+            // the line's amount edited in the grid (column 8) to 300, which is not 105 x 3
+            string bjd = Quotation(100, 5, 105, 3, 315);
+            Assert.Equal(new[] { "显示顺序【1】的明细报价金额和报价*报价数量计算结果不一致，请重新检查！" }, SaveCard(bjd, "e0_8", "300").Messages());
             // price 110 is not table price 100 with +5%
             string bjd2 = Quotation(100, 5, 110, 3, 330);
             Assert.Equal(new[] { "显示顺序【1】的明细报价和表价*上点系数计算结果不一致，请重新检查！" }, SaveCard(bjd2).Messages());
