@@ -400,6 +400,7 @@ namespace BraraRia.N_MODEL.Page
                 case "ShowPageDialogEdit": case "Modify": case "edit": ControlState = TControlState.Editting; break;
                 default: ControlState = TControlState.Browse; break;
             }
+            SetComboxItems();
             if (ControlState == TControlState.Append) OnNewRecorder();
             else
             {

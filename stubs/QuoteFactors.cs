@@ -1,0 +1,12 @@
+// Stand-in for the framework members that the quote-factor pages (TZYZBJM*) call beyond the common
+// page flow: the report hooks' user fields (printing is not rebuilt, so these only take the fields).
+using BraraRia.N_MISPRO.Data;
+
+namespace BraraRia.N_MODEL.Page
+{
+    public partial class PageBase
+    {
+        public void AddUserReportField(string table, string field, string caption, string type) { }
+        public void AddUserReportSQL(string table, SqlCommandBuilder sql) { }
+    }
+}
