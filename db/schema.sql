@@ -48,7 +48,7 @@ create table XLXSJGB (XLXSJGB_JGBID bpchar, XLXSJGB_MXBH bpchar, XLXSJGB_JGBMC b
   primary key (XLXSJGB_JGBID, XLXSJGB_MXBH));
 create table XLXSBJPZ (
   XLXSBJPZ_ALMXZBJCL bpchar, XLXSBJPZ_APPCJSXFS bpchar, XLXSBJPZ_BAXMKHMCCF bpchar, XLXSBJPZ_BAXMMCCF bpchar, XLXSBJPZ_BAXMMCTXYCF bpchar,
-  XLXSBJPZ_BBYSXH bpchar, XLXSBJPZ_BCYZDKH bpchar, XLXSBJPZ_BCYZDXM bpchar, XLXSBJPZ_BJDWQFZ bpchar, XLXSBJPZ_BJFLIDS bpchar,
+  XLXSBJPZ_BBYSXH bpchar, XLXSBJPZ_BCYZDKH bpchar, XLXSBJPZ_BJCSJYLM bpchar, XLXSBJPZ_BCYZDXM bpchar, XLXSBJPZ_BJDWQFZ bpchar, XLXSBJPZ_BJFLIDS bpchar,
   XLXSBJPZ_BJSFTJFS bpchar, XLXSBJPZ_BJSLMRYZ bpchar, XLXSBJPZ_BJXFTJFS bpchar, XLXSBJPZ_BJY bpchar, XLXSBJPZ_BMYSLIST bpchar,
   XLXSBJPZ_BQKTZBJ bpchar, XLXSBJPZ_BQKTZZDXJ bpchar, XLXSBJPZ_BZDPPDY bpchar, XLXSBJPZ_CFCPBQFBZ bpchar, XLXSBJPZ_CLJGXSWS bpchar,
   XLXSBJPZ_CLYLZJFS bpchar, XLXSBJPZ_CPCF bpchar, XLXSBJPZ_CPCFBL bpchar, XLXSBJPZ_CPCFGS bpchar, XLXSBJPZ_CPCFXLBZ bpchar,
@@ -158,10 +158,11 @@ create table XLBJPJDWZL (XLBJPJDWZL_XLXHID bpchar not null, XLBJPJDWZL_DYDJID bp
   XLBJPJDWZL_WHR bpchar, XLBJPJDWZL_WHRID bpchar, XLBJPJDWZL_WHSJ timestamp,
   primary key (XLBJPJDWZL_XLXHID, XLBJPJDWZL_DYDJID, XLBJPJDWZL_XLGGID, XLBJPJDWZL_XLBZID));
 create table XLDYDJB (XLDYDJB_DYDJID bpchar primary key, XLDYDJB_TYBZ bpchar, XLDYDJB_XH numeric);
-create table XLBZ (XLBZ_XLBZID bpchar primary key);
+create table XLBZ (XLBZ_XLBZID bpchar primary key, XLBZ_XLBZLXMC bpchar, XLBZ_PX numeric);
 -- quote categories
 create table XLXSBJFL (XLXSBJFL_BJFLID bpchar primary key, XLXSBJFL_BJFLMC bpchar, XLXSBJFL_TYBZ bpchar, XLXSBJFL_XSXH numeric,
-  XLXSBJFL_JLRBJCP bpchar);
+  XLXSBJFL_JLRBJCP bpchar, XLXSBJFL_CPBJMRXSWS bpchar, XLXSBJFL_BJJCLLX bpchar, XLXSBJFL_LJJCLLX bpchar, XLXSBJFL_ZDXJJCLLX bpchar, XLXSBJFL_JYF bpchar,
+  XLXSBJFL_YFWLID bpchar, XLXSBJFL_BJHYF bpchar);
 -- read by the stand-in (stubs/Workflow.cs): the workflows of a business object, and the staff
 create table WF (WF_DXID bpchar not null, WF_WFID bpchar primary key, WF_WFMC bpchar);
 create table RYXX (RYXX_GH bpchar primary key, RYXX_XM bpchar);
@@ -190,14 +191,22 @@ create table TJYZJDKCB (TJYZJDKCB_YZID bpchar not null, TJYZJDKCB_KCQXLXHID bpch
   TJYZJDKCB_ZXJMXX numeric, TJYZJDKCB_ZXJMSX numeric, TJYZJDKCB_JDZ numeric,
   TJYZJDKCB_WHR bpchar, TJYZJDKCB_WHRID bpchar, TJYZJDKCB_WHSJ timestamp);
 -- Quotation collision analysis (ZDFXList, UMID 100860068) and the quotation settings
-create table XLXSBJD (XLXSBJD_BJDID bpchar primary key, XLXSBJD_BJFLID bpchar, XLXSBJD_BJRQ timestamp, XLXSBJD_BZ bpchar,
-  XLXSBJD_KH bpchar, XLXSBJD_KHLXR bpchar, XLXSBJD_KQZYZDBS bpchar, XLXSBJD_LXDH bpchar, XLXSBJD_SQR bpchar, XLXSBJD_SQRID bpchar,
-  XLXSBJD_TXY bpchar, XLXSBJD_WFID bpchar, XLXSBJD_WFINST bpchar, XLXSBJD_WHR bpchar, XLXSBJD_WHRID bpchar, XLXSBJD_WHSJ timestamp,
-  XLXSBJD_WPID bpchar, XLXSBJD_XMID bpchar, XLXSBJD_XMMC bpchar, XLXSBJD_YWLX bpchar, XLXSBJD_ZB bpchar,
-  XLXSBJD_ZDQRRGH bpchar, XLXSBJD_ZDQRSJ timestamp, XLXSBJD_ZJE numeric);
-create table XLXSBJDMX (XLXSBJDMX_BJDID bpchar not null, XLXSBJDMX_XH numeric not null, XLXSBJDMX_BJSL numeric,
-  XLXSBJDMX_DYDJID bpchar, XLXSBJDMX_JLDW bpchar, XLXSBJDMX_XLBZID bpchar, XLXSBJDMX_XLGGID bpchar, XLXSBJDMX_XLXHID bpchar,
-  XLXSBJDMX_YWLX bpchar, primary key (XLXSBJDMX_BJDID, XLXSBJDMX_XH));
+create table XLXSBJD (
+  XLXSBJD_BJDID bpchar primary key, XLXSBJD_BJFLID bpchar, XLXSBJD_BJRQ timestamp, XLXSBJD_BZ bpchar,
+  XLXSBJD_KH bpchar, XLXSBJD_KHLXR bpchar, XLXSBJD_KQZYZDBS bpchar, XLXSBJD_LXDH bpchar, XLXSBJD_SQR bpchar,
+  XLXSBJD_SQRID bpchar, XLXSBJD_TXY bpchar, XLXSBJD_WFID bpchar, XLXSBJD_WFINST bpchar, XLXSBJD_WHR bpchar,
+  XLXSBJD_WHRID bpchar, XLXSBJD_WHSJ timestamp, XLXSBJD_WPID bpchar, XLXSBJD_XMID bpchar, XLXSBJD_XMMC bpchar,
+  XLXSBJD_YWLX bpchar, XLXSBJD_ZB bpchar, XLXSBJD_ZDQRRGH bpchar, XLXSBJD_ZDQRSJ timestamp, XLXSBJD_ZJE numeric,
+  XLXSBJD_JGBID bpchar, XLXSBJD_CLHQJGBID bpchar, XLXSBJD_XZQHID bpchar, XLXSBJD_KHID bpchar, XLXSBJD_XM bpchar,
+  XLXSBJD_TJ numeric, XLXSBJD_LJ numeric, XLXSBJD_FKQXNR bpchar, XLXSBJD_SQRGH bpchar, XLXSBJD_SQRQ bpchar);
+create table XLXSBJDMX (
+  XLXSBJDMX_BJDID bpchar not null, XLXSBJDMX_XH numeric not null, XLXSBJDMX_BJSL numeric, XLXSBJDMX_DYDJID bpchar,
+  XLXSBJDMX_JLDW bpchar, XLXSBJDMX_XLBZID bpchar, XLXSBJDMX_XLGGID bpchar, XLXSBJDMX_XLXHID bpchar,
+  XLXSBJDMX_YWLX bpchar, XLXSBJDMX_XSSX numeric, XLXSBJDMX_BJCP bpchar, XLXSBJDMX_JGBBJ numeric,
+  XLXSBJDMX_TZCPBJ numeric, XLXSBJDMX_CPBJ numeric, XLXSBJDMX_BJJE numeric, XLXSBJDMX_BJTJCZ bpchar,
+  XLXSBJDMX_TZZDXJ bpchar, XLXSBJDMX_CLCB numeric, XLXSBJDMX_BJDHQCLCB numeric, XLXSBJDMX_JGBBJTZ bpchar,
+  XLXSBJDMX_JGBBJGXSJ timestamp, XLXSBJDMX_BZ bpchar, XLXSBJDMX_BJLY bpchar, XLXSBJDMX_WHR bpchar,
+  XLXSBJDMX_WHRID bpchar, XLXSBJDMX_WHSJ timestamp, primary key (XLXSBJDMX_BJDID, XLXSBJDMX_XH));
 -- words of the project names, and the project names exempt from the check (ClassChangeRecord)
 create table XLXSBJZDCZ (XLXSBJZDCZ_BJDID bpchar not null, XLXSBJZDCZ_XMCZ bpchar not null);
 create table XLXSBJZDBJYXX (XLXSBJZDBJYXX_XXLX bpchar not null, XLXSBJZDBJYXX_XXNR bpchar not null,
@@ -212,3 +221,15 @@ create table YXXM (YXXM_XMID bpchar primary key, YXXM_TXY bpchar, YXXM_BARQS tim
 create table KHXX (KHXX_CRMKHID bpchar primary key, KHXX_MC bpchar);
 -- GE(a, b): a >= b, as the collision SQL uses it for a condition
 create or replace function GE(numeric, numeric) returns boolean as 'select $1 >= $2' language sql immutable;
+
+-- The quotation pages: the quotation card's save check, set-factor dialog, material cost trace, quotation sheet import and the quotation query pages
+create table XLXSBJFLBJRHQCL (XLXSBJFLBJRHQCL_BJFLID bpchar not null, XLXSBJFLBJRHQCL_BJCLID bpchar not null,
+  primary key (XLXSBJFLBJRHQCL_BJFLID, XLXSBJFLBJRHQCL_BJCLID));
+create table XLXSBJFLJSLM (XLXSBJFLJSLM_BJFLID bpchar not null, XLXSBJFLJSLM_LMID bpchar not null, XLXSBJFLJSLM_YCBZ bpchar,
+  primary key (XLXSBJFLJSLM_BJFLID, XLXSBJFLJSLM_LMID));
+create table XLXSBJDMXZP (XLXSBJDMXZP_BJDID bpchar not null, XLXSBJDMXZP_BJDXH numeric not null, XLXSBJDMXZP_ZPXH numeric not null,
+  XLXSBJDMXZP_DC numeric, XLXSBJDMXZP_DS numeric, XLXSBJDMXZP_PJCZ bpchar, XLXSBJDMXZP_PJWJ numeric, XLXSBJDMXZP_PJNJ numeric,
+  XLXSBJDMXZP_PJKD numeric, XLXSBJDMXZP_YSFL bpchar, XLXSBJDMXZP_WHR bpchar, XLXSBJDMXZP_WHSJ timestamp,
+  primary key (XLXSBJDMXZP_BJDID, XLXSBJDMXZP_BJDXH, XLXSBJDMXZP_ZPXH));
+create table XLXSBJCSYCRZ (XLXSBJCSYCRZ_BJDID bpchar, XLXSBJCSYCRZ_XH numeric, XLXSBJCSYCRZ_YCYY bpchar,
+  XLXSBJCSYCRZ_WHR bpchar, XLXSBJCSYCRZ_WHRID bpchar, XLXSBJCSYCRZ_WHSJ timestamp);
