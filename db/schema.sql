@@ -4,6 +4,7 @@
 -- price tables and their factors
 create table XLXSTZYZ (
   XLXSTZYZ_JGBID bpchar not null, XLXSTZYZ_YZID bpchar not null, XLXSTZYZ_YZMC bpchar, XLXSTZYZ_MXBH bpchar,
+  XLXSTZYZ_TJYS bpchar, XLXSTZYZ_JJFS bpchar, XLXSTZYZ_XSXH numeric,
   primary key (XLXSTZYZ_JGBID, XLXSTZYZ_YZID));
 create table XLXSJGBYZ (XLXSJGBYZ_JGBID bpchar not null, XLXSJGBYZ_YZID bpchar not null,
   primary key (XLXSJGBYZ_JGBID, XLXSJGBYZ_YZID));
@@ -12,7 +13,8 @@ create table XLXSJGBYZZ1 (XLXSJGBYZZ1_JGBID bpchar not null, XLXSJGBYZZ1_YZID bp
   XLXSJGBYZZ1_XLXHID bpchar, XLXSJGBYZZ1_XLGGID bpchar, XLXSJGBYZZ1_XLBZID bpchar, XLXSJGBYZZ1_DYDJID bpchar);
 create table XLXSBJXLGGTHB (XLXSBJXLGGTHB_XLGGID bpchar, XLXSBJXLGGTHB_XLGGIDCH bpchar);
 create table XLXSJGBYZZ3 (XLXSJGBYZZ3_JGBID bpchar not null, XLXSJGBYZZ3_YZID bpchar not null, XLXSJGBYZZ3_YZZ numeric,
-  XLXSJGBYZZ3_XLXHID bpchar, XLXSJGBYZZ3_ZXJM numeric, XLXSJGBYZZ3_DTCLID bpchar, XLXSJGBYZZ3_XSQYID bpchar);
+  XLXSJGBYZZ3_XLXHID bpchar, XLXSJGBYZZ3_ZXJM numeric, XLXSJGBYZZ3_DTCLID bpchar, XLXSJGBYZZ3_XSQYID bpchar,
+  XLXSJGBYZZ3_WHR bpchar, XLXSJGBYZZ3_WHRID bpchar, XLXSJGBYZZ3_WHSJ timestamp);
 create table XLXSJGBYZZ4 (XLXSJGBYZZ4_JGBID bpchar not null, XLXSJGBYZZ4_YZID bpchar not null, XLXSJGBYZZ4_YZZ numeric,
   XLXSJGBYZZ4_XLXHID bpchar, XLXSJGBYZZ4_DYDJID bpchar, XLXSJGBYZZ4_XXJGID bpchar,
   XLXSJGBYZZ4_ZXJMXX numeric, XLXSJGBYZZ4_ZXJMSX numeric);
@@ -23,15 +25,17 @@ create table XLXSJGBYZZA (XLXSJGBYZZA_JGBID bpchar not null, XLXSJGBYZZA_YZID bp
 create table XLXSJGBYZZB (XLXSJGBYZZB_JGBID bpchar not null, XLXSJGBYZZB_YZID bpchar not null, XLXSJGBYZZB_YZZ numeric,
   XLXSJGBYZZB_ZXJMS numeric, XLXSJGBYZZB_ZXJMZ numeric);
 create table XLXSJGBYZZC (XLXSJGBYZZC_JGBID bpchar not null, XLXSJGBYZZC_YZID bpchar not null, XLXSJGBYZZC_YZZ numeric,
-  XLXSJGBYZZC_ZXJM numeric, XLXSJGBYZZC_CPTX bpchar);
+  XLXSJGBYZZC_ZXJM numeric, XLXSJGBYZZC_CPTX bpchar,
+  XLXSJGBYZZC_WHR bpchar, XLXSJGBYZZC_WHRID bpchar, XLXSJGBYZZC_WHSJ timestamp);
 
 -- product catalogue
-create table XLXHB (XLXHB_XLXHID bpchar primary key, XLXHB_DTCLID bpchar, XLXHB_XLGGJDGZ bpchar);
+create table XLXHB (XLXHB_XLXHID bpchar primary key, XLXHB_DTCLID bpchar, XLXHB_XLGGJDGZ bpchar, XLXHB_XLTXID bpchar, XLXHB_TYBZ bpchar);
 create table XLGGB (XLGGB_XLGGID bpchar not null, XLGGB_XLGGJDGZ bpchar, XLGGB_DTJMZHID bpchar, XLGGB_XXJGID bpchar);
 create table XLDTJMZHB (XLDTJMZHB_DTJMZHID bpchar primary key, XLDTJMZHB_DTJM1 numeric);
 create table XLXSBJXHML (XLXSBJXHML_CPMLID bpchar, XLXSBJXHML_XLXHID bpchar, XLXSBJXHML_DYDJID bpchar);
-create table XLXSCPML (XLXSCPML_CPMLID bpchar primary key, XLXSCPML_CPMLIDS bpchar);
-create table XLXSBJCPYS (XLXSBJCPYS_XLJBXHID bpchar, XLXSBJCPYS_DYDJID bpchar, XLXSBJCPYS_XXJGID bpchar);
+create table XLXSCPML (XLXSCPML_CPMLID bpchar primary key, XLXSCPML_CPMLIDS bpchar, XLXSCPML_CPMLMC bpchar);
+create table XLXSBJCPYS (XLXSBJCPYS_XLJBXHID bpchar, XLXSBJCPYS_DYDJID bpchar, XLXSBJCPYS_XXJGID bpchar, XLXSBJCPYS_CPYT numeric,
+  XLXSBJCPYS_WHR bpchar, XLXSBJCPYS_WHRID bpchar, XLXSBJCPYS_WHSJ timestamp);
 
 -- freight: weight bands (mode 6: price ranges) and regional rates
 create table XLXSBJYFJZQJ (XLXSBJYFJZQJ_YFJZQH bpchar primary key, XLXSBJYFJZQJ_YFJZQJMC bpchar,
@@ -73,3 +77,12 @@ create table XLXSBJPZ (
   XLXSBJPZ_YSCPCLCBGS1 bpchar, XLXSBJPZ_YXFCDJLDW bpchar, XLXSBJPZ_YXQCPWL bpchar, XLXSBJPZ_YXTZCZBFZR bpchar, XLXSBJPZ_ZBLRGS bpchar,
   XLXSBJPZ_ZCCF bpchar, XLXSBJPZ_ZDBMIDS bpchar, XLXSBJPZ_ZDQRWPID bpchar, XLXSBJPZ_ZDRGHS bpchar, XLXSBJPZ_ZDYJLDWS bpchar,
   XLXSBJPZ_ZDZD bpchar, XLXSBJPZ_ZDZDLX bpchar, XLXSBJPZ_ZDZDYF bpchar);
+
+-- Price adjustments by product feature, region and cross-section, and the cable model attributes (UMIDs 100860166, 100860026, 1008600xx)
+create table XSQY (XSQY_XSQYID bpchar primary key, XSQY_XSQYMC bpchar, XSQY_TYBZ bpchar);
+create table XLDTCLB (XLDTCLB_DTCLID bpchar not null, XLDTCLB_WLMC bpchar, XLDTCLB_WLID bpchar);
+create table XLDYDJB (XLDYDJB_DYDJID bpchar primary key, XLDYDJB_DYDJFL bpchar, XLDYDJB_TYBZ bpchar, XLDYDJB_XH numeric);
+create table XLXSBJTJXHML (XLXSBJTJXHML_XLXHID bpchar, XLXSBJTJXHML_DYDJID bpchar, XLXSBJTJXHML_CPMLID bpchar);
+create table XLXSJGBYZZ2 (XLXSJGBYZZ2_JGBID bpchar not null, XLXSJGBYZZ2_CPYT bpchar not null, XLXSJGBYZZ2_DYDJFL bpchar,
+  XLXSJGBYZZ2_DTCLID bpchar, XLXSJGBYZZ2_BJCLID bpchar, XLXSJGBYZZ2_YZID bpchar, XLXSJGBYZZ2_YZZ numeric,
+  XLXSJGBYZZ2_WHR bpchar, XLXSJGBYZZ2_WHRID bpchar, XLXSJGBYZZ2_WHSJ timestamp);

@@ -10,7 +10,6 @@ using BraraRia.N_MODEL.Page;
 using BraraRia.N_MISPRO.Data;
 using BraraRia.N_MISPRO.Utility;
 using BraraRia.N_CONTROL;
-using BraraRia.N_MODEL;
 
 namespace BraraRia.Entities
 {
@@ -22,15 +21,15 @@ namespace BraraRia.Entities
     {
         protected Table QueryTalbe;
         protected gtLabel GtLabel4;
-        protected gtComboBox PriceTableComboBox;
+        protected gtComboBox cbxJGBID;
 
         PriceTableEntity queryentity = new PriceTableEntity();
 
         protected gtLabel ProductCatalogLabel;
-        protected gtTextBox ProductCatalogTextBox;
+        protected gtTextBox txtCPMLID;
 
         protected gtLabel GtLabel12;
-        protected gtTextBox GtTextBox1;
+        protected gtTextBox txtXLGGID;
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -50,7 +49,7 @@ namespace BraraRia.Entities
         {
             // Blocks the query before the base checks run, since results are meaningful only for
             // one chosen price table.
-            if (PriceTableComboBox.SelectedValue.Trim().Equals("")) { ShowMessage("调价表--不允许为空！"); return false; }
+            if (cbxJGBID.SelectedValue.Trim().Equals("")) { ShowMessage("调价表--不允许为空！"); return false; }
             return base.QueryLogicValid();
         }
 
@@ -64,7 +63,7 @@ namespace BraraRia.Entities
 
             sSQL.Add("SELECT XLXSJGB_JGBID,XLXSJGB_YXQS,XLXSJGB_YXQZ,XLXSJGB_JGBMC from XLXSJGB where XLXSJGB_MXBH='JZJ' and XLXSJGB_TJYS='A' order by XLXSJGB_JGBID");
             DataSet ds = db.OpenDataSet(sSQL);
-            PriceTableComboBox.ClearItems();
+            cbxJGBID.ClearItems();
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 string sJGBID = ds.Tables[0].Rows[i]["XLXSJGB_JGBID"].ToString().Trim();
@@ -85,11 +84,11 @@ namespace BraraRia.Entities
                 // value is always the bare ID, so only the text varies.
                 if (sJGBMC.Equals(""))
                 {
-                    PriceTableComboBox.Items.Add(new ListItem(sJGBID + "|" + sYXQS + "至" + sYXQZ, sJGBID));
+                    cbxJGBID.Items.Add(new ListItem(sJGBID + "|" + sYXQS + "至" + sYXQZ, sJGBID));
                 }
                 else
                 {
-                    PriceTableComboBox.Items.Add(new ListItem(sJGBID + "|" + sYXQS + "至" + sYXQZ + "|" + sJGBMC, sJGBID));
+                    cbxJGBID.Items.Add(new ListItem(sJGBID + "|" + sYXQS + "至" + sYXQZ + "|" + sJGBMC, sJGBID));
                 }
             }
         }

@@ -12,7 +12,6 @@ using BraraRia.N_MODEL.Page;
 using BraraRia.N_MISPRO.Data;
 using BraraRia.N_MISPRO.Utility;
 using BraraRia.N_CONTROL;
-using BraraRia.N_MODEL;
 using BraraRia.N_MISPROAS;
 using System.Collections.Generic;
 

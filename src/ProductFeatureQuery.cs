@@ -1,5 +1,4 @@
 using System.Web;
-using BraraRia.N_MISPRO.Utility;
 
 namespace BraraRia.Entities //调价
 {

@@ -1,12 +1,7 @@
 using System;
 using System.Linq;
 using System.Web;
-using BraraRia.N_MODEL.DB;
-using BraraRia.N_COMPRESS;
 using BraraRia.N_MODEL.Page;
-using BraraRia.N_MODEL;
-using BraraRia.N_COMMOM;
-using BraraRia.N_MISPRO;
 
 
 namespace BraraRia.Entities
@@ -52,7 +47,7 @@ XLXSJGBYZZC_WHSJ=:XLXSJGBYZZC_WHSJ
             get { return this._XLXSJGBYZZC_JGBID; }
         }
         private String _XLXSJGBYZZC_CPTX;
-        [ColumnMap(DbField = "XLXSJGBYZZC_CPTX", CtrlName = "cbxCPTX", DbTitle = "产品特性", Type = FieldType.LCBXVCHAR, DefaultValue = "", IsAllowNull = false, IsKey = true, Length = 50)]
+        [ColumnMap(DbField = "XLXSJGBYZZC_CPTX", CtrlName = "cbxProductFeature", DbTitle = "产品特性", Type = FieldType.LCBXVCHAR, DefaultValue = "", IsAllowNull = false, IsKey = true, Length = 50)]
         public String XLXSJGBYZZC_CPTX
         {
             set { this._XLXSJGBYZZC_CPTX = value; }
@@ -75,7 +70,7 @@ XLXSJGBYZZC_WHSJ=:XLXSJGBYZZC_WHSJ
         /// Declared with the LNOT type but held as a string, with a default of "0"; it is part of
         /// the key, so changing it needs OLD_XLXSJGBYZZC_ZXJM to find the row.
         /// </summary>
-        [ColumnMap(DbField = "XLXSJGBYZZC_ZXJM", CtrlName = "txtZXJM", Type = FieldType.LNOT, DbTitle = "主芯截面", DefaultValue = "0", IsAllowNull = true, IsKey = true, Length = 8)]
+        [ColumnMap(DbField = "XLXSJGBYZZC_ZXJM", CtrlName = "txtDiscountRate", Type = FieldType.LNOT, DbTitle = "主芯截面", DefaultValue = "0", IsAllowNull = true, IsKey = true, Length = 8)]
         public String XLXSJGBYZZC_ZXJM
         {
             set { this._XLXSJGBYZZC_ZXJM = value; }
@@ -115,7 +110,7 @@ XLXSJGBYZZC_WHSJ=:XLXSJGBYZZC_WHSJ
         }
 
         private String _XLXSJGBYZZC_WHSJ;
-        [ColumnMap(DbField = "XLXSJGBYZZC_WHSJ", CtrlName = "datWHSJ", DbTitle = "维护时间", Type = FieldType.LDATETIME, DefaultValue = "", IsAllowNull = true, IsKey = false, Length = 10)]
+        [ColumnMap(DbField = "XLXSJGBYZZC_WHSJ", CtrlName = "datOperateTime", DbTitle = "维护时间", Type = FieldType.LDATETIME, DefaultValue = "", IsAllowNull = true, IsKey = false, Length = 10)]
         public String XLXSJGBYZZC_WHSJ
         {
             set { this._XLXSJGBYZZC_WHSJ = value; }

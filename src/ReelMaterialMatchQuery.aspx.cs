@@ -12,13 +12,13 @@ namespace BraraRia.Entities
     {
         protected global::System.Web.UI.WebControls.Table QueryTalbe;
         protected global::BraraRia.N_CONTROL.gtLabel GtLabel1;
-        protected global::BraraRia.N_CONTROL.gtNumTextBox ReelOuterDiaMinBox;
+        protected global::BraraRia.N_CONTROL.gtNumTextBox txtCPWJXX;
         protected global::BraraRia.N_CONTROL.gtLabel GtLabel2;
-        protected global::BraraRia.N_CONTROL.gtNumTextBox ReelOuterDiaMaxBox;
+        protected global::BraraRia.N_CONTROL.gtNumTextBox txtCPWJSX;
         protected global::BraraRia.N_CONTROL.gtLabel GtLabel3;
-        protected global::BraraRia.N_CONTROL.gtNumTextBox QtyMinBox;
+        protected global::BraraRia.N_CONTROL.gtNumTextBox txtBJSLXX;
         protected global::BraraRia.N_CONTROL.gtLabel GtLabel4;
-        protected global::BraraRia.N_CONTROL.gtNumTextBox QtyMaxBox;
+        protected global::BraraRia.N_CONTROL.gtNumTextBox txtBJSLSX;
         protected global::BraraRia.N_CONTROL.gtLabel GtLabel5;
         protected global::BraraRia.N_CONTROL.gtTextBox txtPJWLID;
 

@@ -1,11 +1,9 @@
 using System;
 using System.Data;
-using Newtonsoft.Json;
 using BraraRia.N_MISPRO.Data;
 using BraraRia.N_MISPRO.Utility;
 using BraraRia.N_MODEL.Page;
 using BraraRia.N_MISPRO;
-using BraraRia.N_PUBLIC;
 using BraraRia.N_CONTROL;
 
 namespace BraraRia.Entities
@@ -109,7 +107,7 @@ namespace BraraRia.Entities
                 // are re-enabled. Boxes without a configured factor stay read-only while editing.
                 for (int i = 1; i <= 20; i++)
                 {
-                    gtNumTextBox txtTmp = this.FindControl("txtTJYZ" + i) as gtNumTextBox;
+                    gtNumTextBox txtTmp = this.Master.ContentFormControl.FindControl("txtTJYZ" + i) as gtNumTextBox;
                     if (txtTmp != null)
                     {
                         txtTmp.Enabled = false;
@@ -128,7 +126,7 @@ namespace BraraRia.Entities
                         int idx;
                         if (int.TryParse(sIdx, out idx))
                         {
-                            gtNumTextBox txtTmp = this.FindControl("txtTJYZ" + idx) as gtNumTextBox;
+                            gtNumTextBox txtTmp = this.Master.ContentFormControl.FindControl("txtTJYZ" + idx) as gtNumTextBox;
                             if (txtTmp != null)
                             {
                                 txtTmp.Enabled = true;
@@ -204,7 +202,7 @@ namespace BraraRia.Entities
                         int idx;
                         if (int.TryParse(sIdx, out idx))
                         {
-                            gtNumTextBox txtTmp = this.FindControl("txtTJYZ" + idx) as gtNumTextBox;
+                            gtNumTextBox txtTmp = this.Master.ContentFormControl.FindControl("txtTJYZ" + idx) as gtNumTextBox;
                             if (txtTmp != null)
                             {
                                 txtTmp.Value = dValue;
@@ -352,7 +350,7 @@ namespace BraraRia.Entities
                     int idx;
                     if (int.TryParse(sIdx, out idx))
                     {
-                        gtNumTextBox txtTmp = this.FindControl("txtTJYZ" + idx) as gtNumTextBox;
+                        gtNumTextBox txtTmp = this.Master.ContentFormControl.FindControl("txtTJYZ" + idx) as gtNumTextBox;
                         if (txtTmp != null)
                         {
                             sqlOpt.ParamByName("pYZID").Value = "JZ" + sIdx;
@@ -410,7 +408,7 @@ namespace BraraRia.Entities
                     int idx;
                     if (int.TryParse(sIdx, out idx))
                     {
-                        gtLabel lblTmp = this.FindControl("lblTJYZ" + idx) as gtLabel;
+                        gtLabel lblTmp = this.Master.ContentFormControl.FindControl("lblTJYZ" + idx) as gtLabel;
                         if (lblTmp != null)
                         {
                             // The caption is whatever follows the bar, with a full-width colon

@@ -63,17 +63,22 @@ namespace BraraRia.N_CONTROL
     {
         public void ClearItems() { Items.Clear(); }
 
+        /// <summary>A value set while it is not in the list: read back as the value until the list is
+        /// refilled (TComboBox.SetComboBox chooses it then).</summary>
+        private string pendingValue;
+
         /// <summary>Setting a value that is not in the list selects nothing (the framework's combo does
         /// not throw as DropDownList does).</summary>
         public override string SelectedValue
         {
-            get { return base.SelectedValue; }
+            get { return pendingValue ?? base.SelectedValue; }
             set
             {
                 ListItem item = Items.FindByValue(value ?? "");
                 if (item == null && value != null) item = Items.FindByValue(value.Trim());
                 ClearSelection();
                 if (item != null) item.Selected = true;
+                pendingValue = item == null && value != null && value.Trim() != "" ? value : null;
             }
         }
     }

@@ -317,21 +317,39 @@ namespace BraraRia.N_MODEL.Page
                 return;
             }
             if (!Master_BeforeDeleteAction(sender, e)) return;
+            // the checked rows, else the selected one: each in turn is the selected row while it is deleted
+            List<int> rows = new List<int>();
+            if (anyChecked)
+                foreach (string s in grid.CheckedRowIndexs.Split(','))
+                {
+                    int i;
+                    if (int.TryParse(s, out i) && i >= 0 && i < ModuleGV.Rows.Count && !rows.Contains(i)) rows.Add(i);
+                }
+            if (rows.Count == 0) rows.Add(ModuleGV.SelectedIndex);
+            List<string> keysFromRow = new List<string>();
             TDatabase db = CurEntity.Database;
-            bool done = false;
             db.BeginTrans();
             try
             {
-                BeforeDelete(db, ref done);
-                if (!done)
+                foreach (int row in rows)
                 {
-                    if (ModuleGV.SelectedIndex >= 0 && DataKeyNames != null)
-                        foreach (string k in DataKeyNames)
-                            if (!CurEntity.Param.Contains(k)) CurEntity.Param.Add(k, Convert.ToString(ModuleGV.SelectedDataKey[k]).Trim());
-                    CurEntity.Delete();
+                    ModuleGV.SelectedIndex = row;
+                    bool done = false;
+                    BeforeDelete(db, ref done);
+                    if (!done)
+                    {
+                        if (ModuleGV.SelectedIndex >= 0 && DataKeyNames != null)
+                            foreach (string k in DataKeyNames)
+                                if (!CurEntity.Param.Contains(k) || keysFromRow.Contains(k))
+                                {
+                                    CurEntity.Param.Add(k, Convert.ToString(ModuleGV.SelectedDataKey[k]).Trim());
+                                    keysFromRow.Add(k);
+                                }
+                        CurEntity.Delete();
+                    }
+                    done = false;
+                    AfterDelete(db, ref done);
                 }
-                done = false;
-                AfterDelete(db, ref done);
                 db.CommitTrans();
             }
             catch
@@ -406,6 +424,7 @@ namespace BraraRia.N_MODEL.Page
                 LoadRecord();
                 if (ControlState == TControlState.Copy) OnCopyRecorder();
             }
+            SetComboxItems();
             SetControlState();
         }
 
@@ -456,16 +475,19 @@ namespace BraraRia.N_MODEL.Page
                 case "Insert":
                     ControlState = TControlState.Append;
                     OnNewRecorder();
+                    SetComboxItems();
                     SetControlState();
                     break;
                 case "Copy":
                     ControlState = TControlState.Copy;
                     OnCopyRecorder();
+                    SetComboxItems();
                     SetControlState();
                     break;
                 case "Edit":
                     if (!Master_BeforeEditAction(sender, e)) return;
                     ControlState = TControlState.Editting;
+                    SetComboxItems();
                     SetControlState();
                     break;
                 case "Cancel":

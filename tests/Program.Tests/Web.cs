@@ -30,7 +30,7 @@ namespace Program.Tests
         {
             Dictionary<string, string> form = Fields();
             if (button != null) form[Name(button)] = "x";
-            for (int i = 0; i + 1 < changes.Length; i += 2) form[Name(changes[i])] = changes[i + 1];
+            Change(form, changes);
             return Load(client.PostAsync(Root + Url, new FormUrlEncodedContent(form)).Result);
         }
 
@@ -39,11 +39,18 @@ namespace Program.Tests
         {
             Dictionary<string, string> form = Fields();
             form[Name(button)] = "x";
-            for (int i = 0; i + 1 < changes.Length; i += 2) form[Name(changes[i])] = changes[i + 1];
+            Change(form, changes);
             MultipartFormDataContent body = new MultipartFormDataContent();
             foreach (KeyValuePair<string, string> kv in form) body.Add(new StringContent(kv.Value, Encoding.UTF8), kv.Key);
             body.Add(new ByteArrayContent(content), Name(fileField), fileName);
             return Load(client.PostAsync(Root + Url, body).Result);
+        }
+
+        /// <summary>Sets each changed field; a null value leaves the field out (an unticked box).</summary>
+        private void Change(Dictionary<string, string> form, string[] changes)
+        {
+            for (int i = 0; i + 1 < changes.Length; i += 2)
+                if (changes[i + 1] == null) form.Remove(Name(changes[i])); else form[Name(changes[i])] = changes[i + 1];
         }
 
         private Web Load(HttpResponseMessage response)
