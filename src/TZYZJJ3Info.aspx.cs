@@ -29,12 +29,12 @@ namespace BraraRia.Entities
             // Captions are set on every request, before InitPage, not only on first load.
             SetTJYZLable();
 
-            base.InitPage();
-
             if (!IsPostBack)
             {
                 InitControls();
             }
+
+            base.InitPage();
         }
 
         protected override void ReportDataSetAdd()

@@ -16,11 +16,11 @@ namespace BraraRia.N_MODEL.Page
 {
     public enum TControlState
     {
-        Browse = 0,
+        Browse = 0, Reload = 0,
         Append = 1, Add = 1, Insert = 1, New = 1, csNew = 1,
         Copy = 2, csCopy = 2,
         Editting = 3, Edit = 3, csEdit = 3,
-        Delete = 4, Reload = 5
+        Delete = 4
     }
 
     public enum TPageCallAction

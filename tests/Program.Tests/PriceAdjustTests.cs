@@ -142,5 +142,69 @@ namespace Program.Tests
             Assert.Contains("第3行产品特性[" + feature + "Z]不存在或已停用！", bad.Messages());
             Assert.Null(Factor(jgb, feature, 25, "JZ01"));
         }
+        [Fact]
+        public void RegionCard_SaveWritesFactorRows_RefusesADuplicate_AndDeletes()
+        {
+            string jgb = Db.NewKey("R"), region = Db.NewKey("Q"), material = Db.NewKey("M"), model = Db.NewKey("X");
+            Db.Exec("insert into XSQY(XSQY_XSQYID,XSQY_XSQYMC) values(:p0,'区域')", region);
+            Db.Exec("insert into XLDTCLB(XLDTCLB_DTCLID,XLDTCLB_WLMC,XLDTCLB_WLID) values(:p0,'铜',' ')", material);
+            Db.Exec("insert into XLXHB(XLXHB_XLXHID,XLXHB_DTCLID) values(:p0,:p1)", model, material);
+            string card = "TZYZJJ3Info.aspx?XLXSJGBYZZ3_JGBID=" + jgb + "&TJYZList=" + Uri.EscapeDataString("JZ01|系数,JZ03|加价(元)") + "&FirstYZID=JZ01";
+            Func<Web> create = () => new Web().Get(card + "&CallAction=ShowPageDialogInsert").Post(null, "cbxDTCLID", material)
+                .Post("btnSave", "cbxXSQYID", region, "cbxXLXHID", model, "txtZXJM", "16", "txtTJYZ1", "1.1", "txtTJYZ3", "30");
+
+            Assert.Empty(create().Messages());
+            var rows = Db.Query("select XLXSJGBYZZ3_YZID,XLXSJGBYZZ3_YZZ,XLXSJGBYZZ3_WHRID from XLXSJGBYZZ3 where XLXSJGBYZZ3_JGBID=:p0 and XLXSJGBYZZ3_XSQYID=:p1"
+                + " and XLXSJGBYZZ3_DTCLID=:p2 and XLXSJGBYZZ3_XLXHID=:p3 and XLXSJGBYZZ3_ZXJM=16 order by 1", jgb, region, material, model).Rows;
+            Assert.Equal(new[] { "JZ01|1.1|0001", "JZ03|30|0001" }, rows.Cast<System.Data.DataRow>()
+                .Select(r => r[0].ToString().Trim() + "|" + ((decimal)r[1]).ToString("0.##") + "|" + r[2].ToString().Trim()));
+            Assert.Contains("已存在编号相同的记录，不允许保存！", create().Messages());
+
+            Web view = new Web().Get(card + "&XLXSJGBYZZ3_XSQYID=" + region + "&XLXSJGBYZZ3_DTCLID=" + material + "&XLXSJGBYZZ3_XLXHID=" + model
+                + "&XLXSJGBYZZ3_ZXJM=16&XLXSJGBYZZ3_YZID=JZ01");
+            Assert.Equal("30", view.Value("txtTJYZ3"));
+            view.Post("btnDelete");
+            Assert.Equal(0, Db.Query("select 1 from XLXSJGBYZZ3 where XLXSJGBYZZ3_JGBID=:p0", jgb).Rows.Count);
+        }
+
+        [Fact]
+        public void ModelAttributes_ImportStoresEachCell_FilterAndDelete()
+        {
+            string model = Db.NewKey("X");
+            Db.Exec("insert into XLXSBJCPYS(XLXSBJCPYS_XLJBXHID,XLXSBJCPYS_DYDJID,XLXSBJCPYS_XXJGID) values(:p0,'0.6/1kV','旧')", model);
+            byte[] book = Workbook(new object[] { "型号", "电压等级", "阻燃", "耐火", "铠装" },
+                new object[] { model, "0.6/1kV", "Y", null, "Y" }, new object[] { model, null, "Y" });
+            Web import = new Web().Get("DRXLXHCPTXWH.aspx?btnRefreshCID=x").Upload("fupdPost", "m.xls", book, "btnUn");
+            Assert.Contains("导入成功！", import.Messages());
+            var rows = Db.Query("select XLXSBJCPYS_DYDJID,XLXSBJCPYS_XXJGID from XLXSBJCPYS where XLXSBJCPYS_XLJBXHID=:p0 order by XLXSBJCPYS_CPYT", model).Rows;
+            Assert.Equal(new[] { "0.6/1kV 阻燃", "0.6/1kV 铠装", " 阻燃" }, rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString().Trim() + " " + r[1].ToString().Trim()));
+
+            Web web = new Web();
+            web.Get("XLXHCPTXWHQuery.aspx?QueryKey=/src/XLXHCPTXWHList.aspx").Post("btnOK", "txtXLXHID", model, "txtXLXHFJSX", "装");
+            web.Get("XLXHCPTXWHList.aspx").Post("btnQueryDone");
+            Assert.Equal(new[] { model, "0.6/1kV", "铠装" }, web.Rows("ContentGrid").Single());
+            web.Post("btnDelete", "ContentGrid$sel", "0");
+            Assert.Equal(2, Db.Query("select 1 from XLXSBJCPYS where XLXSBJCPYS_XLJBXHID=:p0", model).Rows.Count);
+        }
+
+        [Fact]
+        public void QueryPages_CheckTheirCriteria_AndHandThemOver()
+        {
+            string jgb = Db.NewKey("Q"), jgbA = Db.NewKey("A");
+            Db.Exec("insert into XLXSJGB(XLXSJGB_JGBID,XLXSJGB_MXBH,XLXSJGB_TJYS,XLXSJGB_JGBMC) values(:p0,'JZJ','4','四'),(:p1,'JZJ','A','甲')", jgb, jgbA);
+
+            Web q4 = new Web().Get("TZYZJJ4Query.aspx?QueryKey=/src/x.aspx");
+            Assert.Contains("多型号查询时，型号精确匹配必须勾选！", q4.Post("btnOK", "cbxJGBID", jgb, "txtXLXHID", "YJV,VV").Messages());
+            Assert.Contains("主芯截面查询不允许小于0！", q4.Post("btnOK", "cbxJGBID", jgb, "txtXLXHID", "YJV", "txtZXJMSDY", "-1").Messages());
+            Assert.Contains("gtQueryDone()", q4.Post("btnOK", "cbxJGBID", jgb, "txtZXJMSDY", "1").Html);
+
+            Web qa = new Web().Get("TZYZJJAQuery.aspx?QueryKey=/src/x.aspx");
+            Assert.Contains(jgbA + "|--至--|甲", qa.Html);
+            Assert.Contains("gtQueryDone()", qa.Post("btnOK", "cbxJGBID", jgbA, "txtCPMLID", "ML1").Html);
+
+            Web web = new Web();
+            web.Get("ReelMaterialMatchQuery.aspx?QueryKey=/src/TZYZJJCList.aspx").Post("btnOK", "txtCPWJXX", "1", "txtPJWLID", "P1");
+            Assert.Contains("gtQueryDone()", web.Html);
+        }
     }
 }
