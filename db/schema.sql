@@ -85,4 +85,7 @@ create table XLDYDJB (XLDYDJB_DYDJID bpchar primary key, XLDYDJB_DYDJFL bpchar, 
 create table XLXSBJTJXHML (XLXSBJTJXHML_XLXHID bpchar, XLXSBJTJXHML_DYDJID bpchar, XLXSBJTJXHML_CPMLID bpchar);
 create table XLXSJGBYZZ2 (XLXSJGBYZZ2_JGBID bpchar not null, XLXSJGBYZZ2_CPYT bpchar not null, XLXSJGBYZZ2_DYDJFL bpchar,
   XLXSJGBYZZ2_DTCLID bpchar, XLXSJGBYZZ2_BJCLID bpchar, XLXSJGBYZZ2_YZID bpchar, XLXSJGBYZZ2_YZZ numeric,
-  XLXSJGBYZZ2_WHR bpchar, XLXSJGBYZZ2_WHRID bpchar, XLXSJGBYZZ2_WHSJ timestamp);
+  XLXSJGBYZZ2_WHR bpchar, XLXSJGBYZZ2_WHRID bpchar, XLXSJGBYZZ2_WHSJ bpchar);
+-- (WHSJ of XLXSJGBYZZ2 is written as a text literal in a union of selects, which PostgreSQL types as text)
+create table XLCPYT (XLCPYT_CPYT bpchar primary key, XLCPYT_CPYTMC bpchar);
+create table XLXSBJCL (XLXSBJCL_BJCLID bpchar primary key);

@@ -5,6 +5,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using BraraRia.N_MODEL.Page;
 using BraraRia.N_MISPRO.Utility;
+using BraraRia.N_MISPRO.Data;
+using BraraRia.N_CONTROL;
 
 namespace BraraRia.Entities
 {

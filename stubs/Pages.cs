@@ -605,13 +605,13 @@ namespace BraraRia.N_MODEL.Page
                     Master_OnQuery();
                     break;
                 case "OK":
-                    if (Master_OnBeforeOK(sender, e)) Master_OnOK();
+                    if (Master_OnBeforeOK(sender, e) && DataLogicValid()) Master_OnOK();
                     break;
             }
         }
 
         protected virtual void Master_OnQuery() { GridDataBind(); }
-        protected virtual void GridDataBind() { }
+        protected virtual void GridDataBind() { BindListSets(); }
         protected virtual bool Master_OnBeforeOK(object sender, EventArgs e) { return true; }
         protected virtual bool Master_OnOK() { return true; }
         protected virtual bool DataLogicValid() { return true; }

@@ -206,5 +206,34 @@ namespace Program.Tests
             web.Get("ReelMaterialMatchQuery.aspx?QueryKey=/src/TZYZJJCList.aspx").Post("btnOK", "txtCPWJXX", "1", "txtPJWLID", "P1");
             Assert.Contains("gtQueryDone()", web.Html);
         }
+        [Fact]
+        public void MaterialLoss_SavesTheGridValues_RefusesAMixedScope_AndDeletes()
+        {
+            string jgb = Db.NewKey("L"), cpyt = Db.NewKey("P"), material = Db.NewKey("B"), conductor = Db.NewKey("D");
+            Db.Exec("insert into XLCPYT(XLCPYT_CPYT,XLCPYT_CPYTMC) values(:p0,'用途')", cpyt);
+            Db.Exec("insert into XLXSBJCL(XLXSBJCL_BJCLID) values(:p0)", material);
+            Db.Exec("insert into XLDTCLB(XLDTCLB_DTCLID,XLDTCLB_WLMC,XLDTCLB_WLID) values(:p0,'铜',' ')", conductor);
+            Db.Exec("insert into XLXSJGBYZZ2(XLXSJGBYZZ2_JGBID,XLXSJGBYZZ2_CPYT,XLXSJGBYZZ2_DYDJFL,XLXSJGBYZZ2_DTCLID,XLXSJGBYZZ2_BJCLID,XLXSJGBYZZ2_YZID,XLXSJGBYZZ2_YZZ)"
+                + " values(:p0,:p1,' ',' ',:p2,'JZ01',1.5)", jgb, cpyt, material);
+            string page = "XLXSJGBYZZ2Info.aspx?XLXSJGBYZZ2_JGBID=" + jgb + "&TJYZList=" + Uri.EscapeDataString("JZ01|损耗(%),JZ02|加价(元)");
+
+            Web web = new Web().Get(page + "&XLXSJGBYZZ2_CPYT=" + cpyt);
+            int row = web.Rows("grdSHD").FindIndex(r => r[0] == material);
+            Assert.Equal("1.5", web.Value("grdSHD$" + row + "$TZYZ_JZ01"));
+            web.Post("btnOK", "grdSHD$" + row + "$TZYZ_JZ01", "2.5", "grdSHD$" + row + "$TZYZ_JZ02", "0.3");
+            Assert.Contains("设置成功！", web.Messages());
+            var rows = Db.Query("select XLXSJGBYZZ2_YZID,XLXSJGBYZZ2_YZZ from XLXSJGBYZZ2 where XLXSJGBYZZ2_JGBID=:p0 and XLXSJGBYZZ2_CPYT=:p1 and XLXSJGBYZZ2_BJCLID=:p2 order by 1",
+                jgb, cpyt, material).Rows;
+            Assert.Equal(new[] { "JZ01 2.5", "JZ02 0.3" }, rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString().Trim() + " " + ((decimal)r[1]).ToString("0.##")));
+
+            Web mixed = new Web().Get(page);
+            mixed.Post(null, "cbxCPYT", cpyt).Post("btnOK", "cbxDTCLID", conductor);
+            Assert.Contains("当前产品用途下，已存在不按导体材料设置的记录，如再按导体材料细分将出现两种标准！", mixed.Messages());
+
+            Web del = new Web().Get(page + "&XLXSJGBYZZ2_CPYT=" + cpyt);
+            del.Post("btnDel").Post("btnDel", "TConfirm_IsQD", "Y");
+            Assert.Contains("删除成功！", del.Messages());
+            Assert.Equal(0, Db.Query("select 1 from XLXSJGBYZZ2 where XLXSJGBYZZ2_JGBID=:p0", jgb).Rows.Count);
+        }
     }
 }
