@@ -257,6 +257,14 @@ namespace BraraRia.Entities
         #region 动态生成表头
         private void InitGridView()
         {
+            //删除原有的动态列
+            for (int i = ContentGrid.Columns.Count - 1; i >= 0; i--)
+            {
+                BoundField bf = ContentGrid.Columns[i] as BoundField;
+                if (bf != null && (bf.DataField.StartsWith("TZYZ_") || bf.DataField == "WHR" || bf.DataField == "WHSJ")) ContentGrid.Columns.RemoveAt(i);
+            }
+            ContentGrid.ColumnsEx.RemoveAll(c => c.DataField.StartsWith("TZYZ_") || c.DataField == "WHR" || c.DataField == "WHSJ");
+
             TDatabase db = TContextDatabases.GetDatabase("DBERP");
             SqlCommandBuilder q = new SqlCommandBuilder(db);
             q.Clear();

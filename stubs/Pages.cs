@@ -384,7 +384,7 @@ namespace BraraRia.N_MODEL.Page
 
         protected virtual void moduleGV_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
-            ModuleGV.PageIndex = e.NewPageIndex;
+            if (e != null) ModuleGV.PageIndex = e.NewPageIndex;
             if (CurEntity != null) CurEntity.GridDataBind(ModuleGV, tSession);
         }
 

@@ -67,6 +67,9 @@ namespace Program.Tests
 
             list.Post("btnDR");
             Assert.Contains(list.Dialogs(), d => d.Contains("TZYZJJC_DRInfo.aspx?JGBID=" + jgb + "&btnRefreshCID="));
+            list.Post("ctl00$Content$btnRefresh");
+            Assert.Equal(new[] { feature, "2.5", "1.5", "3" }, list.Rows("ContentGrid").Single());
+            Assert.Equal(4, list.Headers("ContentGrid").Count);
             list.Post("FeatureMaintainButton");
             Assert.Contains(list.Dialogs(), d => d.EndsWith("XLXHCPTXWHList.aspx"));
         }
