@@ -9,9 +9,10 @@ namespace BraraRia.N_MODEL.Page
     public static partial class TComboBox
     {
         /// <summary>Fills the combo box from the query: first column the value, second the text (the value
-        /// when there is none); with addBlank an empty item comes first.</summary>
+        /// when there is none); with addBlank an empty item comes first. The value chosen stays chosen.</summary>
         public static void SetComboBox(string db, gtComboBox combo, string sql, bool addBlank)
         {
+            string selected = combo.SelectedValue;
             DataTable table = TContextDatabases.GetDatabase(db).OpenDataSet(sql).Tables[0];
             combo.ClearItems();
             if (addBlank) combo.Items.Add(new ListItem("", ""));
@@ -20,6 +21,7 @@ namespace BraraRia.N_MODEL.Page
                 string value = row[0].ToString().Trim();
                 combo.Items.Add(new ListItem(table.Columns.Count > 1 ? row[1].ToString().Trim() : value, value));
             }
+            combo.SelectedValue = selected;
         }
     }
 }

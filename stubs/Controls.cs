@@ -64,10 +64,11 @@ namespace BraraRia.N_CONTROL
         public void ClearItems() { Items.Clear(); }
 
         /// <summary>Setting a value that is not in the list selects nothing (the framework's combo does
-        /// not throw as DropDownList does); the value is kept until items holding it are added (stubs/Operation.cs).</summary>
+        /// not throw as DropDownList does); the value is kept, and read back, until items holding it are added
+        /// (stubs/Operation.cs).</summary>
         public override string SelectedValue
         {
-            get { ApplyPending(); return base.SelectedValue; }
+            get { ApplyPending(); return pending ?? base.SelectedValue; }
             set
             {
                 ListItem item = Items.FindByValue(value ?? "");

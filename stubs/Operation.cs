@@ -33,15 +33,25 @@ namespace BraraRia.N_MODEL.Page
         private readonly List<ListSet> listSets = new List<ListSet>();
 
         public gtPageControl Tabs { get; set; }
+        public int CustomPageSize { get; set; }
 
-        public void AddListSetMap(ListSet listSet) { listSets.Add(listSet); }
+        /// <summary>Registers a grid: GridDataBind binds it through its entity; its rows go to Grid_RowDataBound.</summary>
+        public void AddListSetMap(ListSet listSet)
+        {
+            listSets.Add(listSet);
+            listSet.Grid.RowDataBound -= Grid_RowDataBound;
+            listSet.Grid.RowDataBound += Grid_RowDataBound;
+        }
 
-        /// <summary>Binds each registered grid from its entity's QuerySelSql.</summary>
+        /// <summary>Binds each registered grid through its entity.</summary>
         private void BindListSets()
         {
             foreach (ListSet l in listSets)
-                if (l.Grid != null && l.Entity != null && !string.IsNullOrEmpty(l.Entity.EntityTable.QuerySelSql))
+                if (l.Grid != null && l.Entity != null)
+                {
+                    if (CustomPageSize > 0) l.Grid.PageSize = CustomPageSize;
                     l.Entity.GridDataBind(l.Grid, tSession);
+                }
         }
     }
 
@@ -117,6 +127,31 @@ namespace BraraRia.N_CONTROL
                         row.Cells[i].Text = "<input type=\"text\" name=\"" + EditName(row, i) + "\" value=\"" + HttpUtility.HtmlAttributeEncode(value) + "\" />";
                     }
             base.Render(writer);
+        }
+    }
+
+    /// <summary>A column of an editable grid, found by its data field.</summary>
+    public partial class gtAjaxGridViewColumn
+    {
+        internal gtAjaxGridViewColumn(DataControlField field) { Field = field; }
+
+        public DataControlField Field { get; private set; }
+        public bool Visible { get { return Field.Visible; } set { Field.Visible = value; } }
+        public string HeaderText { get { return Field.HeaderText; } set { Field.HeaderText = value; } }
+
+        /// <summary>Decimals shown.</summary>
+        public int NumberDecimalPlace
+        {
+            set { BoundField b = Field as BoundField; if (b != null) { b.DataFormatString = "{0:F" + value + "}"; b.HtmlEncode = false; } }
+        }
+    }
+
+    public partial class gtAjaxGridView
+    {
+        public new gtAjaxGridViewColumn FindColumnByFieldName(string field)
+        {
+            DataControlField f = base.FindColumnByFieldName(field);
+            return f == null ? null : new gtAjaxGridViewColumn(f);
         }
     }
 
