@@ -4,12 +4,14 @@
 -- price tables and their factors
 create table XLXSTZYZ (
   XLXSTZYZ_JGBID bpchar not null, XLXSTZYZ_YZID bpchar not null, XLXSTZYZ_YZMC bpchar, XLXSTZYZ_MXBH bpchar,
+  XLXSTZYZ_TJYS bpchar, XLXSTZYZ_JJFS bpchar, XLXSTZYZ_XSXH numeric, XLXSTZYZ_YZZJDKCJSFS bpchar,
   primary key (XLXSTZYZ_JGBID, XLXSTZYZ_YZID));
 create table XLXSJGBYZ (XLXSJGBYZ_JGBID bpchar not null, XLXSJGBYZ_YZID bpchar not null,
   primary key (XLXSJGBYZ_JGBID, XLXSJGBYZ_YZID));
 create table XLXSJGBYZZ (XLXSJGBYZZ_JGBID bpchar not null, XLXSJGBYZZ_YZID bpchar not null, XLXSJGBYZZ_YZZ numeric);
 create table XLXSJGBYZZ1 (XLXSJGBYZZ1_JGBID bpchar not null, XLXSJGBYZZ1_YZID bpchar not null, XLXSJGBYZZ1_YZZ numeric,
-  XLXSJGBYZZ1_XLXHID bpchar, XLXSJGBYZZ1_XLGGID bpchar, XLXSJGBYZZ1_XLBZID bpchar, XLXSJGBYZZ1_DYDJID bpchar);
+  XLXSJGBYZZ1_XLXHID bpchar, XLXSJGBYZZ1_XLGGID bpchar, XLXSJGBYZZ1_XLBZID bpchar, XLXSJGBYZZ1_DYDJID bpchar,
+  XLXSJGBYZZ1_TJDH bpchar, XLXSJGBYZZ1_XHKCBZ bpchar, XLXSJGBYZZ1_WHR bpchar, XLXSJGBYZZ1_WHRID bpchar, XLXSJGBYZZ1_WHSJ timestamp);
 create table XLXSBJXLGGTHB (XLXSBJXLGGTHB_XLGGID bpchar, XLXSBJXLGGTHB_XLGGIDCH bpchar);
 create table XLXSJGBYZZ3 (XLXSJGBYZZ3_JGBID bpchar not null, XLXSJGBYZZ3_YZID bpchar not null, XLXSJGBYZZ3_YZZ numeric,
   XLXSJGBYZZ3_XLXHID bpchar, XLXSJGBYZZ3_ZXJM numeric, XLXSJGBYZZ3_DTCLID bpchar, XLXSJGBYZZ3_XSQYID bpchar);
@@ -26,11 +28,12 @@ create table XLXSJGBYZZC (XLXSJGBYZZC_JGBID bpchar not null, XLXSJGBYZZC_YZID bp
   XLXSJGBYZZC_ZXJM numeric, XLXSJGBYZZC_CPTX bpchar);
 
 -- product catalogue
-create table XLXHB (XLXHB_XLXHID bpchar primary key, XLXHB_DTCLID bpchar, XLXHB_XLGGJDGZ bpchar);
+create table XLXHB (XLXHB_XLXHID bpchar primary key, XLXHB_DTCLID bpchar, XLXHB_XLGGJDGZ bpchar,
+  XLXHB_TYBZ bpchar, XLXHB_CPYT bpchar, XLXHB_XLTXID bpchar, XLXHB_KZCLID bpchar, XLXHB_RDT bpchar);
 create table XLGGB (XLGGB_XLGGID bpchar not null, XLGGB_XLGGJDGZ bpchar, XLGGB_DTJMZHID bpchar, XLGGB_XXJGID bpchar);
 create table XLDTJMZHB (XLDTJMZHB_DTJMZHID bpchar primary key, XLDTJMZHB_DTJM1 numeric);
 create table XLXSBJXHML (XLXSBJXHML_CPMLID bpchar, XLXSBJXHML_XLXHID bpchar, XLXSBJXHML_DYDJID bpchar);
-create table XLXSCPML (XLXSCPML_CPMLID bpchar primary key, XLXSCPML_CPMLIDS bpchar);
+create table XLXSCPML (XLXSCPML_CPMLID bpchar primary key, XLXSCPML_CPMLIDS bpchar, XLXSCPML_CPMLMC bpchar);
 create table XLXSBJCPYS (XLXSBJCPYS_XLJBXHID bpchar, XLXSBJCPYS_DYDJID bpchar, XLXSBJCPYS_XXJGID bpchar);
 
 -- freight: weight bands (mode 6: price ranges) and regional rates
@@ -73,3 +76,19 @@ create table XLXSBJPZ (
   XLXSBJPZ_YSCPCLCBGS1 bpchar, XLXSBJPZ_YXFCDJLDW bpchar, XLXSBJPZ_YXQCPWL bpchar, XLXSBJPZ_YXTZCZBFZR bpchar, XLXSBJPZ_ZBLRGS bpchar,
   XLXSBJPZ_ZCCF bpchar, XLXSBJPZ_ZDBMIDS bpchar, XLXSBJPZ_ZDQRWPID bpchar, XLXSBJPZ_ZDRGHS bpchar, XLXSBJPZ_ZDYJLDWS bpchar,
   XLXSBJPZ_ZDZD bpchar, XLXSBJPZ_ZDZDLX bpchar, XLXSBJPZ_ZDZDYF bpchar);
+
+-- List prices by model, spec, voltage grade and standard (UMID 100860017)
+create table XLDYDJB (XLDYDJB_DYDJID bpchar primary key, XLDYDJB_DYDJFL bpchar, XLDYDJB_TYBZ bpchar);
+create table XLBZ (XLBZ_XLBZID bpchar primary key, XLBZ_XLBZLXMC bpchar, XLBZ_PX numeric);
+create table XLXSCLQD (XLXSCLQD_XLXHID bpchar, XLXSCLQD_XLGGID bpchar, XLXSCLQD_XLBZID bpchar, XLXSCLQD_DYDJID bpchar,
+  XLXSCLQD_WPID bpchar, XLXSCLQD_XH numeric, XLXSCLQD_JGCZBID bpchar, XLXSCLQD_JGCZBBBID bpchar, XLXSCLQD_JGCZBXH numeric, XLXSCLQD_DRHH numeric);
+create table XLXHGGJSJGB (XLXHGGJSJGB_JGCZBID bpchar, XLXHGGJSJGB_JGCZBBBID bpchar, XLXHGGJSJGB_JGCZBXH numeric, XLXHGGJSJGB_DRHH numeric,
+  XLXHGGJSJGB_JSXH numeric, XLXHGGJSJGB_BXWJ numeric);
+create table XLXSBJYLZD (XLXSBJYLZD_SQDH bpchar primary key, XLXSBJYLZD_BJDID bpchar);
+create table XLXSBJYLZDMX (XLXSBJYLZDMX_SQDH bpchar, XLXSBJYLZDMX_XLXHID bpchar, XLXSBJYLZDMX_XLGGID bpchar, XLXSBJYLZDMX_XLBZID bpchar, XLXSBJYLZDMX_DYDJID bpchar);
+create table XLXSBJTJXHML (XLXSBJTJXHML_XLXHID bpchar, XLXSBJTJXHML_DYDJID bpchar, XLXSBJTJXHML_CPMLID bpchar);
+create table XLXSBJDYZZA (XLXSBJDYZZA_JGBID bpchar not null, XLXSBJDYZZA_YZID bpchar not null, XLXSBJDYZZA_XLXHID bpchar, XLXSBJDYZZA_XLGGID bpchar,
+  XLXSBJDYZZA_DYDJID bpchar, XLXSBJDYZZA_XLBZID bpchar, XLXSBJDYZZA_YZZ numeric, XLXSBJDYZZA_WHR bpchar, XLXSBJDYZZA_WHRID bpchar, XLXSBJDYZZA_WHSJ timestamp);
+create table TJYZJDKCB (TJYZJDKCB_YZID bpchar, TJYZJDKCB_KCQXLXHID bpchar, TJYZJDKCB_KCHXLXHID bpchar, TJYZJDKCB_DYDJID bpchar, TJYZJDKCB_KCHDYDJID bpchar,
+  TJYZJDKCB_JDZ numeric, TJYZJDKCB_ZXJMXX numeric, TJYZJDKCB_ZXJMSX numeric, TJYZJDKCB_XXJGID bpchar);
+create or replace function RoundFix(numeric, integer) returns numeric as 'select round($1, $2)' language sql immutable;

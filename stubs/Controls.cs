@@ -64,7 +64,7 @@ namespace BraraRia.N_CONTROL
         public void ClearItems() { Items.Clear(); }
 
         /// <summary>Setting a value that is not in the list selects nothing (the framework's combo does
-        /// not throw as DropDownList does).</summary>
+        /// not throw as DropDownList does); a combo not filled yet shows the value as its one item.</summary>
         public override string SelectedValue
         {
             get { return base.SelectedValue; }
@@ -72,6 +72,7 @@ namespace BraraRia.N_CONTROL
             {
                 ListItem item = Items.FindByValue(value ?? "");
                 if (item == null && value != null) item = Items.FindByValue(value.Trim());
+                if (item == null && Items.Count == 0 && !string.IsNullOrEmpty(value)) Items.Add(item = new ListItem(value.Trim(), value.Trim()));
                 ClearSelection();
                 if (item != null) item.Selected = true;
             }

@@ -148,7 +148,7 @@ namespace BraraRia.N_MISPRO.Data
             try
             {
                 if (transConnection == null) conn.Open();
-                using (NpgsqlCommand cmd = new NpgsqlCommand(TSql.Rewrite(text), conn, transaction))
+                using (NpgsqlCommand cmd = new NpgsqlCommand(TSql.CastSelectedStrings(TSql.Rewrite(text), parameters), conn, transaction))
                 {
                     foreach (SqlParam p in parameters) cmd.Parameters.Add(p.ToNpgsql());
                     // a :name that was never given a value is bound to NULL
@@ -239,8 +239,37 @@ namespace BraraRia.N_MISPRO.Data
             return m.Success ? m.Value : column;
         }
 
+        private static readonly Regex MergeSetColumn = new Regex(@"(\bupdate\s+set\s+|,\s*)\w+\.(\w+\s*=)", RegexOptions.IgnoreCase);
+
+        private static readonly Regex SelectList = new Regex(@"\bselect\s+(.*?)\bfrom\b", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
+        /// <summary>A string parameter selected as a column (in a select list, followed by "," or "as") is
+        /// read as the blank-padded string the table columns are, so that its other uses (compared with a
+        /// column) agree on its type.</summary>
+        public static string CastSelectedStrings(string sql, IEnumerable<SqlParam> parameters)
+        {
+            List<string> names = new List<string>();
+            foreach (SqlParam p in parameters) if (p.Value is string) names.Add(Regex.Escape(p.Name));
+            if (names.Count == 0) return sql;
+            Regex param = new Regex("(?<![:\\w]):(" + string.Join("|", names) + ")(?=\\s*(,|as\\s|$))", RegexOptions.IgnoreCase);
+            return SelectList.Replace(sql, m => m.Value.Substring(0, m.Groups[1].Index - m.Index)
+                + param.Replace(m.Groups[1].Value.TrimEnd(), "cast(:$1 as bpchar)") + m.Value.Substring(m.Groups[1].Index - m.Index + m.Groups[1].Value.TrimEnd().Length));
+        }
+
         public static string Rewrite(string sql)
         {
+            // a MERGE's SET names the target's columns without its alias
+            if (Regex.IsMatch(sql, @"^\s*merge\s", RegexOptions.IgnoreCase))
+            {
+                int set = sql.IndexOf("update set", StringComparison.OrdinalIgnoreCase);
+                if (set < 0) set = Regex.Match(sql, @"update\s+set", RegexOptions.IgnoreCase).Index;
+                if (set > 0)
+                {
+                    Match w = Regex.Match(sql.Substring(set), @"when\s+not\s+matched", RegexOptions.IgnoreCase);
+                    int end = w.Success ? set + w.Index : sql.Length;
+                    sql = sql.Substring(0, set) + MergeSetColumn.Replace(sql.Substring(set, end - set), "$1$2") + sql.Substring(end);
+                }
+            }
             sql = NoLock.Replace(sql, "");
             Match top = OuterTop.Match(sql);
             if (top.Success)

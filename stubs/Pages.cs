@@ -113,7 +113,7 @@ namespace BraraRia.N_MODEL.Page
             if (string.IsNullOrEmpty(target))
                 foreach (string k in page.Request.Form.AllKeys)
                     if (k != null && page.FindControl(k) is IButtonControl) target = k;
-            page.AddScript("gtConfirm(" + Js(key) + "," + Js(message ?? "") + "," + Js(target ?? "") + ");");
+            page.AddScript("gtConfirm(" + Js(key) + "," + Js(message ?? "") + "," + Js(target ?? "") + "," + Js(page.Request.Form["__EVENTARGUMENT"] ?? "") + ");");
         }
 
         internal static string Js(string s) { return "\"" + HttpUtility.JavaScriptStringEncode(s) + "\""; }
@@ -322,13 +322,19 @@ namespace BraraRia.N_MODEL.Page
             db.BeginTrans();
             try
             {
-                BeforeDelete(db, ref done);
-                if (!done)
+                // checked rows are deleted one by one, each as the selected row
+                foreach (string r in anyChecked ? grid.CheckedRowIndexs.Split(',') : new[] { ModuleGV.SelectedIndex.ToString() })
                 {
-                    if (ModuleGV.SelectedIndex >= 0 && DataKeyNames != null)
-                        foreach (string k in DataKeyNames)
-                            if (!CurEntity.Param.Contains(k)) CurEntity.Param.Add(k, Convert.ToString(ModuleGV.SelectedDataKey[k]).Trim());
-                    CurEntity.Delete();
+                    ModuleGV.SelectedIndex = int.Parse(r);
+                    done = false;
+                    BeforeDelete(db, ref done);
+                    if (!done)
+                    {
+                        if (ModuleGV.SelectedIndex >= 0 && DataKeyNames != null)
+                            foreach (string k in DataKeyNames)
+                                if (!CurEntity.Param.Contains(k)) CurEntity.Param.Add(k, Convert.ToString(ModuleGV.SelectedDataKey[k]).Trim());
+                        CurEntity.Delete();
+                    }
                 }
                 done = false;
                 AfterDelete(db, ref done);
@@ -366,7 +372,7 @@ namespace BraraRia.N_MODEL.Page
 
         protected virtual void moduleGV_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
-            ModuleGV.PageIndex = e.NewPageIndex;
+            if (e != null) ModuleGV.PageIndex = e.NewPageIndex; // (null, null): refresh the page shown
             if (CurEntity != null) CurEntity.GridDataBind(ModuleGV, tSession);
         }
 
@@ -400,6 +406,7 @@ namespace BraraRia.N_MODEL.Page
                 case "ShowPageDialogEdit": case "Modify": case "edit": ControlState = TControlState.Editting; break;
                 default: ControlState = TControlState.Browse; break;
             }
+            SetComboxItems();
             if (ControlState == TControlState.Append) OnNewRecorder();
             else
             {
@@ -455,17 +462,20 @@ namespace BraraRia.N_MODEL.Page
                 case "Save": Save(sender, e); break;
                 case "Insert":
                     ControlState = TControlState.Append;
+                    SetComboxItems();
                     OnNewRecorder();
                     SetControlState();
                     break;
                 case "Copy":
                     ControlState = TControlState.Copy;
+                    SetComboxItems();
                     OnCopyRecorder();
                     SetControlState();
                     break;
                 case "Edit":
                     if (!Master_BeforeEditAction(sender, e)) return;
                     ControlState = TControlState.Editting;
+                    SetComboxItems();
                     SetControlState();
                     break;
                 case "Cancel":

@@ -2,12 +2,12 @@
 // list page's row selection and card links.
 function gtMessage(msg) { alert(msg); }
 function gtForm() { return document.forms[0]; }
-function gtConfirm(key, msg, target) {
+function gtConfirm(key, msg, target, arg) {
   var f = gtForm(), input = document.createElement('input');
   input.type = 'hidden'; input.name = 'TConfirm_' + key; input.value = confirm(msg) ? 'Y' : 'N';
   f.appendChild(input);
   var el = document.getElementsByName(target)[0];
-  if (el && el.type == 'submit') el.click(); else __doPostBack(target, '');
+  if (el && el.type == 'submit' && !arg) el.click(); else __doPostBack(target, arg || '');
 }
 function gtOpenDialog(url, w, h) { window.open(url, '_blank', 'width=' + (w || 800) + ',height=' + (h || 600)); }
 function gtOwner() { return window.opener && !window.opener.closed ? window.opener : null; }

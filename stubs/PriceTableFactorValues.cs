@@ -1,0 +1,259 @@
+// Stand-in for the framework members that the price-table factor value pages (CLQDYZList, CLQDYZInfo,
+// WireDiameterFeeView) call: the list page's query hand-over (QueryPageParam, InitEntityByCondition),
+// AJAXRunScript, the report hooks (printing is not rebuilt), grid binding from a table, combo filling
+// (TComboBox), tool-button menus (MenuItemClick), module rights (OpRightUtils, DSActiveModule: all
+// granted, rights are not rebuilt) and the Excel export with cell and sheet settings (NpoiCellData,
+// NpoiSheetData) on NPOI.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using BraraRia.N_MISPRO.Data;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using NPOI.SS.Util;
+using NPOI.XSSF.UserModel;
+
+namespace BraraRia.N_MODEL.Page
+{
+    public partial class SingleGridBase
+    {
+        private TPageParams queryPageParam = new TPageParams();
+
+        /// <summary>Extra parameters for the query page the list opens.</summary>
+        public TPageParams QueryPageParam
+        {
+            get { return queryPageParam; }
+            set { queryPageParam = value ?? new TPageParams(); }
+        }
+
+        /// <summary>Makes the query entity hold the list's current criteria. Here they are already held:
+        /// InitPage reloads them on a postback and the Query command takes them from the query page.</summary>
+        public void InitEntityByCondition() { }
+    }
+
+    public partial class PageBase
+    {
+        /// <summary>Runs the script in the page when it is rendered.</summary>
+        public void AJAXRunScript(System.Web.UI.Page page, string key, string script)
+        {
+            AddScript(script);
+        }
+
+        // Report fields and SQL of the page's print (printing is not rebuilt).
+        protected void AddUserReportField(string dataSet, string field, string caption, string type) { }
+        protected void AddUserReportSQL(string dataSet, SqlCommandBuilder sql) { }
+    }
+
+    public partial class EntityManager
+    {
+        /// <summary>Binds the grid to the rows of the table (all rows: totalRows is their count).</summary>
+        public virtual void GridDataBind(GridView grid, DataTable table, int totalRows)
+        {
+            grid.DataSource = table;
+            if (grid.AllowPaging && grid.PageSize > 0)
+            {
+                int pages = Math.Max(1, (totalRows + grid.PageSize - 1) / grid.PageSize);
+                if (grid.PageIndex >= pages) grid.PageIndex = pages - 1;
+            }
+            grid.DataBind();
+        }
+    }
+}
+
+namespace BraraRia.N_CONTROL
+{
+    public delegate void MenuItemClickEventHandler(object sender, string ItemIndex);
+
+    /// <summary>A tool button with a drop-down menu: MenuItems lists "value:text;value:text"; choosing an
+    /// item posts the button back with the argument "menu$value" and raises MenuItemClick.</summary>
+    public partial class gtToolButton
+    {
+        public event MenuItemClickEventHandler MenuItemClick;
+
+        public string MenuItems { get; set; }
+
+        protected override void RaisePostBackEvent(string eventArgument)
+        {
+            if (eventArgument != null && eventArgument.StartsWith("menu$"))
+            {
+                if (MenuItemClick != null) MenuItemClick(this, eventArgument.Substring(5));
+                return;
+            }
+            base.RaisePostBackEvent(eventArgument);
+        }
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            base.Render(writer);
+            if (string.IsNullOrEmpty(MenuItems) || !Visible) return;
+            foreach (string item in MenuItems.Split(';'))
+            {
+                string[] parts = item.Split(':');
+                if (parts[0].Trim() == "") continue;
+                writer.Write("<a class=\"gtMenuItem\" href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "menu$" + parts[0].Trim())
+                    + "\">" + System.Web.HttpUtility.HtmlEncode(parts.Length > 1 ? parts[1] : parts[0]) + "</a>");
+            }
+        }
+    }
+
+    public static partial class TComboBox
+    {
+        /// <summary>Fills the combo from the SQL (first column the value, second the text), with a blank
+        /// first item when addBlank; the selected value is kept when it is in the new list.</summary>
+        public static void SetComboBox(string db, DropDownList combo, string sql, bool addBlank)
+        {
+            string selected = combo.SelectedValue;
+            DataTable table = TContextDatabases.GetDatabase(db).OpenDataSet(sql).Tables[0];
+            combo.Items.Clear();
+            if (addBlank) combo.Items.Add(new ListItem("", ""));
+            foreach (DataRow row in table.Rows)
+            {
+                string value = Convert.ToString(row[0]).Trim();
+                string text = table.Columns.Count > 1 ? Convert.ToString(row[1]).Trim() : value;
+                combo.Items.Add(new ListItem(text, value));
+            }
+            ListItem item = combo.Items.FindByValue((selected ?? "").Trim());
+            combo.ClearSelection();
+            if (item != null) item.Selected = true;
+        }
+    }
+
+    public partial class gtGridView
+    {
+        /// <summary>Columns a page adds on each query come back from view state too: a data field is
+        /// shown once (its first column).</summary>
+        protected override void OnDataBinding(EventArgs e)
+        {
+            HashSet<string> fields = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            for (int i = 0; i < Columns.Count; i++)
+            {
+                BoundField b = Columns[i] as BoundField;
+                if (b == null || string.IsNullOrEmpty(b.DataField)) continue;
+                if (!fields.Add(b.DataField)) Columns.RemoveAt(i--);
+            }
+            base.OnDataBinding(e);
+        }
+    }
+}
+
+namespace BraraRia.N_MISPRO.TableCache
+{
+    public partial class UserRight
+    {
+        public bool Open { get; set; }
+    }
+
+    public static partial class OpRightUtils
+    {
+        /// <summary>The user's rights on the module: all granted (rights are not rebuilt).</summary>
+        public static UserRight GetUserRight(string userId, int umid)
+        {
+            return new UserRight { Open = true };
+        }
+    }
+
+    public static partial class DSActiveModule
+    {
+        /// <summary>Every module is active (module licensing is not rebuilt).</summary>
+        public static bool IsActiveModule(int umid) { return true; }
+    }
+}
+
+namespace BraraRia.N_MISPRO.Data
+{
+    public enum NpoiColumnType { ctString, ctNumber, ctDate }
+
+    public partial class NpoiColumnStyle
+    {
+        public string DataFormat { get; set; }
+    }
+
+    /// <summary>Comments on cells, by cell reference ("A1").</summary>
+    public partial class NpoiCellData
+    {
+        public Dictionary<string, string> CellComment { get; set; }
+    }
+
+    /// <summary>Per column (by letter) the value type and cell format; the rows frozen at the top.</summary>
+    public partial class NpoiSheetData
+    {
+        public Dictionary<string, NpoiColumnType> ColumnType { get; set; }
+        public Dictionary<string, NpoiColumnStyle> ColumnStyle { get; set; }
+        public int FreezePaneRows { get; set; }
+    }
+
+    public static partial class TExcelData
+    {
+        /// <summary>Writes each table to a sheet (with header: the column names as the first row), typing
+        /// and formatting the columns as sheetInfo says and commenting the cells cellData names.</summary>
+        public static void CreateExcel_NPOI(string path, DataSet ds, bool header, NpoiCellData cellData, NpoiSheetData sheetInfo, ref string error)
+        {
+            try
+            {
+                IWorkbook book = path.EndsWith(".xlsx", StringComparison.OrdinalIgnoreCase) ? (IWorkbook)new XSSFWorkbook() : new HSSFWorkbook();
+                IDataFormat format = book.CreateDataFormat();
+                foreach (DataTable table in ds.Tables)
+                {
+                    ISheet sheet = book.CreateSheet(string.IsNullOrEmpty(table.TableName) ? "Sheet" + (book.NumberOfSheets + 1) : table.TableName);
+                    ICellStyle[] styles = new ICellStyle[table.Columns.Count];
+                    NpoiColumnType[] types = new NpoiColumnType[table.Columns.Count];
+                    for (int c = 0; c < table.Columns.Count; c++)
+                    {
+                        string letter = CellReference.ConvertNumToColString(c);
+                        NpoiColumnStyle style;
+                        if (sheetInfo != null && sheetInfo.ColumnStyle != null && sheetInfo.ColumnStyle.TryGetValue(letter, out style) && !string.IsNullOrEmpty(style.DataFormat))
+                        {
+                            styles[c] = book.CreateCellStyle();
+                            styles[c].DataFormat = format.GetFormat(style.DataFormat);
+                            sheet.SetDefaultColumnStyle(c, styles[c]);
+                        }
+                        NpoiColumnType type;
+                        types[c] = sheetInfo != null && sheetInfo.ColumnType != null && sheetInfo.ColumnType.TryGetValue(letter, out type) ? type : NpoiColumnType.ctString;
+                    }
+                    int first = 0;
+                    if (header)
+                    {
+                        IRow head = sheet.CreateRow(0);
+                        for (int c = 0; c < table.Columns.Count; c++) head.CreateCell(c).SetCellValue(table.Columns[c].ColumnName);
+                        first = 1;
+                    }
+                    for (int r = 0; r < table.Rows.Count; r++)
+                    {
+                        IRow row = sheet.CreateRow(r + first);
+                        for (int c = 0; c < table.Columns.Count; c++)
+                        {
+                            ICell cell = row.CreateCell(c);
+                            object v = table.Rows[r][c];
+                            double d;
+                            if (types[c] == NpoiColumnType.ctNumber && double.TryParse(Convert.ToString(v), out d)) cell.SetCellValue(d);
+                            else cell.SetCellValue(Convert.ToString(v));
+                            if (styles[c] != null) cell.CellStyle = styles[c];
+                        }
+                    }
+                    if (sheetInfo != null && sheetInfo.FreezePaneRows > 0) sheet.CreateFreezePane(0, sheetInfo.FreezePaneRows);
+                    if (cellData != null && cellData.CellComment != null && cellData.CellComment.Count > 0)
+                    {
+                        IDrawing drawing = sheet.CreateDrawingPatriarch();
+                        foreach (KeyValuePair<string, string> kv in cellData.CellComment)
+                        {
+                            CellReference at = new CellReference(kv.Key);
+                            ICell cell = (sheet.GetRow(at.Row) ?? sheet.CreateRow(at.Row)).GetCell(at.Col) ?? sheet.GetRow(at.Row).CreateCell(at.Col);
+                            IComment comment = drawing.CreateCellComment(book.GetCreationHelper().CreateClientAnchor());
+                            comment.String = book.GetCreationHelper().CreateRichTextString(kv.Value);
+                            cell.CellComment = comment;
+                        }
+                    }
+                }
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write)) book.Write(fs);
+            }
+            catch (Exception ex)
+            {
+                error = ex.Message;
+            }
+        }
+    }
+}
