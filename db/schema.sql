@@ -92,3 +92,5 @@ create table XLXSBJDYZZA (XLXSBJDYZZA_JGBID bpchar not null, XLXSBJDYZZA_YZID bp
 create table TJYZJDKCB (TJYZJDKCB_YZID bpchar, TJYZJDKCB_KCQXLXHID bpchar, TJYZJDKCB_KCHXLXHID bpchar, TJYZJDKCB_DYDJID bpchar, TJYZJDKCB_KCHDYDJID bpchar,
   TJYZJDKCB_JDZ numeric, TJYZJDKCB_ZXJMXX numeric, TJYZJDKCB_ZXJMSX numeric, TJYZJDKCB_XXJGID bpchar);
 create or replace function RoundFix(numeric, integer) returns numeric as 'select round($1, $2)' language sql immutable;
+create table BJCPXX (BJCPXX_XLXHID bpchar, BJCPXX_XLGGID bpchar, BJCPXX_XLBZID bpchar, BJCPXX_DYDJID bpchar, BJCPXX_WJ numeric,
+  BJCPXX_WHR bpchar, BJCPXX_WHRID bpchar, BJCPXX_WHSJ timestamp);

@@ -8,13 +8,7 @@ using System.Web.UI.HtmlControls;
 
 using BraraRia.N_MODEL.Page;
 using BraraRia.N_MISPRO.Data;
-using BraraRia.N_PUBLIC2.Data;
-using BraraRia.N_PUBLIC.Util;
-using BraraRia.N_PUBLIC2.Util;
 using BraraRia.N_CONTROL;
-using BraraRia.N_WORKFLOW.DesForm;
-using BraraRia.N_MODEL.Engine;
-using BraraRia.N_MISPRO.Util;
 
 
 
@@ -192,7 +186,7 @@ namespace BraraRia.Entities
         /// The entity is only handed to the base page as CurEntity. The confirm button writes
         /// through SQL directly and never saves this object.
         /// </summary>
-        private ModelDerivation entity = new ModelDerivation();
+        private CLQDYZ entity = new CLQDYZ();
 
         protected void Page_Load(object sender, EventArgs e)
         {

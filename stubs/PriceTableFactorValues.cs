@@ -1,4 +1,4 @@
-// Stand-in for the framework members that the price-table factor value pages (CLQDYZList, CLQDYZInfo,
+// Stand-in for the outside trace log (Mac.MacLog) and for the framework members that the price-table factor value pages (CLQDYZList, CLQDYZInfo,
 // WireDiameterFeeView) call: the list page's query hand-over (QueryPageParam, InitEntityByCondition),
 // AJAXRunScript, the report hooks (printing is not rebuilt), grid binding from a table, combo filling
 // (TComboBox), tool-button menus (MenuItemClick), module rights (OpRightUtils, DSActiveModule: all
@@ -254,6 +254,18 @@ namespace BraraRia.N_MISPRO.Data
             {
                 error = ex.Message;
             }
+        }
+    }
+}
+
+namespace Mac
+{
+    /// <summary>Stand-in for the outside trace log the import dialogs write to: lines go to System.Diagnostics.Trace.</summary>
+    public static partial class MacLog
+    {
+        public static void TraceFormat(string format, params object[] args)
+        {
+            System.Diagnostics.Trace.WriteLine(string.Format(format, args));
         }
     }
 }

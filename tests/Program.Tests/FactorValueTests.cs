@@ -195,5 +195,71 @@ namespace Program.Tests
             Assert.Null(Get(t[0], t[1], "10*1", "JZ01"));
             Assert.Equal(1m, Get(t[0], t[1], "10*1", "JZ05"));
         }
+
+        [Fact]
+        public void Query_HandsItsCriteriaToTheList()
+        {
+            string[] t = NewTable();
+            Value(t[0], t[1], "11*1", "JZ01", 1);
+            Value(t[0], t[1], "11*2", "JZ01", 1);
+            Web list = new Web().Get("CLQDYZQuery.aspx?QueryKey=" + Uri.EscapeDataString("/src/CLQDYZList.aspx"));
+            list.Post("btnOK", "txtJGBID", t[0], "txtXLGG", "11*2");
+            list.Get("CLQDYZList.aspx?JGBID=" + t[0]);
+            list.Post("btnQueryDone");
+            Assert.Equal(new[] { "11*2" }, list.Rows("ContentGrid").Select(r => r[1]));
+        }
+
+        [Fact]
+        public void CopyToQuotationTable_AfterConfirm_AddsSpecReplacements()
+        {
+            string[] t = NewTable();
+            string bjd = Db.NewKey("B"), spec = Db.NewKey("12*");
+            Db.Exec("insert into XLXSTZYZ(XLXSTZYZ_JGBID,XLXSTZYZ_YZID,XLXSTZYZ_YZMC,XLXSTZYZ_MXBH,XLXSTZYZ_TJYS) values(:p0,:p1,'报价单因子','BJD','A')", bjd, bjd);
+            try
+            {
+                Value(t[0], t[1], spec, "JZ01", 6);
+                Web list = new Web().Get("CLQDYZList.aspx?TJYZID=JZ01&JGBID=" + t[0]);
+                list.Post("btnTBSJ");
+                list.Post("btnTBSJ", "TConfirm_IsQD", "Y");
+                Assert.Contains("同步成功！", list.Messages());
+                var row = Db.Query("select XLXSBJDYZZA_XLXHID,XLXSBJDYZZA_YZZ from XLXSBJDYZZA where XLXSBJDYZZA_JGBID=:p0 and XLXSBJDYZZA_YZID=:p0", bjd).Rows.Cast<System.Data.DataRow>().Single();
+                Assert.Equal(t[1], row[0].ToString().Trim());
+                Assert.Equal(6m, row[1]);
+                Assert.Equal(spec.Replace("*", "×"), Db.Query("select XLXSBJXLGGTHB_XLGGIDCH from XLXSBJXLGGTHB where XLXSBJXLGGTHB_XLGGID=:p0", spec).Rows[0][0].ToString().Trim());
+            }
+            finally { Db.Exec("delete from XLXSTZYZ where XLXSTZYZ_JGBID=:p0", bjd); }
+        }
+
+        [Fact]
+        public void Expand_ThroughAddPointTable_ExportsTheRowsNotExpanded()
+        {
+            string[] t = NewTable();
+            string yz = Db.NewKey("K"), target = Db.NewKey("N");
+            Db.Exec("insert into XLXSTZYZ(XLXSTZYZ_JGBID,XLXSTZYZ_YZID,XLXSTZYZ_YZMC,XLXSTZYZ_MXBH,XLXSTZYZ_TJYS,XLXSTZYZ_YZZJDKCJSFS) values(:p0,:p1,'加点','JZJ','1','M')", t[0], yz);
+            Db.Exec("insert into XLXSJGBYZZ1(XLXSJGBYZZ1_JGBID,XLXSJGBYZZ1_XLXHID,XLXSJGBYZZ1_XLGGID,XLXSJGBYZZ1_XLBZID,XLXSJGBYZZ1_DYDJID,XLXSJGBYZZ1_YZID,XLXSJGBYZZ1_YZZ,XLXSJGBYZZ1_TJDH) values(:p0,:p1,'13*1',' ','1kV',:p2,10,' '),(:p0,:p1,'13*2',' ','1kV',:p2,0,' ')", t[0], t[1], yz);
+            Db.Exec("insert into TJYZJDKCB values(:p0,:p1,:p2,' ',' ',1.1,0,0,' ')", yz, t[1], target);
+            Web list = new Web().Get("CLQDYZList.aspx?TJYZID=" + yz + "&JGBID=" + t[0]);
+            list.Post("btnXHJDDZKC");
+            Assert.Contains("按调价因子加点扩充表扩充成功，其中1条记录因扩充后因子值小于等于0未扩充，已导出未扩充记录！", list.Messages());
+            Assert.Equal(11m, Get(t[0], target, "13*1", yz));
+            Assert.Equal("Y", Db.Query("select XLXSJGBYZZ1_XHKCBZ from XLXSJGBYZZ1 where XLXSJGBYZZ1_XLXHID=:p0", target).Rows[0][0].ToString());
+            string file = System.Text.RegularExpressions.Regex.Match(list.Html, "TempFileName=([^&]*)&").Groups[1].Value;
+            var sheet = NPOI.SS.UserModel.WorkbookFactory.Create(System.IO.Path.Combine(FactorValueImportTests.Root, "work", "temp", file)).GetSheetAt(0);
+            Assert.Equal("13*2", sheet.GetRow(1).GetCell(1).StringCellValue);
+        }
+
+        [Fact]
+        public void DeriveModel_CopiesValuesScaled_FromTheDialog()
+        {
+            string[] t = NewTable();
+            string target = Db.NewKey("D");
+            Value(t[0], t[1], "14*1", "JZ01", 2.5);
+            Web list = new Web().Get("CLQDYZList.aspx?TJYZID=JZ01&JGBID=" + t[0]);
+            list.Post("btnAYSXHKC");
+            Web dlg = new Web().Get(list.Dialogs().Single().Substring("/src/".Length));
+            dlg.Post("btnQR", "txtDZQXH", t[1], "txtDZHXH", target, "txtJDXS", "1.2");
+            Assert.Contains("扩充成功！", dlg.Messages());
+            Assert.Equal(3m, Get(t[0], target, "14*1", "JZ01"));
+        }
     }
 }
