@@ -125,6 +125,20 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void BulkSet_RequestMode_AddsToValuesAndCreatesMissingRows()
+        {
+            string[] t = NewTable();
+            string sqdh = Db.NewKey("Q");
+            Value(t[0], t[1], "16*1", "JZ01", 4);
+            Db.Exec("insert into XLXSBJYLZDMX(XLXSBJYLZDMX_SQDH,XLXSBJYLZDMX_XLXHID,XLXSBJYLZDMX_XLGGID,XLXSBJYLZDMX_XLBZID,XLXSBJYLZDMX_DYDJID) values(:p0,:p1,'16*1',' ',' '),(:p0,:p1,'16*2',' ',' ')", sqdh, t[1]);
+            Web list = new Web().Get("CLQDYZList.aspx?SQDH=" + sqdh + "&JGBID=" + t[0]);
+            list.Post("btnRefresh1", "txtTJYZValue", "JZ01|3|Y");
+            Assert.Equal(new[] { "设置完成！" }, list.Messages());
+            Assert.Equal(7m, Get(t[0], t[1], "16*1", "JZ01"));
+            Assert.Equal(3m, Get(t[0], t[1], "16*2", "JZ01"));
+        }
+
+        [Fact]
         public void MaterialList_CreatesZeroRows_AfterConfirm()
         {
             string[] t = NewTable();
