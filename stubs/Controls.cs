@@ -64,17 +64,18 @@ namespace BraraRia.N_CONTROL
         public void ClearItems() { Items.Clear(); }
 
         /// <summary>Setting a value that is not in the list selects nothing (the framework's combo does
-        /// not throw as DropDownList does); a combo not filled yet shows the value as its one item.</summary>
+        /// not throw as DropDownList does); the value is kept until items holding it are added (stubs/Operation.cs);
+        /// a combo read before it is filled shows the value as its one item (stubs/PriceTableFactorValues.cs).</summary>
         public override string SelectedValue
         {
-            get { return base.SelectedValue; }
+            get { ApplyPending(); ShowPendingAlone(); return base.SelectedValue; }
             set
             {
                 ListItem item = Items.FindByValue(value ?? "");
                 if (item == null && value != null) item = Items.FindByValue(value.Trim());
-                if (item == null && Items.Count == 0 && !string.IsNullOrEmpty(value)) Items.Add(item = new ListItem(value.Trim(), value.Trim()));
                 ClearSelection();
                 if (item != null) item.Selected = true;
+                pending = item == null && value != null && value.Trim() != "" ? value.Trim() : null;
             }
         }
     }

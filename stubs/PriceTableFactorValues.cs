@@ -1,9 +1,10 @@
-// Stand-in for the outside trace log (Mac.MacLog) and for the framework members that the price-table factor value pages (CLQDYZList, CLQDYZInfo,
-// WireDiameterFeeView) call: the list page's query hand-over (QueryPageParam, InitEntityByCondition),
-// AJAXRunScript, the report hooks (printing is not rebuilt), grid binding from a table, combo filling
-// (TComboBox), tool-button menus (MenuItemClick), module rights (OpRightUtils, DSActiveModule: all
-// granted, rights are not rebuilt) and the Excel export with cell and sheet settings (NpoiCellData,
-// NpoiSheetData) on NPOI.
+// Stand-in for the framework members that the price-table factor value pages (CLQDYZList, CLQDYZInfo,
+// WireDiameterFeeView) call: the query page's extra parameters (QueryPageParam), AJAXRunScript, the
+// report hooks (printing is not rebuilt), grid binding from a table, tool-button menus (MenuItemClick),
+// a combo read before it is filled (gtComboBox), grid columns added on each query shown once
+// (gtGridView), module rights (OpRightUtils, DSActiveModule: all granted, rights are not rebuilt) and
+// the Excel export with cell and sheet settings (NpoiCellData, NpoiSheetData) on NPOI; and the
+// formatted form of the trace log Mac.MacLog.TraceFormat.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -28,10 +29,6 @@ namespace BraraRia.N_MODEL.Page
             get { return queryPageParam; }
             set { queryPageParam = value ?? new TPageParams(); }
         }
-
-        /// <summary>Makes the query entity hold the list's current criteria. Here they are already held:
-        /// InitPage reloads them on a postback and the Query command takes them from the query page.</summary>
-        public void InitEntityByCondition() { }
     }
 
     public partial class PageBase
@@ -99,25 +96,15 @@ namespace BraraRia.N_CONTROL
         }
     }
 
-    public static partial class TComboBox
+    public partial class gtComboBox
     {
-        /// <summary>Fills the combo from the SQL (first column the value, second the text), with a blank
-        /// first item when addBlank; the selected value is kept when it is in the new list.</summary>
-        public static void SetComboBox(string db, DropDownList combo, string sql, bool addBlank)
+        /// <summary>A value set before the combo has any items is, once read, its one item (the card shows
+        /// the key of a record whose lists are filled only while editing).</summary>
+        private void ShowPendingAlone()
         {
-            string selected = combo.SelectedValue;
-            DataTable table = TContextDatabases.GetDatabase(db).OpenDataSet(sql).Tables[0];
-            combo.Items.Clear();
-            if (addBlank) combo.Items.Add(new ListItem("", ""));
-            foreach (DataRow row in table.Rows)
-            {
-                string value = Convert.ToString(row[0]).Trim();
-                string text = table.Columns.Count > 1 ? Convert.ToString(row[1]).Trim() : value;
-                combo.Items.Add(new ListItem(text, value));
-            }
-            ListItem item = combo.Items.FindByValue((selected ?? "").Trim());
-            combo.ClearSelection();
-            if (item != null) item.Selected = true;
+            if (pending == null || Items.Count > 0) return;
+            Items.Add(new ListItem(pending, pending));
+            ApplyPending();
         }
     }
 
@@ -260,9 +247,9 @@ namespace BraraRia.N_MISPRO.Data
 
 namespace Mac
 {
-    /// <summary>Stand-in for the outside trace log the import dialogs write to: lines go to System.Diagnostics.Trace.</summary>
     public static partial class MacLog
     {
+        /// <summary>Writes the formatted message to the trace log (the import dialogs' form).</summary>
         public static void TraceFormat(string format, params object[] args)
         {
             System.Diagnostics.Trace.WriteLine(string.Format(format, args));

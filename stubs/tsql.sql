@@ -6,3 +6,6 @@ create or replace function len(text) returns integer
   as 'select length(rtrim($1))' language sql immutable;
 create or replace function charindex(text, text) returns integer
   as 'select position($1 in $2)' language sql immutable;
+-- convert(char, x): TSql.Rewrite turns it into convert_char(x)
+create or replace function convert_char(anyelement) returns bpchar
+  as 'select $1::text::bpchar' language sql immutable;

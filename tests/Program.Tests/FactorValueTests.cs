@@ -28,6 +28,13 @@ namespace Program.Tests
                 jgb, model, spec, yz, v);
         }
 
+        /// <summary>A material-list line (XLXSCLQD, WPID ZZZZ) of the model's own structure table.</summary>
+        private static void Clqd(string model, string spec, int xh)
+        {
+            Db.Exec("insert into XLXSCLQD(XLXSCLQD_JGCZBID,XLXSCLQD_JGCZBBBID,XLXSCLQD_JGCZBXH,XLXSCLQD_DRHH,XLXSCLQD_XLXHID,XLXSCLQD_XLGGID,XLXSCLQD_XLBZID,XLXSCLQD_DYDJID,XLXSCLQD_WPID,XLXSCLQD_XH) values(:p0,'1',1,:p1,:p0,:p2,' ',' ','ZZZZ',:p1)",
+                model, xh, spec);
+        }
+
         internal static decimal? Get(string jgb, string model, string spec, string yz)
         {
             var t = Db.Query("select XLXSJGBYZZ1_YZZ from XLXSJGBYZZ1 where XLXSJGBYZZ1_JGBID=:p0 and XLXSJGBYZZ1_XLXHID=:p1 and XLXSJGBYZZ1_XLGGID=:p2 and XLXSJGBYZZ1_YZID=:p3", jgb, model, spec, yz);
@@ -60,7 +67,8 @@ namespace Program.Tests
         {
             string[] t = NewTable();
             string sqdh = Db.NewKey("Q");
-            Db.Exec("insert into XLXSCLQD(XLXSCLQD_XLXHID,XLXSCLQD_XLGGID,XLXSCLQD_XLBZID,XLXSCLQD_DYDJID,XLXSCLQD_WPID,XLXSCLQD_XH) values(:p0,'2*1',' ',' ','ZZZZ',1),(:p0,'2*2',' ',' ','ZZZZ',2)", t[1]);
+            Clqd(t[1], "2*1", 1);
+            Clqd(t[1], "2*2", 2);
             Value(t[0], t[1], "2*2", "JZ01", 4);
             Value(t[0], t[1], "2*2", "JZ03", 4);
             Db.Exec("insert into XLXSBJYLZDMX(XLXSBJYLZDMX_SQDH,XLXSBJYLZDMX_XLXHID,XLXSBJYLZDMX_XLGGID,XLXSBJYLZDMX_XLBZID,XLXSBJYLZDMX_DYDJID) values(:p0,:p1,'2*2',' ',' '),(:p0,:p1,'2*3',' ',' ')", sqdh, t[1]);
@@ -142,7 +150,7 @@ namespace Program.Tests
         public void MaterialList_CreatesZeroRows_AfterConfirm()
         {
             string[] t = NewTable();
-            Db.Exec("insert into XLXSCLQD(XLXSCLQD_XLXHID,XLXSCLQD_XLGGID,XLXSCLQD_XLBZID,XLXSCLQD_DYDJID,XLXSCLQD_WPID) values(:p0,'7*1',' ',' ','ZZZZ')", t[1]);
+            Clqd(t[1], "7*1", 1);
             Web list = new Web().Get("CLQDYZList.aspx?JGBID=" + t[0]);
             string btn = list.Name("btnDRWJ");
             list.Post(null, "__EVENTTARGET", btn, "__EVENTARGUMENT", "menu$DRCLQD");
@@ -251,7 +259,7 @@ namespace Program.Tests
             string yz = Db.NewKey("K"), target = Db.NewKey("N");
             Db.Exec("insert into XLXSTZYZ(XLXSTZYZ_JGBID,XLXSTZYZ_YZID,XLXSTZYZ_YZMC,XLXSTZYZ_MXBH,XLXSTZYZ_TJYS,XLXSTZYZ_YZZJDKCJSFS) values(:p0,:p1,'加点','JZJ','1','M')", t[0], yz);
             Db.Exec("insert into XLXSJGBYZZ1(XLXSJGBYZZ1_JGBID,XLXSJGBYZZ1_XLXHID,XLXSJGBYZZ1_XLGGID,XLXSJGBYZZ1_XLBZID,XLXSJGBYZZ1_DYDJID,XLXSJGBYZZ1_YZID,XLXSJGBYZZ1_YZZ,XLXSJGBYZZ1_TJDH) values(:p0,:p1,'13*1',' ','1kV',:p2,10,' '),(:p0,:p1,'13*2',' ','1kV',:p2,0,' ')", t[0], t[1], yz);
-            Db.Exec("insert into TJYZJDKCB values(:p0,:p1,:p2,' ',' ',1.1,0,0,' ')", yz, t[1], target);
+            Db.Exec("insert into TJYZJDKCB(TJYZJDKCB_YZID,TJYZJDKCB_KCQXLXHID,TJYZJDKCB_KCHXLXHID,TJYZJDKCB_DYDJID,TJYZJDKCB_KCHDYDJID,TJYZJDKCB_JDZ,TJYZJDKCB_ZXJMXX,TJYZJDKCB_ZXJMSX,TJYZJDKCB_XXJGID) values(:p0,:p1,:p2,' ',' ',1.1,0,0,' ')", yz, t[1], target);
             Web list = new Web().Get("CLQDYZList.aspx?TJYZID=" + yz + "&JGBID=" + t[0]);
             list.Post("btnXHJDDZKC");
             Assert.Contains("按调价因子加点扩充表扩充成功，其中1条记录因扩充后因子值小于等于0未扩充，已导出未扩充记录！", list.Messages());
