@@ -241,8 +241,6 @@ namespace BraraRia.N_MISPRO.Data
             return m.Success ? m.Value : column;
         }
 
-        private static readonly Regex MergeSetColumn = new Regex(@"(\bupdate\s+set\s+|,\s*)\w+\.(\w+\s*=)", RegexOptions.IgnoreCase);
-
         private static readonly Regex SelectList = new Regex(@"\bselect\s+(.*?)\bfrom\b", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         /// <summary>A string parameter selected as a column (in a select list, followed by "," or "as") is
@@ -260,18 +258,6 @@ namespace BraraRia.N_MISPRO.Data
 
         public static string Rewrite(string sql)
         {
-            // a MERGE's SET names the target's columns without its alias
-            if (Regex.IsMatch(sql, @"^\s*merge\s", RegexOptions.IgnoreCase))
-            {
-                int set = sql.IndexOf("update set", StringComparison.OrdinalIgnoreCase);
-                if (set < 0) set = Regex.Match(sql, @"update\s+set", RegexOptions.IgnoreCase).Index;
-                if (set > 0)
-                {
-                    Match w = Regex.Match(sql.Substring(set), @"when\s+not\s+matched", RegexOptions.IgnoreCase);
-                    int end = w.Success ? set + w.Index : sql.Length;
-                    sql = sql.Substring(0, set) + MergeSetColumn.Replace(sql.Substring(set, end - set), "$1$2") + sql.Substring(end);
-                }
-            }
             sql = NoLock.Replace(sql, "");
             // convert(char, x) -> convert_char(x) (stubs/tsql.sql); a MERGE's SET names its columns without the target alias
             sql = ConvertChar.Replace(sql, "convert_char(");
