@@ -176,6 +176,9 @@ namespace BraraRia.N_MISPRO.Data
             object v = Value ?? DBNull.Value;
             // Strings go untyped, so that the server reads them as the column or function they meet
             // needs (SQL Server converts a string parameter the same way).
+            // A blank (the code's ' ' for "none") goes as bpchar, so that isnull(:p,' ') stays
+            // blank-insensitive when compared with a bpchar column.
+            if (v is string && v.ToString().Length > 0 && v.ToString().Trim().Length == 0) return new NpgsqlParameter(Name, NpgsqlDbType.Char) { Value = v.ToString() };
             if (v is string || v is char) return new NpgsqlParameter(Name, NpgsqlDbType.Unknown) { Value = v.ToString() };
             if (v is float || v is double) return new NpgsqlParameter(Name, NpgsqlDbType.Numeric) { Value = Convert.ToDecimal(v) };
             if (v is bool) return new NpgsqlParameter(Name, NpgsqlDbType.Unknown) { Value = (bool)v ? "1" : "0" };
@@ -230,6 +233,9 @@ namespace BraraRia.N_MISPRO.Data
     {
         private static readonly Regex NoLock = new Regex(@"with\s*\(\s*nolock\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex OuterTop = new Regex(@"^\s*select\s+(distinct\s+)?top\s+(\d+)\s", RegexOptions.IgnoreCase);
+        private static readonly Regex DateUnit = new Regex(@"\b(DATEADD|DATEDIFF)\s*\(\s*(year|month|day)\s*,", RegexOptions.IgnoreCase);
+        private static readonly Regex Desc = new Regex(@"(?<![\w.])desc\b(?!\s+nulls)", RegexOptions.IgnoreCase);
+        private static readonly Regex ConvertDateTime = new Regex(@"\bCONVERT\s*\(\s*datetime\s*,\s*([^(),]*)\)", RegexOptions.IgnoreCase);
         private static readonly Regex ConvertChar = new Regex(@"\bconvert\s*\(\s*char\s*,", RegexOptions.IgnoreCase);
         private static readonly Regex MergeAlias = new Regex(@"^\s*merge\s+into\s+\w+\s+(\w+)[\s\S]*?when\s+matched\s+then\s+update\s+set\s", RegexOptions.IgnoreCase);
 
@@ -259,6 +265,10 @@ namespace BraraRia.N_MISPRO.Data
         public static string Rewrite(string sql)
         {
             sql = NoLock.Replace(sql, "");
+            sql = DateUnit.Replace(sql, "$1('$2',");
+            sql = ConvertDateTime.Replace(sql, "cast($1 as timestamp)");
+            // SQL Server puts NULLs last in a descending order, PostgreSQL first
+            sql = Desc.Replace(sql, "desc nulls last");
             // convert(char, x) -> convert_char(x) (stubs/tsql.sql); a MERGE's SET names its columns without the target alias
             sql = ConvertChar.Replace(sql, "convert_char(");
             Match merge = MergeAlias.Match(sql);

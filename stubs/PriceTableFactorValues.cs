@@ -1,9 +1,8 @@
 // Stand-in for the framework members that the price-table factor value pages (CLQDYZList, CLQDYZInfo,
-// WireDiameterFeeView) call: the query page's extra parameters (QueryPageParam), AJAXRunScript, the
-// report hooks (printing is not rebuilt), grid binding from a table, tool-button menus (MenuItemClick),
-// a combo read before it is filled (gtComboBox), grid columns added on each query shown once
-// (gtGridView), module rights (OpRightUtils, DSActiveModule: all granted, rights are not rebuilt) and
-// the Excel export with cell and sheet settings (NpoiCellData, NpoiSheetData) on NPOI; and the
+// WireDiameterFeeView) call and the other stand-in files do not hold: the query page's extra parameters
+// (QueryPageParam), AJAXRunScript, grid binding from a table, tool-button menus (MenuItemClick), a combo
+// read before it is filled (gtComboBox), grid columns added on each query shown once (gtGridView), the
+// Excel export with cell and sheet settings (NpoiCellData, NpoiSheetData) on NPOI; and the
 // formatted form of the trace log Mac.MacLog.TraceFormat.
 using System;
 using System.Collections.Generic;
@@ -38,10 +37,6 @@ namespace BraraRia.N_MODEL.Page
         {
             AddScript(script);
         }
-
-        // Report fields and SQL of the page's print (printing is not rebuilt).
-        protected void AddUserReportField(string dataSet, string field, string caption, string type) { }
-        protected void AddUserReportSQL(string dataSet, SqlCommandBuilder sql) { }
     }
 
     public partial class EntityManager
@@ -123,29 +118,6 @@ namespace BraraRia.N_CONTROL
             }
             base.OnDataBinding(e);
         }
-    }
-}
-
-namespace BraraRia.N_MISPRO.TableCache
-{
-    public partial class UserRight
-    {
-        public bool Open { get; set; }
-    }
-
-    public static partial class OpRightUtils
-    {
-        /// <summary>The user's rights on the module: all granted (rights are not rebuilt).</summary>
-        public static UserRight GetUserRight(string userId, int umid)
-        {
-            return new UserRight { Open = true };
-        }
-    }
-
-    public static partial class DSActiveModule
-    {
-        /// <summary>Every module is active (module licensing is not rebuilt).</summary>
-        public static bool IsActiveModule(int umid) { return true; }
     }
 }
 
