@@ -237,6 +237,7 @@ namespace BraraRia.N_MISPRO.Data
         private static readonly Regex Desc = new Regex(@"(?<![\w.])desc\b(?!\s+nulls)", RegexOptions.IgnoreCase);
         private static readonly Regex ConvertDateTime = new Regex(@"\bCONVERT\s*\(\s*datetime\s*,\s*([^(),]*)\)", RegexOptions.IgnoreCase);
         private static readonly Regex ConvertChar = new Regex(@"\bconvert\s*\(\s*char\s*,", RegexOptions.IgnoreCase);
+        private static readonly Regex ConvertFloat = new Regex(@"\bconvert\s*\(\s*float\s*,", RegexOptions.IgnoreCase);
         private static readonly Regex MergeAlias = new Regex(@"^\s*merge\s+into\s+\w+\s+(\w+)[\s\S]*?when\s+matched\s+then\s+update\s+set\s", RegexOptions.IgnoreCase);
 
         /// <summary>A result column under the name as the SQL spells it (PostgreSQL folds unquoted names to
@@ -269,8 +270,9 @@ namespace BraraRia.N_MISPRO.Data
             sql = ConvertDateTime.Replace(sql, "cast($1 as timestamp)");
             // SQL Server puts NULLs last in a descending order, PostgreSQL first
             sql = Desc.Replace(sql, "desc nulls last");
-            // convert(char, x) -> convert_char(x) (stubs/tsql.sql); a MERGE's SET names its columns without the target alias
+            // convert(char, x) -> convert_char(x), convert(float, x) -> convert_float(x) (stubs/tsql.sql); a MERGE's SET names its columns without the target alias
             sql = ConvertChar.Replace(sql, "convert_char(");
+            sql = ConvertFloat.Replace(sql, "convert_float(");
             Match merge = MergeAlias.Match(sql);
             if (merge.Success)
                 sql = sql.Substring(0, merge.Length - 4) + Regex.Replace(sql.Substring(merge.Length - 4), @"(\bset\s+|,\s*)" + merge.Groups[1].Value + @"\.(\w+\s*=)", "$1$2", RegexOptions.IgnoreCase);

@@ -19,3 +19,6 @@ create or replace function charindex(text, text) returns integer
 -- convert(char, x): TSql.Rewrite turns it into convert_char(x)
 create or replace function convert_char(anyelement) returns bpchar
   as 'select $1::text::bpchar' language sql immutable;
+-- convert(float, x): TSql.Rewrite turns it into convert_float(x); text that is no number gives null
+create or replace function convert_float(text) returns float8
+  as $$select case when $1 ~ '^\s*[-+]?([0-9]+\.?[0-9]*|\.[0-9]+)\s*$' then $1::float8 end$$ language sql immutable;
