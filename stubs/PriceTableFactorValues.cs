@@ -3,7 +3,8 @@
 // (QueryPageParam), AJAXRunScript, grid binding from a table, tool-button menus (MenuItemClick), a combo
 // read before it is filled (gtComboBox), grid columns added on each query shown once (gtGridView), the
 // Excel export with cell and sheet settings (NpoiCellData, NpoiSheetData) on NPOI; and the
-// formatted form of the trace log Mac.MacLog.TraceFormat.
+// formatted form of the trace log Mac.MacLog.TraceFormat; the temp-file download
+// ~/N_MODEL/Dialog/TempFileDownload.ashx (N_MODEL/Dialog/TempFileDownload.ashx names its handler here).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -225,6 +226,30 @@ namespace Mac
         public static void TraceFormat(string format, params object[] args)
         {
             System.Diagnostics.Trace.WriteLine(string.Format(format, args));
+        }
+    }
+}
+
+namespace BraraRia.N_MODEL.Dialog
+{
+    /// <summary>The framework's download of a file written to the temp folder (FileService.CombineTempPath):
+    /// ~/N_MODEL/Dialog/TempFileDownload.ashx?TempFileName=&lt;name in work/temp&gt;&amp;FileName=&lt;name to save as&gt;.</summary>
+    public partial class TempFileDownload : System.Web.IHttpHandler
+    {
+        public bool IsReusable { get { return true; } }
+
+        public void ProcessRequest(System.Web.HttpContext context)
+        {
+            string path = BraraRia.N_MISPRO.MISPROAS.FileService.CombineTempPath(Path.GetFileName(context.Request.QueryString["TempFileName"] ?? ""));
+            if (!File.Exists(path))
+            {
+                context.Response.StatusCode = 404;
+                return;
+            }
+            string name = context.Request.QueryString["FileName"] ?? Path.GetFileName(path);
+            context.Response.ContentType = "application/octet-stream";
+            context.Response.AddHeader("Content-Disposition", "attachment; filename*=UTF-8''" + Uri.EscapeDataString(name));
+            context.Response.WriteFile(path);
         }
     }
 }

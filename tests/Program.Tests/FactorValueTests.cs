@@ -265,8 +265,9 @@ namespace Program.Tests
             Assert.Contains("按调价因子加点扩充表扩充成功，其中1条记录因扩充后因子值小于等于0未扩充，已导出未扩充记录！", list.Messages());
             Assert.Equal(11m, Get(t[0], target, "13*1", yz));
             Assert.Equal("Y", Db.Query("select XLXSJGBYZZ1_XHKCBZ from XLXSJGBYZZ1 where XLXSJGBYZZ1_XLXHID=:p0", target).Rows[0][0].ToString());
-            string file = System.Text.RegularExpressions.Regex.Match(list.Html, "TempFileName=([^&]*)&").Groups[1].Value;
-            var sheet = NPOI.SS.UserModel.WorkbookFactory.Create(System.IO.Path.Combine(FactorValueImportTests.Root, "work", "temp", file)).GetSheetAt(0);
+            string url = System.Text.RegularExpressions.Regex.Match(list.Html, "N_MODEL/Dialog/TempFileDownload.ashx[^']*").Value;
+            var xls = new System.IO.MemoryStream(new System.Net.Http.HttpClient().GetByteArrayAsync(Web.Root.Replace("/src/", "/") + url).Result);
+            var sheet = NPOI.SS.UserModel.WorkbookFactory.Create(xls).GetSheetAt(0);
             Assert.Equal("13*2", sheet.GetRow(1).GetCell(1).StringCellValue);
         }
 

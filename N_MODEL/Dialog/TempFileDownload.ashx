@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="BraraRia.N_MODEL.Dialog.TempFileDownload" %>
