@@ -76,7 +76,13 @@ namespace BraraRia.N_CONTROL
             get
             {
                 List<GridViewRow> rows = new List<GridViewRow>();
-                foreach (GridViewRow row in Rows) if (row.RowType == DataControlRowType.DataRow) rows.Add(row);
+                foreach (GridViewRow row in Rows)
+                {
+                    if (row.RowType != DataControlRowType.DataRow) continue;
+                    // the row's edit action comes back in <id>$act$<row> ("D" deleted, else "")
+                    if (row.Attributes["EditAction"] == null) row.Attributes["EditAction"] = (Page.Request.Form[UniqueID + "$act$" + row.RowIndex] ?? "").Trim();
+                    rows.Add(row);
+                }
                 return rows;
             }
         }
