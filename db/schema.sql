@@ -5,12 +5,13 @@
 create table XLXSTZYZ (
   XLXSTZYZ_JGBID bpchar not null, XLXSTZYZ_YZID bpchar not null, XLXSTZYZ_YZMC bpchar, XLXSTZYZ_MXBH bpchar,
   XLXSTZYZ_TJYS bpchar, XLXSTZYZ_FGQCP bpchar, XLXSTZYZ_JJFS bpchar, XLXSTZYZ_XSXH numeric, XLXSTZYZ_MRTBYZ bpchar,
-  primary key (XLXSTZYZ_JGBID, XLXSTZYZ_YZID));
+  XLXSTZYZ_YZZJDKCJSFS bpchar, primary key (XLXSTZYZ_JGBID, XLXSTZYZ_YZID));
 create table XLXSJGBYZ (XLXSJGBYZ_JGBID bpchar not null, XLXSJGBYZ_YZID bpchar not null,
   primary key (XLXSJGBYZ_JGBID, XLXSJGBYZ_YZID));
 create table XLXSJGBYZZ (XLXSJGBYZZ_JGBID bpchar not null, XLXSJGBYZZ_YZID bpchar not null, XLXSJGBYZZ_YZZ numeric);
 create table XLXSJGBYZZ1 (XLXSJGBYZZ1_JGBID bpchar not null, XLXSJGBYZZ1_YZID bpchar not null, XLXSJGBYZZ1_YZZ numeric,
-  XLXSJGBYZZ1_XLXHID bpchar, XLXSJGBYZZ1_XLGGID bpchar, XLXSJGBYZZ1_XLBZID bpchar, XLXSJGBYZZ1_DYDJID bpchar);
+  XLXSJGBYZZ1_XLXHID bpchar, XLXSJGBYZZ1_XLGGID bpchar, XLXSJGBYZZ1_XLBZID bpchar, XLXSJGBYZZ1_DYDJID bpchar,
+  XLXSJGBYZZ1_TJDH bpchar, XLXSJGBYZZ1_XHKCBZ bpchar, XLXSJGBYZZ1_WHR bpchar, XLXSJGBYZZ1_WHRID bpchar, XLXSJGBYZZ1_WHSJ timestamp);
 create table XLXSBJXLGGTHB (XLXSBJXLGGTHB_XLGGID bpchar, XLXSBJXLGGTHB_XLGGIDCH bpchar);
 create table XLXSJGBYZZ3 (XLXSJGBYZZ3_JGBID bpchar not null, XLXSJGBYZZ3_YZID bpchar not null, XLXSJGBYZZ3_YZZ numeric,
   XLXSJGBYZZ3_XLXHID bpchar, XLXSJGBYZZ3_ZXJM numeric, XLXSJGBYZZ3_DTCLID bpchar, XLXSJGBYZZ3_XSQYID bpchar,
@@ -32,7 +33,7 @@ create table XLXSJGBYZZC (XLXSJGBYZZC_JGBID bpchar not null, XLXSJGBYZZC_YZID bp
 -- product catalogue
 create table XLXHB (
   XLXHB_XLXHID bpchar primary key, XLXHB_DTCLID bpchar, XLXHB_XLGGJDGZ bpchar, XLXHB_TYBZ bpchar,
-  XLXHB_XLTXID bpchar);
+  XLXHB_XLTXID bpchar, XLXHB_CPYT bpchar, XLXHB_KZCLID bpchar, XLXHB_RDT bpchar);
 create table XLGGB (
   XLGGB_XLGGID bpchar not null, XLGGB_XLGGJDGZ bpchar, XLGGB_DTJMZHID bpchar, XLGGB_XXJGID bpchar,
   XLGGB_GGZXS numeric);
@@ -118,7 +119,7 @@ create table XLJGCZBLM (XLJGCZBLM_JGCZBID bpchar not null, XLJGCZBLM_JGCZBBBID b
   primary key (XLJGCZBLM_JGCZBID, XLJGCZBLM_JGCZBBBID, XLJGCZBLM_CLQDL));
 create table XLXSCLQD (XLXSCLQD_JGCZBID bpchar not null, XLXSCLQD_JGCZBBBID bpchar not null, XLXSCLQD_JGCZBXH numeric not null,
   XLXSCLQD_DRHH numeric not null, XLXSCLQD_XLXHID bpchar, XLXSCLQD_XLGGID bpchar, XLXSCLQD_XLBZID bpchar, XLXSCLQD_DYDJID bpchar,
-  XLXSCLQD_WPID bpchar, XLXSCLQD_CLZL numeric, XLXSCLQD_JGBWSCB numeric, XLXSCLQD_JGBHSCB numeric,
+  XLXSCLQD_WPID bpchar, XLXSCLQD_CLZL numeric, XLXSCLQD_JGBWSCB numeric, XLXSCLQD_JGBHSCB numeric, XLXSCLQD_XH numeric,
   primary key (XLXSCLQD_JGCZBID, XLXSCLQD_JGCZBBBID, XLXSCLQD_JGCZBXH, XLXSCLQD_DRHH));
 create table XLXSCLQDWL (XLXSCLQDWL_JGCZBID bpchar not null, XLXSCLQDWL_JGCZBBBID bpchar not null, XLXSCLQDWL_JGCZBXH numeric not null,
   XLXSCLQDWL_DRHH numeric not null, primary key (XLXSCLQDWL_JGCZBID, XLXSCLQDWL_JGCZBBBID, XLXSCLQDWL_JGCZBXH, XLXSCLQDWL_DRHH));
@@ -251,3 +252,13 @@ create table XLXSJGBYZZ2 (XLXSJGBYZZ2_JGBID bpchar not null, XLXSJGBYZZ2_CPYT bp
   XLXSJGBYZZ2_WHR bpchar, XLXSJGBYZZ2_WHRID bpchar, XLXSJGBYZZ2_WHSJ bpchar);
 -- (WHSJ of XLXSJGBYZZ2 is written as a text literal in a union of selects, which PostgreSQL types as text)
 create table XLCPYT (XLCPYT_CPYT bpchar primary key, XLCPYT_CPYTMC bpchar);
+
+-- List prices by model, spec, voltage grade and standard (UMID 100860017)
+create table XLXHGGJSJGB (XLXHGGJSJGB_JGCZBID bpchar, XLXHGGJSJGB_JGCZBBBID bpchar, XLXHGGJSJGB_JGCZBXH numeric, XLXHGGJSJGB_DRHH numeric,
+  XLXHGGJSJGB_JSXH numeric, XLXHGGJSJGB_BXWJ numeric);
+create table XLXSBJYLZD (XLXSBJYLZD_SQDH bpchar primary key, XLXSBJYLZD_BJDID bpchar);
+create table XLXSBJYLZDMX (XLXSBJYLZDMX_SQDH bpchar, XLXSBJYLZDMX_XLXHID bpchar, XLXSBJYLZDMX_XLGGID bpchar, XLXSBJYLZDMX_XLBZID bpchar, XLXSBJYLZDMX_DYDJID bpchar);
+create table XLXSBJDYZZA (XLXSBJDYZZA_JGBID bpchar not null, XLXSBJDYZZA_YZID bpchar not null, XLXSBJDYZZA_XLXHID bpchar, XLXSBJDYZZA_XLGGID bpchar,
+  XLXSBJDYZZA_DYDJID bpchar, XLXSBJDYZZA_XLBZID bpchar, XLXSBJDYZZA_YZZ numeric, XLXSBJDYZZA_WHR bpchar, XLXSBJDYZZA_WHRID bpchar, XLXSBJDYZZA_WHSJ timestamp);
+create table BJCPXX (BJCPXX_XLXHID bpchar, BJCPXX_XLGGID bpchar, BJCPXX_XLBZID bpchar, BJCPXX_DYDJID bpchar, BJCPXX_WJ numeric,
+  BJCPXX_WHR bpchar, BJCPXX_WHRID bpchar, BJCPXX_WHSJ timestamp);

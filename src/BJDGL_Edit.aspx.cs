@@ -186,7 +186,7 @@ namespace BraraRia.Entities
         /// The entity is only handed to the base page as CurEntity. The confirm button writes
         /// through SQL directly and never saves this object.
         /// </summary>
-        private ModelDerivation entity = new ModelDerivation();
+        private CLQDYZ entity = new CLQDYZ();
 
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -61,14 +61,21 @@ namespace BraraRia.N_CONTROL
 
     public partial class gtComboBox : DropDownList
     {
-        public void ClearItems() { Items.Clear(); }
+        /// <summary>Empties the list; the value chosen is kept (read back, and chosen again once an item holds it).</summary>
+        public void ClearItems()
+        {
+            string value = SelectedValue;
+            Items.Clear();
+            pending = value == "" ? null : value;
+        }
 
         /// <summary>Setting a value that is not in the list selects nothing (the framework's combo does
         /// not throw as DropDownList does); the value is kept, and read back, until items holding it are added
-        /// (stubs/Operation.cs).</summary>
+        /// (stubs/Operation.cs); a combo read before it is filled shows the value as its one item
+        /// (stubs/PriceTableFactorValues.cs).</summary>
         public override string SelectedValue
         {
-            get { ApplyPending(); return pending ?? base.SelectedValue; }
+            get { ApplyPending(); ShowPendingAlone(); return pending ?? base.SelectedValue; }
             set
             {
                 ListItem item = Items.FindByValue(value ?? "");

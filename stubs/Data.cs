@@ -148,7 +148,7 @@ namespace BraraRia.N_MISPRO.Data
             try
             {
                 if (transConnection == null) conn.Open();
-                using (NpgsqlCommand cmd = new NpgsqlCommand(TSql.Rewrite(text), conn, transaction))
+                using (NpgsqlCommand cmd = new NpgsqlCommand(TSql.CastSelectedStrings(TSql.Rewrite(text), parameters), conn, transaction))
                 {
                     foreach (SqlParam p in parameters) cmd.Parameters.Add(p.ToNpgsql());
                     // a :name that was never given a value is bound to NULL
@@ -237,6 +237,7 @@ namespace BraraRia.N_MISPRO.Data
         private static readonly Regex Desc = new Regex(@"(?<![\w.])desc\b(?!\s+nulls)", RegexOptions.IgnoreCase);
         private static readonly Regex ConvertDateTime = new Regex(@"\bCONVERT\s*\(\s*datetime\s*,\s*([^(),]*)\)", RegexOptions.IgnoreCase);
         private static readonly Regex ConvertChar = new Regex(@"\bconvert\s*\(\s*char\s*,", RegexOptions.IgnoreCase);
+        private static readonly Regex ConvertFloat = new Regex(@"\bconvert\s*\(\s*float\s*,", RegexOptions.IgnoreCase);
         private static readonly Regex MergeAlias = new Regex(@"^\s*merge\s+into\s+\w+\s+(\w+)[\s\S]*?when\s+matched\s+then\s+update\s+set\s", RegexOptions.IgnoreCase);
 
         /// <summary>A result column under the name as the SQL spells it (PostgreSQL folds unquoted names to
@@ -247,6 +248,21 @@ namespace BraraRia.N_MISPRO.Data
             return m.Success ? m.Value : column;
         }
 
+        private static readonly Regex SelectList = new Regex(@"\bselect\s+(.*?)\bfrom\b", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
+        /// <summary>A string parameter selected as a column (in a select list, followed by "," or "as") is
+        /// read as the blank-padded string the table columns are, so that its other uses (compared with a
+        /// column) agree on its type.</summary>
+        public static string CastSelectedStrings(string sql, IEnumerable<SqlParam> parameters)
+        {
+            List<string> names = new List<string>();
+            foreach (SqlParam p in parameters) if (p.Value is string) names.Add(Regex.Escape(p.Name));
+            if (names.Count == 0) return sql;
+            Regex param = new Regex("(?<![:\\w]):(" + string.Join("|", names) + ")(?=\\s*(,|as\\s|$))", RegexOptions.IgnoreCase);
+            return SelectList.Replace(sql, m => m.Value.Substring(0, m.Groups[1].Index - m.Index)
+                + param.Replace(m.Groups[1].Value.TrimEnd(), "cast(:$1 as bpchar)") + m.Value.Substring(m.Groups[1].Index - m.Index + m.Groups[1].Value.TrimEnd().Length));
+        }
+
         public static string Rewrite(string sql)
         {
             sql = NoLock.Replace(sql, "");
@@ -254,8 +270,9 @@ namespace BraraRia.N_MISPRO.Data
             sql = ConvertDateTime.Replace(sql, "cast($1 as timestamp)");
             // SQL Server puts NULLs last in a descending order, PostgreSQL first
             sql = Desc.Replace(sql, "desc nulls last");
-            // convert(char, x) -> convert_char(x) (stubs/tsql.sql); a MERGE's SET names its columns without the target alias
+            // convert(char, x) -> convert_char(x), convert(float, x) -> convert_float(x) (stubs/tsql.sql); a MERGE's SET names its columns without the target alias
             sql = ConvertChar.Replace(sql, "convert_char(");
+            sql = ConvertFloat.Replace(sql, "convert_float(");
             Match merge = MergeAlias.Match(sql);
             if (merge.Success)
                 sql = sql.Substring(0, merge.Length - 4) + Regex.Replace(sql.Substring(merge.Length - 4), @"(\bset\s+|,\s*)" + merge.Groups[1].Value + @"\.(\w+\s*=)", "$1$2", RegexOptions.IgnoreCase);

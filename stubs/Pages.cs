@@ -113,7 +113,7 @@ namespace BraraRia.N_MODEL.Page
             if (string.IsNullOrEmpty(target))
                 foreach (string k in page.Request.Form.AllKeys)
                     if (k != null && page.FindControl(k) is IButtonControl) target = k;
-            page.AddScript("gtConfirm(" + Js(key) + "," + Js(message ?? "") + "," + Js(target ?? "") + ");");
+            page.AddScript("gtConfirm(" + Js(key) + "," + Js(message ?? "") + "," + Js(target ?? "") + "," + Js(page.Request.Form["__EVENTARGUMENT"] ?? "") + ");");
         }
 
         internal static string Js(string s) { return "\"" + HttpUtility.JavaScriptStringEncode(s) + "\""; }

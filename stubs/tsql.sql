@@ -12,6 +12,13 @@ create or replace function datediff(text, timestamp, timestamp) returns integer
   as $$select case lower($1) when 'year' then (extract(year from $3) - extract(year from $2))::integer
     when 'month' then ((extract(year from $3) - extract(year from $2)) * 12 + extract(month from $3) - extract(month from $2))::integer
     else ($3::date - $2::date) end$$ language sql immutable;
+create or replace function len(text) returns integer
+  as 'select length(rtrim($1))' language sql immutable;
+create or replace function charindex(text, text) returns integer
+  as 'select position($1 in $2)' language sql immutable;
 -- convert(char, x): TSql.Rewrite turns it into convert_char(x)
 create or replace function convert_char(anyelement) returns bpchar
   as 'select $1::text::bpchar' language sql immutable;
+-- convert(float, x): TSql.Rewrite turns it into convert_float(x); text that is no number gives null
+create or replace function convert_float(text) returns float8
+  as $$select case when $1 ~ '^\s*[-+]?([0-9]+\.?[0-9]*|\.[0-9]+)\s*$' then $1::float8 end$$ language sql immutable;
