@@ -5,9 +5,7 @@ using System.Web.Script.Serialization;
 using BraraRia.N_MISPRO;
 using BraraRia.N_MISPRO.Data;
 using BraraRia.N_MISPRO.Utility;
-using BraraRia.N_PUBLIC.Utility;
 using BraraRia.N_MODEL.Page;
-using BraraRia.N_MODEL.DataBase;
 using BraraRia.N_WORKFLOW.TWorkflow;
 
 namespace BraraRia.Entities
