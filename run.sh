@@ -57,6 +57,8 @@ http {
   server {
     listen 127.0.0.1:$GT_PORT;
     root $ROOT;
+    # the framework's own handlers (stand-ins in stubs/)
+    rewrite ^/N_MODEL/(.*)\$ /stubs/N_MODEL/\$1 last;
     location / {
       include /etc/nginx/fastcgi_params;
       fastcgi_param PATH_INFO "";

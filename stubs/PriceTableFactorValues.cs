@@ -4,7 +4,7 @@
 // read before it is filled (gtComboBox), grid columns added on each query shown once (gtGridView), the
 // Excel export with cell and sheet settings (NpoiCellData, NpoiSheetData) on NPOI; and the
 // formatted form of the trace log Mac.MacLog.TraceFormat; the temp-file download
-// ~/N_MODEL/Dialog/TempFileDownload.ashx (N_MODEL/Dialog/TempFileDownload.ashx names its handler here).
+// ~/N_MODEL/Dialog/TempFileDownload.ashx (stubs/N_MODEL/Dialog/TempFileDownload.ashx; run.sh's nginx maps /N_MODEL/ there).
 using System;
 using System.Collections.Generic;
 using System.Data;
