@@ -21,13 +21,7 @@ namespace BraraRia.Entities
             pSQL.Add("select XLXSBJFL_BJFLID,XLXSBJFL_CPBJMRXSWS,XLXSBJFL_BJJCLLX,XLXSBJFL_LJJCLLX,XLXSBJFL_ZDXJJCLLX,XLXSBJFL_JYF,XLXSBJFL_YFWLID,XLXSBJFL_BJHYF from XLXSBJFL where XLXSBJFL_BJFLID=:pBJFLID");
             pSQL.ParamByName("pBJFLID").Value = sBJFLID;
             DataSet ds = pDataServer.OpenDataSet(pSQL);
-            BJFLXX record = new BJFLXX();
-            if (ds.Tables[0].Rows.Count > 0)
-            {
-                foreach (DataColumn column in ds.Tables[0].Columns)
-                    typeof(BJFLXX).GetProperty(column.ColumnName).SetValue(record, ds.Tables[0].Rows[0][column].ToString().Trim(), null);
-            }
-            return record;
+            return FillRecord(new BJFLXX(), ds);
         }
 
         /// <summary>

@@ -591,13 +591,7 @@ namespace BraraRia.Entities
             pSQL.ParamByName("pJGBID").Value = sJGBID;
             pSQL.ParamByName("pMXBH").Value = sMXBH;
             DataSet ds = pDataServer.OpenDataSet(pSQL);
-            JGBMLXX record = new JGBMLXX();
-            if (ds.Tables[0].Rows.Count > 0)
-            {
-                foreach (DataColumn column in ds.Tables[0].Columns)
-                    typeof(JGBMLXX).GetProperty(column.ColumnName).SetValue(record, ds.Tables[0].Rows[0][column].ToString().Trim(), null);
-            }
-            return record;
+            return FillRecord(new JGBMLXX(), ds);
         }
 
         /// <summary>
@@ -612,12 +606,20 @@ namespace BraraRia.Entities
             pSQL.Add("select * from XLXSBJPZ where XLXSBJPZ_MDID=:pMDID");
             pSQL.ParamByName("pMDID").Value = iMDID;
             DataSet ds = pDataServer.OpenDataSet(pSQL);
-            XLXSBJPZXX record = new XLXSBJPZXX();
+            return FillRecord(new XLXSBJPZXX(), ds);
+        }
+
+        /// <summary>
+        /// 记录赋值：首行各列的值（去空格）写入记录中同名的属性，无行时记录保持原值
+        /// </summary>
+        private static T FillRecord<T>(T record, DataSet ds)
+        {
             if (ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataColumn column in ds.Tables[0].Columns)
                 {
-                    System.Reflection.PropertyInfo property = typeof(XLXSBJPZXX).GetProperty(column.ColumnName.ToUpperInvariant());
+                    System.Reflection.PropertyInfo property = typeof(T).GetProperty(column.ColumnName,
+                        System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase);
                     if (property != null) property.SetValue(record, ds.Tables[0].Rows[0][column].ToString().Trim(), null);
                 }
             }
