@@ -175,6 +175,22 @@ namespace BraraRia.N_MODEL.Page
             if (CurMaster != null) CurMaster.Attach(this);
         }
 
+        /// <summary>Runs the work in a transaction on the database: committed when it ends, rolled back when it throws.</summary>
+        protected static void InTransaction(TDatabase db, Action work)
+        {
+            db.BeginTrans();
+            try
+            {
+                work();
+                db.CommitTrans();
+            }
+            catch
+            {
+                db.RollbackTrans();
+                throw;
+            }
+        }
+
         public void AddScript(string script) { scripts.Append(script).Append('\n'); }
 
         public void ShowMessage(string message)
@@ -328,8 +344,7 @@ namespace BraraRia.N_MODEL.Page
             if (rows.Count == 0) rows.Add(ModuleGV.SelectedIndex);
             List<string> keysFromRow = new List<string>();
             TDatabase db = CurEntity.Database;
-            db.BeginTrans();
-            try
+            InTransaction(db, () =>
             {
                 foreach (int row in rows)
                 {
@@ -350,13 +365,7 @@ namespace BraraRia.N_MODEL.Page
                     done = false;
                     AfterDelete(db, ref done);
                 }
-                db.CommitTrans();
-            }
-            catch
-            {
-                db.RollbackTrans();
-                throw;
-            }
+            });
             Master_AfterDeleteAction(sender, e);
         }
 
@@ -506,10 +515,9 @@ namespace BraraRia.N_MODEL.Page
             if (!Master_BeforeSaveAction(sender, e)) return;
             CurEntity.FromControls(ContentRoot);
             TDatabase db = CurEntity.Database;
-            bool done = false;
-            db.BeginTrans();
-            try
+            InTransaction(db, () =>
             {
+                bool done = false;
                 BeforeSave(db, ref done);
                 if (!done)
                 {
@@ -518,13 +526,7 @@ namespace BraraRia.N_MODEL.Page
                 }
                 done = false;
                 AfterSave(db, ref done);
-                db.CommitTrans();
-            }
-            catch
-            {
-                db.RollbackTrans();
-                throw;
-            }
+            });
             if (!Master_AfterSaveAction(sender, e)) return;
             ControlState = TControlState.Editting;
             SetControlState();
@@ -535,21 +537,14 @@ namespace BraraRia.N_MODEL.Page
             if (!Master_BeforeDeleteAction(sender, e)) return;
             CurEntity.FromControls(ContentRoot);
             TDatabase db = CurEntity.Database;
-            bool done = false;
-            db.BeginTrans();
-            try
+            InTransaction(db, () =>
             {
+                bool done = false;
                 BeforeDelete(db, ref done);
                 if (!done) CurEntity.Delete();
                 done = false;
                 AfterDelete(db, ref done);
-                db.CommitTrans();
-            }
-            catch
-            {
-                db.RollbackTrans();
-                throw;
-            }
+            });
             if (!Master_AfterDeleteAction(sender, e)) return;
             CloseWindow();
         }
