@@ -515,6 +515,13 @@ namespace BraraRia.Entities
         }
         private void InitGridView()
         {
+            //删除原有的动态列
+            for (int i = this.ContentGrid.Columns.Count - 1; i >= 0; i--)
+            {
+                BoundField bf = this.ContentGrid.Columns[i] as BoundField;
+                if (bf != null && (bf.DataField.StartsWith("TZYZ_") || bf.DataField == "WHR" || bf.DataField == "WHSJ")) this.ContentGrid.Columns.RemoveAt(i);
+            }
+            this.ContentGrid.ColumnsEx.RemoveAll(c => c.DataField.StartsWith("TZYZ_") || c.DataField == "WHR" || c.DataField == "WHSJ");
             TDatabase db = TContextDatabases.GetDatabase("DBERP");
             SqlCommandBuilder sql = new SqlCommandBuilder(db);
 

@@ -1,7 +1,7 @@
 // Stand-in for the framework members that the price-table factor value pages (CLQDYZList, CLQDYZInfo,
 // WireDiameterFeeView) call and the other stand-in files do not hold: the query page's extra parameters
 // (QueryPageParam), AJAXRunScript, grid binding from a table, tool-button menus (MenuItemClick), a combo
-// read before it is filled (gtComboBox), grid columns added on each query shown once (gtGridView), the
+// read before it is filled (gtComboBox), the
 // Excel export with cell and sheet settings (NpoiCellData, NpoiSheetData) on NPOI; and the
 // formatted form of the trace log Mac.MacLog.TraceFormat; the temp-file download
 // ~/N_MODEL/Dialog/TempFileDownload.ashx (stubs/N_MODEL/Dialog/TempFileDownload.ashx; run.sh's nginx maps /N_MODEL/ there).
@@ -101,23 +101,6 @@ namespace BraraRia.N_CONTROL
             if (pending == null || Items.Count > 0) return;
             Items.Add(new ListItem(pending, pending));
             ApplyPending();
-        }
-    }
-
-    public partial class gtGridView
-    {
-        /// <summary>Columns a page adds on each query come back from view state too: a data field is
-        /// shown once (its first column).</summary>
-        protected override void OnDataBinding(EventArgs e)
-        {
-            HashSet<string> fields = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-            for (int i = 0; i < Columns.Count; i++)
-            {
-                BoundField b = Columns[i] as BoundField;
-                if (b == null || string.IsNullOrEmpty(b.DataField)) continue;
-                if (!fields.Add(b.DataField)) Columns.RemoveAt(i--);
-            }
-            base.OnDataBinding(e);
         }
     }
 }
