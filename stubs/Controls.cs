@@ -266,7 +266,10 @@ namespace BraraRia.N_CONTROL
         protected override void Render(HtmlTextWriter writer)
         {
             writer.Write("<input type=\"hidden\" name=\"" + UniqueID + "$sel\" value=\"" + (SelectedIndex >= 0 ? SelectedIndex.ToString() : "") + "\" />");
-            writer.Write("<input type=\"hidden\" name=\"" + UniqueID + "$chk\" value=\"\" />");
+            // a box per row where the list asks for them: the ticked rows' indexes come back in $chk, comma-joined
+            if (ShowCheckBoxes)
+                foreach (GridViewRow row in Rows)
+                    row.Cells.Add(new TableCell { Text = "<input type=\"checkbox\" name=\"" + UniqueID + "$chk\" value=\"" + row.RowIndex + "\" onclick=\"event.stopPropagation()\" />" });
             base.Render(writer);
         }
     }

@@ -1,6 +1,7 @@
 // Stand-in for the framework's master pages (BraraRia.N_MODEL.Page): the code behind stubs/*.master,
 // with the toolbar buttons that the pages enable or disable; a button's command goes to the page.
 using System;
+using System.Collections.Generic;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using BraraRia.N_CONTROL;
@@ -20,9 +21,19 @@ namespace BraraRia.N_MODEL.Page
             ((PageBase)Page).DoCommand(e.CommandName, sender, e);
         }
 
-        protected static void Enable(Button b, bool value)
+        private readonly HashSet<Button> turnedOff = new HashSet<Button>();
+
+        /// <summary>A button the page turns off stays off when the card's state changes (ShowState).</summary>
+        protected void Enable(Button b, bool value)
         {
-            if (b != null) b.Enabled = value;
+            if (b == null) return;
+            b.Enabled = value;
+            if (value) turnedOff.Remove(b); else turnedOff.Add(b);
+        }
+
+        protected void EnableForState(Button b, bool value)
+        {
+            if (b != null && !turnedOff.Contains(b)) b.Enabled = value;
         }
     }
 
@@ -68,6 +79,14 @@ namespace BraraRia.N_MODEL.Page
         public bool EnablePrintBtn { set { Enable(btnPrint, value); } }
         public bool EnableAttachBtn { set { Enable(btnAttach, value); } }
         public bool EnableViewBtn { set { } }
+
+        /// <summary>The toolbar of the card's state: Save and Cancel while editing, the others while not.</summary>
+        internal void ShowState(bool editing)
+        {
+            EnableForState(btnSave, editing);
+            EnableForState(btnCancel, editing);
+            foreach (Button b in new Button[] { btnEdit, btnDelete, btnInsert, btnCopy }) EnableForState(b, !editing);
+        }
     }
 
     public partial class MasterSingleQuery : MasterBase

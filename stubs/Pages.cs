@@ -79,7 +79,7 @@ namespace BraraRia.N_MODEL.Page
         {
             TPageParams p = new TPageParams();
             foreach (string key in request.QueryString.AllKeys)
-                if (key != null) p.AddString(key, request.QueryString[key]);
+                if (key != null) p.AddString(key, request.QueryString.GetValues(key)[0]);
             return p;
         }
     }
@@ -266,7 +266,6 @@ namespace BraraRia.N_MODEL.Page
     public partial class SingleGridBase : PageBase
     {
         private readonly TPageParams linkPageParam = new TPageParams();
-        private TPageParams newFormParam = new TPageParams();
 
         public GridView ModuleGV { get; set; }
         public string sURLTarget { get; set; }
@@ -275,7 +274,8 @@ namespace BraraRia.N_MODEL.Page
         public bool CanDeleteCheckedRows { get; set; }
         public TPageParams LinkPageParam { get { return linkPageParam; } }
 
-        public void SetNewFormParam(TPageParams param) { newFormParam = param ?? new TPageParams(); }
+        /// <summary>The parameters of a new card opened from this list, kept across postbacks.</summary>
+        public void SetNewFormParam(TPageParams param) { ViewState["gtNewParams"] = param == null ? "" : param.ToQueryString(); }
 
         public override void InitPage()
         {
@@ -400,7 +400,7 @@ namespace BraraRia.N_MODEL.Page
         protected override void OnPreRender(EventArgs e)
         {
             if (CurQueryEntity != null) ViewState["gtQuery"] = CurQueryEntity.Save();
-            AddScript("gtGridPage(" + TConfirm.Js(sURLTarget ?? "") + "," + TConfirm.Js(newFormParam.ToQueryString()) + ","
+            AddScript("gtGridPage(" + TConfirm.Js(sURLTarget ?? "") + "," + TConfirm.Js((string)ViewState["gtNewParams"] ?? "") + ","
                 + TConfirm.Js(sQueryURLTarget ?? "") + "," + TConfirm.Js(Request.Path) + "," + TConfirm.Js(ModuleGV != null ? ModuleGV.UniqueID : "") + ");");
             base.OnPreRender(e);
         }
@@ -459,21 +459,13 @@ namespace BraraRia.N_MODEL.Page
 
         protected virtual void OnCopyRecorder() { }
 
-        /// <summary>Enables the toolbar buttons for the state; the entity's controls are editable only while
-        /// a record is being added, copied or edited.</summary>
+        /// <summary>Enables the toolbar buttons for the state (a button the page turned off stays off); the
+        /// entity's controls are editable only while a record is being added, copied or edited.</summary>
         protected virtual void SetControlState()
         {
             bool editing = ControlState == TControlState.Append || ControlState == TControlState.Copy || ControlState == TControlState.Editting;
             MasterSingleCard card = CurMaster as MasterSingleCard;
-            if (card != null)
-            {
-                card.EnableSaveBtn = editing;
-                card.EnableCancelBtn = editing;
-                card.EnableEditBtn = !editing;
-                card.EnableDeleteBtn = !editing;
-                card.EnableInsertBtn = !editing;
-                card.EnableCopyBtn = !editing;
-            }
+            if (card != null) card.ShowState(editing);
         }
 
         public override void DoCommand(string command, object sender, EventArgs e)

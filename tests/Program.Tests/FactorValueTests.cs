@@ -99,7 +99,7 @@ namespace Program.Tests
             foreach (string g in new[] { "4*1", "4*2", "4*3" }) { Value(t[0], t[1], g, "JZ01", 1); Value(t[0], t[1], g, "JZ03", 1); }
             Web list = new Web().Get("CLQDYZList.aspx?TJYZID=JZ01&JGBID=" + t[0]);
             var specs = list.Rows("ContentGrid").Select(r => r[1]).ToList();
-            list.Post("btnDelete", "ContentGrid$chk", specs.IndexOf("4*1") + "," + specs.IndexOf("4*3"));
+            list.Tick(specs.IndexOf("4*1"), specs.IndexOf("4*3")).Post("btnDelete");
             Assert.Equal(new[] { "4*2" }, list.Rows("ContentGrid").Select(r => r[1]));
             Assert.Null(Get(t[0], t[1], "4*3", "JZ01"));
             Assert.Equal(1m, Get(t[0], t[1], "4*3", "JZ03"));
@@ -114,7 +114,7 @@ namespace Program.Tests
             Web list = new Web().Get("CLQDYZList.aspx?JGBID=" + t[0]);
             list.Post("btnPLSZ");
             Assert.Contains("CLQDYZ_PLSZList.aspx", list.Dialogs().Single());
-            list.Post("btnRefresh1", "ContentGrid$chk", "0", "txtTJYZValue", "JZ01|5|N,JZ03|2|Y");
+            list.Tick(0).Post("btnRefresh1", "txtTJYZValue", "JZ01|5|N,JZ03|2|Y");
             Assert.Contains("设置完成！", list.Messages());
             Assert.Equal(5m, Get(t[0], t[1], "5*1", "JZ01"));
             Assert.Equal(3m, Get(t[0], t[1], "5*1", "JZ03"));
@@ -197,9 +197,11 @@ namespace Program.Tests
             Assert.Equal(0m, Get(t[0], t[1], "9*1", "JZ03"));
             Assert.Equal(2, Db.Query("select 1 from XLXSJGBYZZ1 where XLXSJGBYZZ1_JGBID=:p0", t[0]).Rows.Count);
 
-            Web copy = Card("ShowPageDialogCopy", t[0], t[1], "9*1");
+            Web list = new Web().Get("CLQDYZList.aspx?JGBID=" + t[0]);
+            Web copy = new Web().Get(list.CardUrl("COPY", 0));
             copy.Post("btnSave", "txtXLGGID", "9*2");
             Assert.Equal(2m, Get(t[0], t[1], "9*2", "JZ01"));
+            Assert.Equal(4, Db.Query("select 1 from XLXSJGBYZZ1 where XLXSJGBYZZ1_JGBID=:p0", t[0]).Rows.Count);
 
             Web dup = Card("ShowPageDialogInsert", t[0], "", "");
             dup.Post("btnSave", "cbxXLXHID", t[1], "txtXLGGID", "9*1", "txtTJYZ1", "5");

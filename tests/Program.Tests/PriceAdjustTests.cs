@@ -88,7 +88,7 @@ namespace Program.Tests
             web.Get("TZYZJJCList.aspx?JGBID=" + jgb).Post("btnQueryDone");
             Assert.Equal(new[] { "1", "2", "3" }, web.Rows("ContentGrid").Select(r => r[1]));
 
-            web.Post("btnDelete", "ContentGrid$chk", "0,2");
+            web.Tick(0, 2).Post("btnDelete");
             Assert.Equal(new[] { "2" }, web.Rows("ContentGrid").Select(r => r[1]));
             Assert.Equal(2, Db.Query("select 1 from XLXSJGBYZZC where XLXSJGBYZZC_JGBID=:p0", jgb).Rows.Count);
         }

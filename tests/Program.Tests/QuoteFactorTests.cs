@@ -123,7 +123,8 @@ namespace Program.Tests
             Row(jgb, model, 0, 100, "BJ01", 5);
             Row(jgb, model, 0, 100, "BJ03", 8);
 
-            Web card = new Web().Get(CardUrl("ShowPageDialogCopy", jgb, model, 0, 100)).Post("btnSave", "txtBJSLXX", "100", "txtBJSLSX", "200");
+            Web list = new Web().Get(List + "?JGBID=" + jgb);
+            Web card = new Web().Get(list.CardUrl("COPY", 0)).Post("btnSave", "txtBJSLXX", "100", "txtBJSLSX", "200");
             Assert.Empty(card.Messages());
             Assert.Equal(5m, Value(jgb, model, 200, "BJ01"));
             Assert.Equal(5m, Value(jgb, model, 100, "BJ01"));

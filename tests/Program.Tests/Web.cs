@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
+using Xunit;
 
 namespace Program.Tests
 {
@@ -14,6 +15,7 @@ namespace Program.Tests
     {
         public static readonly string Root = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("GT_PORT") ?? "8080") + "/src/";
         private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() });
+        private readonly List<KeyValuePair<string, string>> ticked = new List<KeyValuePair<string, string>>();
 
         public string Url { get; private set; }
         public string Html { get; private set; }
@@ -31,7 +33,32 @@ namespace Program.Tests
             Dictionary<string, string> form = Fields();
             if (button != null) form[Name(button)] = "x";
             Change(form, changes);
-            return Load(client.PostAsync(Root + Url, new FormUrlEncodedContent(form)).Result);
+            IEnumerable<KeyValuePair<string, string>> fields = form.Concat(ticked).ToList();
+            ticked.Clear();
+            return Load(client.PostAsync(Root + Url, new FormUrlEncodedContent(fields)).Result);
+        }
+
+        /// <summary>Ticks the check boxes of these rows (as the page drew them) for the next Post.</summary>
+        public Web Tick(params int[] rows)
+        {
+            foreach (int row in rows)
+            {
+                Match box = Regex.Match(Html, "<input type=\"checkbox\" name=\"([^\"]*)\" value=\"" + row + "\"");
+                Assert.True(box.Success, "no box on row " + row);
+                ticked.Add(new KeyValuePair<string, string>(WebUtility.HtmlDecode(box.Groups[1].Value), row.ToString()));
+            }
+            return this;
+        }
+
+        /// <summary>The card a list's toolbar opens for a row (action COPY, EDIT or VIEW), as stubs/gt.js
+        /// OpenCardForm builds its address: the row's keys, then for a copy the list's new-card parameters.</summary>
+        public string CardUrl(string action, int row)
+        {
+            Match page = Regex.Match(Html, "gtGridPage\\(\"([^\"]*)\",\"([^\"]*)\"");
+            string keys = WebUtility.HtmlDecode(Regex.Match(Html, "data-row=\"" + row + "\"[^>]*data-keys=\"([^\"]*)\"").Groups[1].Value);
+            string url = page.Groups[1].Value + "?CallAction=ShowPageDialog" + action.Substring(0, 1) + action.Substring(1).ToLower() + "&" + keys;
+            string newParams = Regex.Unescape(page.Groups[2].Value);
+            return action == "COPY" && newParams != "" ? url + "&" + newParams : url;
         }
 
         /// <summary>Posts the form with a file in the upload field (a name ending).</summary>
@@ -123,14 +150,14 @@ namespace Program.Tests
                 .Select(m => Regex.Unescape(m.Groups[1].Value)).ToList();
         }
 
-        /// <summary>The grid's data rows: the cell texts of each row.</summary>
+        /// <summary>The grid's data rows: the cell texts of each row (a row's check box is not a cell of its data).</summary>
         public List<List<string>> Rows(string gridId)
         {
             Match table = Regex.Match(Html, "<table[^>]*id=\"[^\"]*" + gridId + "\"[^>]*>(.*?)</table>", RegexOptions.Singleline);
             List<List<string>> rows = new List<List<string>>();
             foreach (Match tr in Regex.Matches(table.Groups[1].Value, "<tr[^>]*data-row=[^>]*>(.*?)</tr>", RegexOptions.Singleline))
                 rows.Add(Regex.Matches(tr.Groups[1].Value, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Cast<Match>()
-                    .Select(td => Text(td.Groups[1].Value)).ToList());
+                    .Where(td => !td.Groups[1].Value.Contains("type=\"checkbox\"")).Select(td => Text(td.Groups[1].Value)).ToList());
             return rows;
         }
 
