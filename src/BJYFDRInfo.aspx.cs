@@ -114,7 +114,7 @@ namespace BraraRia.Entities
             finally
             {
                 // The uploaded file is deleted whether the import succeeded or failed.
-                File.Delete(fupdPost.FilePath.Trim());
+                if (!fupdPost.FilePath.Trim().Equals("")) File.Delete(fupdPost.FilePath.Trim());
             }
             CloseWindowNoQuery();
         }

@@ -468,7 +468,7 @@ namespace BraraRia.Entities
         {
             base.OnNewRecorder();
             this.txtJGBID.Value = PageParam.GetRTrimString("XLXSJGBYZZ1_JGBID");
-            this.txtYZID.Value = PageParam.GetRTrimString("FirstYZID");
+            this.txtYZID.Value = PageParam.ContainsKey("FirstYZID") ? PageParam.GetRTrimString("FirstYZID") : PageParam.GetRTrimString("XLXSJGBYZZ1_YZID");
             this.txtWHR.Text = this.tSession.UserName;
             this.txtWHRID.Value = this.tSession.UserId;
             this.datWHSJ.Text = CMISproConvert.ConvertTime(DateTime.Now);
