@@ -41,6 +41,14 @@ namespace BraraRia.Entities
             }
         }
 
+        /// <summary>The header, and the customer id it holds shown where the save reads it (txtKHID or cbxKHID).</summary>
+        protected override void LoadRecord()
+        {
+            base.LoadRecord();
+            if (this.txtKHID.Visible) this.txtKHID.Text = this.txtHidKHID.Value.Trim();
+            else this.cbxKHID.SelectedValue = this.txtHidKHID.Value.Trim();
+        }
+
         /// <summary>The quotation's lines (XLXSBJDMX) in display order.</summary>
         private void BindLines()
         {

@@ -16,7 +16,7 @@
   <tr><td>备注</td><td colspan="3"><gt:gtTextBox ID="txtBZ" runat="server" /></td>
     <td>维护人</td><td><gt:gtTextBox ID="txtWHR" runat="server" /><gt:gtDateTime ID="datWHSJ" runat="server" /></td></tr>
 </table>
-<gt:gtAjaxGridView ID="grdXLBJDMX" runat="server"><Columns>
+<gt:gtAjaxGridView ID="grdXLBJDMX" runat="server" DataKeyNames="XLXSBJDMX_BJDID,XLXSBJDMX_XH"><Columns>
   <asp:BoundField DataField="XLXSBJDMX_XH" HeaderText="序号" ReadOnly="true" />
   <asp:BoundField DataField="XLXSBJDMX_XSSX" HeaderText="显示顺序" ReadOnly="true" />
   <asp:BoundField DataField="XLXSBJDMX_XLXHID" HeaderText="型号" />

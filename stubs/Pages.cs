@@ -515,6 +515,7 @@ namespace BraraRia.N_MODEL.Page
                 {
                     if (ControlState == TControlState.Append || ControlState == TControlState.Copy) CurEntity.Insert();
                     else CurEntity.Update();
+                    SaveLines(db);
                 }
                 done = false;
                 AfterSave(db, ref done);
@@ -540,6 +541,9 @@ namespace BraraRia.N_MODEL.Page
             if (!Master_AfterDeleteAction(sender, e)) return;
             CloseWindow();
         }
+
+        /// <summary>A bill page writes its line grid here, in the header's transaction.</summary>
+        internal virtual void SaveLines(TDatabase db) { }
 
         protected virtual bool DataLogicValid() { return true; }
         protected virtual bool Master_BeforeSaveAction(object sender, EventArgs e) { return true; }
@@ -607,6 +611,65 @@ namespace BraraRia.N_MODEL.Page
 
     public partial class HelpBase : PageBase { }
 
-    /// <summary>Bill page: a card with a detail grid.</summary>
-    public partial class BDOBillBase : SingleCardBase { }
+    /// <summary>Bill page: a card with a line grid (the gtAjaxGridView of its content, whose DataKeyNames are the
+    /// keys of its line table). Saving the card writes the grid's rows after the header: a row marked deleted
+    /// is deleted; any other row's posted and edited values (RowValues) update its line, or make it where
+    /// there is none (a copied bill). A key that the header holds under the same name after the table prefix
+    /// (XLXSBJDMX_BJDID: XLXSBJD_BJDID) takes the header's value, the others the row's.</summary>
+    public partial class BDOBillBase : SingleCardBase
+    {
+        internal override void SaveLines(TDatabase db)
+        {
+            gtAjaxGridView grid = FindLineGrid(ContentRoot);
+            if (grid == null || grid.DataKeyNames.Length == 0) return;
+            string table = grid.DataKeyNames[0].Substring(0, grid.DataKeyNames[0].IndexOf('_'));
+            foreach (GridViewRow row in grid.NewRows)
+            {
+                List<string> keys = new List<string>(), names = new List<string>();
+                List<object> values = new List<object>();
+                foreach (string k in grid.DataKeyNames)
+                {
+                    keys.Add(k + "=:p" + values.Count);
+                    values.Add(CurEntity.FieldValue(CurEntity.EntityTable.DbTableName + k.Substring(table.Length)) ?? grid.GetValueByFieldName(k, row).Trim());
+                }
+                string where = " where " + string.Join(" and ", keys);
+                if (row.Attributes["EditAction"] == "D")
+                {
+                    Exec(db, "delete from " + table + where, values);
+                    continue;
+                }
+                List<string> sets = new List<string>();
+                foreach (KeyValuePair<string, string> v in grid.RowValues(row))
+                    if (v.Key.StartsWith(table + "_", StringComparison.OrdinalIgnoreCase) && Array.IndexOf(grid.DataKeyNames, v.Key) < 0)
+                    {
+                        names.Add(v.Key);
+                        sets.Add(v.Key + "=:p" + values.Count);
+                        values.Add(v.Value.Trim() == "" ? (object)DBNull.Value : v.Value.Trim());
+                    }
+                if (sets.Count == 0 || Exec(db, "update " + table + " set " + string.Join(",", sets) + where, values) > 0) continue;
+                List<string> columns = new List<string>(grid.DataKeyNames), parameters = new List<string>();
+                columns.AddRange(names);
+                for (int i = 0; i < columns.Count; i++) parameters.Add(":p" + i);
+                Exec(db, "insert into " + table + "(" + string.Join(",", columns) + ") values(" + string.Join(",", parameters) + ")", values);
+            }
+        }
+
+        private static int Exec(TDatabase db, string sql, List<object> values)
+        {
+            SqlCommandBuilder cmd = new SqlCommandBuilder(db);
+            cmd.Add(sql);
+            for (int i = 0; i < values.Count; i++) cmd.ParamByName("p" + i).Value = values[i];
+            return db.ExecSQL(cmd);
+        }
+
+        private static gtAjaxGridView FindLineGrid(Control container)
+        {
+            foreach (Control child in container.Controls)
+            {
+                gtAjaxGridView grid = child as gtAjaxGridView ?? FindLineGrid(child);
+                if (grid != null) return grid;
+            }
+            return null;
+        }
+    }
 }

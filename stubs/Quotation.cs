@@ -76,6 +76,17 @@ namespace BraraRia.N_CONTROL
             return base.GetValueByFieldName(field, row);
         }
 
+        /// <summary>The row's values to save: each editable column's (as posted), then each edited one's.</summary>
+        internal Dictionary<string, string> RowValues(GridViewRow row)
+        {
+            Dictionary<string, string> values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            for (int i = 0; i < base.Columns.Count; i++)
+                if (Editable(i)) values[Columns[i].DataField] = GetValueByFieldName(Columns[i].DataField, row);
+            Dictionary<string, string> e;
+            if (edits.TryGetValue(row, out e)) foreach (KeyValuePair<string, string> kv in e) values[kv.Key] = kv.Value;
+            return values;
+        }
+
         public void EditRow(GridViewRow row, string field, string value)
         {
             Dictionary<string, string> e;

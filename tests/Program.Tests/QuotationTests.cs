@@ -35,12 +35,27 @@ namespace Program.Tests
         {
             // 100 with +5% is 105; 105 x 3 = 315
             string bjd = Quotation(100, 5, 105, 3, 315);
-            Web card = SaveCard(bjd);
+            Db.Exec("insert into XLXSBJDMX(XLXSBJDMX_BJDID,XLXSBJDMX_XH,XLXSBJDMX_XSSX,XLXSBJDMX_XLXHID,XLXSBJDMX_JGBBJ,XLXSBJDMX_TZCPBJ,XLXSBJDMX_CPBJ,XLXSBJDMX_BJSL,XLXSBJDMX_BJJE,XLXSBJDMX_BJTJCZ) values(:p0,2,8,'VV',200,0,200,2,400,' ')", bjd);
+            // line 1 (row 0): quantity 4 (column 7), amount 420 (column 8); line 2: model VV22 (column 2)
+            Web card = SaveCard(bjd, "txtKHID", "KH01", "e0_7", "4", "e0_8", "420", "e1_2", "VV22");
             Assert.Empty(card.Messages());
             DataRow row = Db.Query("select * from XLXSBJD where XLXSBJD_BJDID=:p0", bjd).Rows[0];
             Assert.Equal("新项目", row["XLXSBJD_XM"].ToString().Trim());
             Assert.NotEqual(DBNull.Value, row["XLXSBJD_WHSJ"]);
-            Assert.Equal("1", card.Rows("grdXLBJDMX")[0][1]);  // display order renumbered from 1 on save
+            Assert.Equal(new[] { "1", "2" }, card.Rows("grdXLBJDMX").Select(r => r[1]));  // display order renumbered from 1 on save
+            Assert.Equal(new[] { "1 4 420 ", "2 2 400 VV22" }, Lines(bjd));
+
+            // reopened, the customer id shows and a second save keeps it
+            Web again = SaveCard(bjd);
+            Assert.Equal("KH01", again.Value("txtKHID"));
+            Assert.Equal("KH01", Db.Query("select XLXSBJD_KHID from XLXSBJD where XLXSBJD_BJDID=:p0", bjd).Rows[0][0].ToString().Trim());
+        }
+
+        /// <summary>Each saved line: display order, quantity, amount, model.</summary>
+        private static string[] Lines(string bjd)
+        {
+            return Db.Query("select XLXSBJDMX_XSSX,XLXSBJDMX_BJSL,XLXSBJDMX_BJJE,XLXSBJDMX_XLXHID from XLXSBJDMX where XLXSBJDMX_BJDID=:p0 order by XLXSBJDMX_XH", bjd)
+                .Rows.Cast<DataRow>().Select(r => (decimal)r[0] + " " + (decimal)r[1] + " " + (decimal)r[2] + " " + r[3].ToString().Trim()).ToArray();
         }
 
         [Fact]
@@ -54,6 +69,7 @@ namespace Program.Tests
             Assert.Equal(new[] { "显示顺序【1】的明细报价和表价*上点系数计算结果不一致，请重新检查！" }, SaveCard(bjd2).Messages());
 
             Assert.Equal(DBNull.Value, Db.Query("select XLXSBJD_XM from XLXSBJD where XLXSBJD_BJDID=:p0", bjd).Rows[0][0]);
+            Assert.Equal(new[] { "7 3 315 " }, Lines(bjd));
             Assert.Equal("报价和表价*上点系数计算结果不一致",
                 Db.Query("select XLXSBJCSYCRZ_YCYY from XLXSBJCSYCRZ where XLXSBJCSYCRZ_BJDID=:p0 and XLXSBJCSYCRZ_XH=1", bjd2).Rows[0][0].ToString().Trim());
         }
