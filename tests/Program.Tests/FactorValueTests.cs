@@ -198,7 +198,7 @@ namespace Program.Tests
             Assert.Equal(2, Db.Query("select 1 from XLXSJGBYZZ1 where XLXSJGBYZZ1_JGBID=:p0", t[0]).Rows.Count);
 
             Web list = new Web().Get("CLQDYZList.aspx?JGBID=" + t[0]);
-            Web copy = new Web().Get(list.CardUrl("COPY", 0));
+            Web copy = new Web().Get(list.CopyCardUrl(0));
             copy.Post("btnSave", "txtXLGGID", "9*2");
             Assert.Equal(2m, Get(t[0], t[1], "9*2", "JZ01"));
             Assert.Equal(4, Db.Query("select 1 from XLXSJGBYZZ1 where XLXSJGBYZZ1_JGBID=:p0", t[0]).Rows.Count);

@@ -124,7 +124,7 @@ namespace Program.Tests
             Row(jgb, model, 0, 100, "BJ03", 8);
 
             Web list = new Web().Get(List + "?JGBID=" + jgb);
-            Web card = new Web().Get(list.CardUrl("COPY", 0)).Post("btnSave", "txtBJSLXX", "100", "txtBJSLSX", "200");
+            Web card = new Web().Get(list.CopyCardUrl(0)).Post("btnSave", "txtBJSLXX", "100", "txtBJSLSX", "200");
             Assert.Empty(card.Messages());
             Assert.Equal(5m, Value(jgb, model, 200, "BJ01"));
             Assert.Equal(5m, Value(jgb, model, 100, "BJ01"));

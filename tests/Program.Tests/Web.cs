@@ -50,15 +50,14 @@ namespace Program.Tests
             return this;
         }
 
-        /// <summary>The card a list's toolbar opens for a row (action COPY, EDIT or VIEW), as stubs/gt.js
-        /// OpenCardForm builds its address: the row's keys, then for a copy the list's new-card parameters.</summary>
-        public string CardUrl(string action, int row)
+        /// <summary>The card a list's Copy opens for a row, as stubs/gt.js OpenCardForm builds its address: the
+        /// row's keys, then the list's new-card parameters.</summary>
+        public string CopyCardUrl(int row)
         {
             Match page = Regex.Match(Html, "gtGridPage\\(\"([^\"]*)\",\"([^\"]*)\"");
             string keys = WebUtility.HtmlDecode(Regex.Match(Html, "data-row=\"" + row + "\"[^>]*data-keys=\"([^\"]*)\"").Groups[1].Value);
-            string url = page.Groups[1].Value + "?CallAction=ShowPageDialog" + action.Substring(0, 1) + action.Substring(1).ToLower() + "&" + keys;
             string newParams = Regex.Unescape(page.Groups[2].Value);
-            return action == "COPY" && newParams != "" ? url + "&" + newParams : url;
+            return page.Groups[1].Value + "?CallAction=ShowPageDialogCopy&" + keys + (newParams != "" ? "&" + newParams : "");
         }
 
         /// <summary>Posts the form with a file in the upload field (a name ending).</summary>
