@@ -254,7 +254,7 @@ namespace BraraRia.Entities
                 }
                 else if (columnName.Contains("以上"))
                 {
-                    string numberPart = columnName.Replace("吨以上", "");//运价化为数字 
+                    string numberPart = columnName.Replace("吨以上", "").Replace("零担报价", "");//运价化为数字 
                     double min;
                     if (double.TryParse(numberPart, out min))
                     {
@@ -344,9 +344,11 @@ namespace BraraRia.Entities
                 string provinceName = dataRow[0].ToString().Trim();  // 省份名称
                 string cityName = dataRow[1].ToString().Trim();     // 城市名称
 
-                // If the province and city are not found, the id is empty, and the deletes and
-                // inserts below run with an empty region id.
+                // If the province and city are not found, the import stops with an error and the
+                // transaction is rolled back.
                 string iXZQHID = GetXZQHID(provinceName, cityName);
+                if (string.IsNullOrEmpty(iXZQHID))
+                    throw new Exception("未找到省份城市：" + provinceName + " " + cityName);
 
                 sql.Clear();
                 // The detail rows are removed before the header row, so re-importing a region

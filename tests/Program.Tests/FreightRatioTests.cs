@@ -166,19 +166,19 @@ namespace Program.Tests
         public void Import_Mode1_ReadsBracketsFromTheTwoHeaderRows_AndWritesRates()
         {
             string[] a = Region();
-            Web w = Import("1", Sheet(new object[] { "省份", "城市", "运价", "运价" }, new object[] { "", "", "零担报价", "零担报价" },
-                new object[] { "", "", "5吨以下", "5-10吨" }, new object[] { a[0], a[1], 100.0, 90.0 }));
+            Web w = Import("1", Sheet(new object[] { "省份", "城市", "运价", "运价", "运价" }, new object[] { "", "", "零担报价", "零担报价", "零担报价" },
+                new object[] { "", "", "5吨以下", "5-10吨", "10吨以上" }, new object[] { a[0], a[1], 100.0, 90.0, 80.0 }));
             Assert.Contains("导入成功！", w.Messages());
-            var bands = Db.Query("select * from XLXSBJYFJZQJ where XLXSBJYFJZQJ_YFJZQH in ('1','2') order by XLXSBJYFJZQJ_YFJZQH");
-            Assert.Equal(new[] { "零担报价5吨以下|0|5|运价*运重", "零担报价5-10吨|5|10|运价*运重" },
+            var bands = Db.Query("select * from XLXSBJYFJZQJ where XLXSBJYFJZQJ_YFJZQH in ('1','2','3') order by XLXSBJYFJZQJ_YFJZQH");
+            Assert.Equal(new[] { "零担报价5吨以下|0|5|运价*运重", "零担报价5-10吨|5|10|运价*运重", "零担报价10吨以上|10|9999|运价*运重" },
                 bands.Rows.Cast<System.Data.DataRow>().Select(x => string.Join("|", x["XLXSBJYFJZQJ_YFJZQJMC"].ToString().Trim(),
                     Convert.ToDouble(x["XLXSBJYFJZQJ_YFJZXX"]), Convert.ToDouble(x["XLXSBJYFJZQJ_YFJZSX"]), x["XLXSBJYFJZQJ_YFJSGS"].ToString().Trim())).ToArray());
             var rates = Db.Query("select XLXSBJDQYFB_YFDJ from XLXSBJDQYFB where XLXSBJDQYFB_XZQHID=:p0 order by XLXSBJDQYFB_YFJZQH", a[1]);
-            Assert.Equal(new[] { 100.0, 90.0 }, rates.Rows.Cast<System.Data.DataRow>().Select(x => Convert.ToDouble(x[0])).ToArray());
+            Assert.Equal(new[] { 100.0, 90.0, 80.0 }, rates.Rows.Cast<System.Data.DataRow>().Select(x => Convert.ToDouble(x[0])).ToArray());
         }
 
         [Fact]
-        public void Import_SheetWithoutRangeColumns_IsRefused_AndLeavesTheTablesAsTheyWere()
+        public void Import_SheetWithoutRangeColumnsOrWithAnUnknownCity_IsRefused_AndLeavesTheTablesAsTheyWere()
         {
             string[] a = Region();
             string r = Range();
@@ -186,6 +186,13 @@ namespace Program.Tests
             Web w = Import("6", Sheet(new object[] { "省份", "城市" }, new object[] { a[0], a[1] }));
             Assert.Contains("Excel文件中未找到重量区间列", w.Messages());
             Assert.Equal(1, Db.Query("select 1 from XLXSBJYFJZQJ where XLXSBJYFJZQJ_YFJZQH=:p0 and XLXSBJYFJZQJ_YFJSGS='6'", r).Rows.Count);
+            Assert.Equal(6, RatioOf(a[1], r));
+
+            // a row whose city is not in the region table stops the import, and the rows before it are not kept
+            string[] b = Region();
+            w = Import("6", Sheet(new object[] { "省份", "城市", "铜价1-2" }, new object[] { b[0], b[1], 3.0 }, new object[] { b[0], "无此城市", 4.0 }));
+            Assert.Contains("未找到省份城市：" + b[0] + " 无此城市", w.Messages());
+            Assert.Null(RatioOf(b[1], "1"));
             Assert.Equal(6, RatioOf(a[1], r));
         }
     }
