@@ -163,7 +163,7 @@ namespace BraraRia.Entities
                 tSql.Add(string.Format(",sum(decode(XLXSJGBYZZ1_YZID, '{0}', XLXSJGBYZZ1_YZZ, 0)) as TZYZ_{0}", dsMZD.Tables[0].Rows[j][0].ToString().Trim()));
             }
 
-            tSql.Text = "select 1" + tSql.Text + " from XLXSJGBYZZ1 where XLXSJGBYZZ1_JGBID='" + EscapeSql(this.txtJGBID.Value.Trim()) + "' and XLXSJGBYZZ1_XLXHID='" + EscapeSql(this.cbxXLXHID.SelectedValue.Trim()) + "' and XLXSJGBYZZ1_XLGGID='" + EscapeSql(this.txtXLGGID.Text.Trim()) + "' and XLXSJGBYZZ1_XLBZID='" + EscapeSql(this.cbxST.SelectedValue.Trim()) + "' and XLXSJGBYZZ1_DYDJID='" + EscapeSql(this.cbxDYDJID.SelectedValue) + "' ";
+            tSql.Text = "select 1" + tSql.Text + " from XLXSJGBYZZ1 where XLXSJGBYZZ1_JGBID='" + EscapeSql(this.txtJGBID.Value.Trim()) + "' and XLXSJGBYZZ1_XLXHID='" + EscapeSql(this.cbxXLXHID.SelectedValue.Trim()) + "' and XLXSJGBYZZ1_XLGGID='" + EscapeSql(this.txtXLGGID.Text.Trim()) + "' and XLXSJGBYZZ1_XLBZID='" + EscapeSql(this.cbxST.SelectedValue.Trim().Equals("") ? " " : this.cbxST.SelectedValue.Trim()) + "' and XLXSJGBYZZ1_DYDJID='" + EscapeSql(this.cbxDYDJID.SelectedValue.Trim().Equals("") ? " " : this.cbxDYDJID.SelectedValue.Trim()) + "' ";
             this.AddUserReportSQL("XLXSCLQD", tSql);
 
             base.ReportRecordSetAdd();
