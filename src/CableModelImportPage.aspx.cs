@@ -176,10 +176,10 @@ namespace BraraRia.Entities
 
                 //重新添加记录。
                 int FXH = 1;
-                // Numbering continues after the rows still stored for the model under any voltage
-                // level. Example: 4 remaining rows make the first new one 5.
+                // Numbering continues after the highest number still stored for the model under any
+                // voltage level. Example: a highest remaining number of 4 makes the first new one 5.
                 SQL.Clear();
-                SQL.Add( "select count(1) as SL from XLXSBJCPYS where XLXSBJCPYS_XLJBXHID=:pXLXHID" );
+                SQL.Add( "select coalesce(max(XLXSBJCPYS_CPYT),0) as SL from XLXSBJCPYS where XLXSBJCPYS_XLJBXHID=:pXLXHID" );
 
                 SQL.ParamByName( "pXLXHID" ).Value = XLXH;
                 DataSet dsSL = dberp.OpenDataSet( SQL );
