@@ -143,7 +143,7 @@ namespace BraraRia.Entities
                         dberp.ExecSQL(SQL);
                     }
                     catch
-                    { }
+                    { throw; }
                 }
                 ///工价语句
                 for (int i = 1; i <= 20; i++)
