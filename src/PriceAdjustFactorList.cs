@@ -49,7 +49,7 @@ namespace BraraRia.Entities
                 //遍历调价因素获取相应因数
                 if (!sTJYSList_.Trim().Equals(""))
                 {
-                    string[] arrTJYSList_ = sTJYSList_.Split(',');
+                    string[] arrTJYSList_ = Array.FindAll(sTJYSList_.Split(','), s => s.Trim() != "");
 
 
                     sql.Clear();
@@ -147,15 +147,15 @@ namespace BraraRia.Entities
                 // to -9999 instead of 0.
                 Dictionary<string, string> jgbfgqcp = XLBJDInfo.GetJGBFGQCPYZ(sJGBID);
 
-                string[] arrTJYSList1 = sTJYSList1.Split(',');
-                string[] arrTJYSList3 = sTJYSList3.Split(',');
-                string[] arrTJYSList4 = sTJYSList4.Split(',');
-                string[] arrTJYSList5 = sTJYSList5.Split(',');
-                string[] arrTJYSList8 = sTJYSList8.Split(',');
-                string[] arrTJYSList9 = sTJYSList9.Split(',');
-                string[] arrTJYSListA = sTJYSListA.Split(',');
-                string[] arrTJYSListB = sTJYSListB.Split(',');
-                string[] arrTJYSListC = sTJYSListC.Split(',');
+                string[] arrTJYSList1 = Array.FindAll(sTJYSList1.Split(','), s => s.Trim() != "");
+                string[] arrTJYSList3 = Array.FindAll(sTJYSList3.Split(','), s => s.Trim() != "");
+                string[] arrTJYSList4 = Array.FindAll(sTJYSList4.Split(','), s => s.Trim() != "");
+                string[] arrTJYSList5 = Array.FindAll(sTJYSList5.Split(','), s => s.Trim() != "");
+                string[] arrTJYSList8 = Array.FindAll(sTJYSList8.Split(','), s => s.Trim() != "");
+                string[] arrTJYSList9 = Array.FindAll(sTJYSList9.Split(','), s => s.Trim() != "");
+                string[] arrTJYSListA = Array.FindAll(sTJYSListA.Split(','), s => s.Trim() != "");
+                string[] arrTJYSListB = Array.FindAll(sTJYSListB.Split(','), s => s.Trim() != "");
+                string[] arrTJYSListC = Array.FindAll(sTJYSListC.Split(','), s => s.Trim() != "");
 
                 // bFirst records whether any SET item has been written yet. Only the very first
                 // item of the whole statement goes without a leading comma, whichever category it
