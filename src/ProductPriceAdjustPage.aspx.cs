@@ -365,10 +365,10 @@ namespace BraraRia.Entities
                 {
                     mTSQL.Clear();
                     mTSQL.Add("select 1 from XLXSJGBYZZC where XLXSJGBYZZC_JGBID=:pJGBID and XLXSJGBYZZC_CPTX=:pCPTX and XLXSJGBYZZC_ZXJM=:pZXJM and XLXSJGBYZZC_YZID=:pYZID");
-                    // In edit mode a row matches only when both the product feature and the
-                    // discount rate differ from the values loaded before editing, so a key that
-                    // changes just one of the two is not checked here.
-                    mTSQL.Add(" and XLXSJGBYZZC_CPTX<>:pOLD_CPTX and XLXSJGBYZZC_ZXJM<>:pOLD_ZXJM ");
+                    // In edit mode only the record's own rows, under the product feature and
+                    // discount rate loaded before editing, are excluded from the match, so a key
+                    // that changes either of the two is checked here.
+                    mTSQL.Add(" and not (XLXSJGBYZZC_CPTX=:pOLD_CPTX and XLXSJGBYZZC_ZXJM=:pOLD_ZXJM) ");
                     mTSQL.ParamByName("pJGBID").Value = txtJGBID.Value.Trim();
                     mTSQL.ParamByName("pCPTX").Value = cbxProductFeature.SelectedValue.Trim();
                     mTSQL.ParamByName("pZXJM").Value = txtDiscountRate.Value;

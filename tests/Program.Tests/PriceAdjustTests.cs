@@ -118,6 +118,13 @@ namespace Program.Tests
 
             new Web().Get(card + "&XLXSJGBYZZC_CPTX=" + feature + "&XLXSJGBYZZC_ZXJM=6&XLXSJGBYZZC_YZID=JZ01").Post("btnDelete");
             Assert.Equal(0, Db.Query("select 1 from XLXSJGBYZZC where XLXSJGBYZZC_JGBID=:p0", jgb).Rows.Count);
+
+            // an edit that changes only the rate onto an existing record is refused too
+            InsertFactor(jgb, feature, 4, "JZ01", 1);
+            InsertFactor(jgb, feature, 6, "JZ01", 2);
+            edit = new Web().Get(card + "&CallAction=ShowPageDialogEdit&XLXSJGBYZZC_CPTX=" + feature + "&XLXSJGBYZZC_ZXJM=6&XLXSJGBYZZC_YZID=JZ01");
+            Assert.Contains("已存在编号相同的记录，不允许保存！", edit.Post("btnSave", "txtDiscountRate", "4").Messages());
+            Assert.Equal(2m, Factor(jgb, feature, 6, "JZ01"));
         }
 
         [Fact]
