@@ -32,7 +32,8 @@ XLXSJGBYZZC_WHSJ=:XLXSJGBYZZC_WHSJ
 ",
       InsertSql = " select XLXSJGBYZZC_JGBID from XLXSJGBYZZC where 1 <> 1 ",
       DeleteSql = " delete from XLXSJGBYZZC where XLXSJGBYZZC_JGBID =:XLXSJGBYZZC_JGBID " +
-                   " and XLXSJGBYZZC_CPTX=:XLXSJGBYZZC_CPTX and XLXSJGBYZZC_ZXJM=:XLXSJGBYZZC_ZXJM "
+                   " and XLXSJGBYZZC_CPTX=:XLXSJGBYZZC_CPTX and XLXSJGBYZZC_ZXJM=:XLXSJGBYZZC_ZXJM " +
+                   " and XLXSJGBYZZC_YZID=:XLXSJGBYZZC_YZID "
       )]
     public class ProductPriceAdjustment : EntityManager
     {
@@ -85,8 +86,8 @@ XLXSJGBYZZC_WHSJ=:XLXSJGBYZZC_WHSJ
         }
         private String _XLXSJGBYZZC_YZID;
         /// <summary>
-        /// YZID is a key field and a parameter of EntitySelSql, but the delete matches only on
-        /// JGBID, CPTX and ZXJM, so it removes every factor row sharing those three values.
+        /// YZID is a key field and a parameter of EntitySelSql and DeleteSql, so the delete
+        /// matches on JGBID, CPTX, ZXJM and YZID and removes only that one factor row.
         /// </summary>
         [ColumnMap(DbField = "XLXSJGBYZZC_YZID", CtrlName = "txtYZID", DbTitle = "调价因子编码", Type = FieldType.LFVCHAR, DefaultValue = "", IsAllowNull = true, IsKey = true, Length = 10)]
         public String XLXSJGBYZZC_YZID
