@@ -519,6 +519,21 @@ namespace BraraRia.Entities
                 SQL.Add(" and XLXSBJDYZZM_DYDJID = :pDYDJID ");
                 SQL.ParamByName("pDYDJID").Value = this.CurQueryEntity.FieldByName("DYDJID").Value.Trim();
             }
+            if (!this.CurQueryEntity.FieldByName("CPMLID").Value.Equals(""))
+            {
+                string sCPML = " and isnull((select max(XLXSCPML_CPMLID) from XLXSCPML where XLXSCPML_CPMLID = isnull("
+                    + "(select max(AA.XLXSBJTJXHML_CPMLID) from XLXSBJTJXHML AA where AA.XLXSBJTJXHML_XLXHID = XLXSBJDYZZM_XLXHID and AA.XLXSBJTJXHML_DYDJID = isnull(XLXSBJDYZZM_DYDJID, ' ')),"
+                    + "(select max(BB.XLXSBJTJXHML_CPMLID) from XLXSBJTJXHML BB where BB.XLXSBJTJXHML_XLXHID = XLXSBJDYZZM_XLXHID and BB.XLXSBJTJXHML_DYDJID = ' '))),' ')";
+                if (this.CurQueryEntity.FieldByName("CPMLID").Value.Equals("空"))
+                {
+                    SQL.Add(sCPML + "=' '");
+                }
+                else
+                {
+                    SQL.Add(sCPML + "=:pCPMLID");
+                    SQL.ParamByName("pCPMLID").Value = this.CurQueryEntity.FieldByName("CPMLID").Value;
+                }
+            }
 
             string sWhere = TZYZBJAInfo.GetYZIDList(this.txtTJYZList.Value.Trim());
             if (!string.IsNullOrEmpty(sWhere))

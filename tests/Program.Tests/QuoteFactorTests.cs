@@ -154,6 +154,17 @@ namespace Program.Tests
             Assert.Empty(list.Rows("grdContentGrid"));
             Assert.Null(Value(jgb, model + "B", 100, "BJ02"));
             Assert.Equal(8m, Value(jgb, model, 100, "BJ03"));
+
+            // queried by product category: only the rows of that category's models go
+            string category = Db.NewKey("ML");
+            Db.Exec("insert into XLXSCPML(XLXSCPML_CPMLID) values(:p0)", category);
+            Db.Exec("insert into XLXSBJTJXHML values(:p0,' ',:p1)", model, category);
+            Row(jgb, model, 0, 100, "BJ01", 5);
+            Row(jgb, model + "B", 0, 100, "BJ01", 2);
+            list.Get("TZYZBJMQuery.aspx?QueryKey=/src/" + List).Post("btnOK", "cbxJGBID", jgb, "cbxCPMLID", category);
+            list.Get(List + "?JGBID=" + jgb).Post("btnQueryDone").Post("GtToolButton1", "TConfirm_IsQD", "Y");
+            Assert.Null(Value(jgb, model, 100, "BJ01"));
+            Assert.Equal(2m, Value(jgb, model + "B", 100, "BJ01"));
         }
 
         [Fact]
