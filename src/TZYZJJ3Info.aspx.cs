@@ -84,7 +84,7 @@ namespace BraraRia.Entities
             // 1,sum(decode(XLXSJGBYZZ3_YZID, 'JZ01', ...)) as TZYZ_JZ01,sum(...) as TZYZ_JZ02 from
             // ...". The leading "select 1" is there because every generated column starts with a
             // comma.
-            sqlMaster.Text = "select 1" + sqlMaster.Text + " from XLXSJGBYZZ3 where XLXSJGBYZZ3_JGBID='" + EscapeSql(txtJGBID.Value.Trim()) + "' and XLXSJGBYZZ3_XSQYID='" + EscapeSql(cbxXSQYID.SelectedValue) + "' and XLXSJGBYZZ3_DTCLID='" + EscapeSql(cbxDTCLID.SelectedValue.Trim()) + "' and XLXSJGBYZZ3_XLXHID='" + EscapeSql(cbxXLXHID.SelectedValue) + "' and XLXSJGBYZZ3_ZXJM=" + txtZXJM.Value.ToString() + " ";
+            sqlMaster.Text = "select 1" + sqlMaster.Text + " from XLXSJGBYZZ3 where XLXSJGBYZZ3_JGBID='" + EscapeSql(txtJGBID.Value.Trim()) + "' and XLXSJGBYZZ3_XSQYID='" + EscapeSql(cbxXSQYID.SelectedValue.Trim().Equals("") ? " " : cbxXSQYID.SelectedValue.Trim()) + "' and XLXSJGBYZZ3_DTCLID='" + EscapeSql(cbxDTCLID.SelectedValue.Trim()) + "' and XLXSJGBYZZ3_XLXHID='" + EscapeSql(cbxXLXHID.SelectedValue.Trim().Equals("") ? " " : cbxXLXHID.SelectedValue.Trim()) + "' and XLXSJGBYZZ3_ZXJM=" + txtZXJM.Value.ToString() + " ";
 
             this.AddUserReportSQL("XLXSJGBYZZ3", sqlMaster);
 
@@ -373,8 +373,9 @@ namespace BraraRia.Entities
             {
                 TComboBox.SetComboBox("DBERP", cbxXSQYID, string.Format("select XSQY_XSQYID,XSQY_XSQYMC from XSQY where XSQY_XSQYID='{0}' order by XSQY_XSQYID ", EscapeSql(this.cbxXSQYID.SelectedValue.Trim())), false);
 
+                string sXLXHID = this.cbxXLXHID.SelectedValue.Trim();
                 this.cbxXLXHID.ClearItems();
-                this.cbxXLXHID.Items.Add(new System.Web.UI.WebControls.ListItem(this.cbxXLXHID.SelectedValue.Trim(), this.cbxXLXHID.SelectedValue.Trim()));
+                this.cbxXLXHID.Items.Add(new System.Web.UI.WebControls.ListItem(sXLXHID, sXLXHID));
             }
             else if (this.ControlState == TControlState.New || this.ControlState == TControlState.Copy || this.ControlState == TControlState.Edit)
             {
