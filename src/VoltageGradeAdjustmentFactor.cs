@@ -8,7 +8,7 @@ using BraraRia.N_MISPRO;
 
 namespace BraraRia.Entities
 {
-    // Rows are matched by JGBID with the OLD_ copies of DTLX and DYDJID in UpdateSql, but by the
+    // Rows are matched by JGBID and YZID with the OLD_ copies of DTLX and DYDJID in UpdateSql, but by the
     // current values in DeleteSql. The delete ignores YZID, so all factors for that conductor type
     // and voltage grade go together.
     [TableMapAttribute(DB = "DBERP", DbTableName = "XLXSBJDYZZK", Umid = 100860152, IsWorkFlow = false, IsAttach = false, UseWhr = false,
@@ -25,7 +25,8 @@ XLXSBJDYZZK_YZZ=isnull(:XLXSBJDYZZK_YZZ,0),
 XLXSBJDYZZK_WHRID=:XLXSBJDYZZK_WHRID,
 XLXSBJDYZZK_WHSJ=:XLXSBJDYZZK_WHSJ
  where XLXSBJDYZZK_JGBID =:XLXSBJDYZZK_JGBID
- and XLXSBJDYZZK_DTLX=:OLD_XLXSBJDYZZK_DTLX and XLXSBJDYZZK_DYDJID=:OLD_XLXSBJDYZZK_DYDJID ",
+ and XLXSBJDYZZK_DTLX=:OLD_XLXSBJDYZZK_DTLX and XLXSBJDYZZK_DYDJID=:OLD_XLXSBJDYZZK_DYDJID
+ and XLXSBJDYZZK_YZID=:XLXSBJDYZZK_YZID ",
       InsertSql = " select XLXSBJDYZZK_JGBID from XLXSBJDYZZK where 1 <> 1 ",
       DeleteSql = " delete from XLXSBJDYZZK where XLXSBJDYZZK_JGBID =:XLXSBJDYZZK_JGBID " +
                    " and XLXSBJDYZZK_DTLX=:XLXSBJDYZZK_DTLX and XLXSBJDYZZK_DYDJID=:XLXSBJDYZZK_DYDJID  " 
