@@ -31,6 +31,7 @@ namespace BraraRia.Entities
         protected HiddenField MaterialInfoField;
 
         MaterialCostEntity entity = new MaterialCostEntity();
+        private static readonly object oScratchIDLock = new object();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -331,6 +332,8 @@ namespace BraraRia.Entities
                     // below (HSBZ 'N' and 'Y') share it, and the merges, the read-back select and
                     // the final delete all filter on it. These steps must run in this order:
                     // insert, merge, read, delete.
+                    lock (oScratchIDLock)
+                    {
                     int nID = CMISproDataBase.GetMaxXH("DBERP", "V_XLXSCLQDWLHQ", "V_XLXSCLQDWLHQ_ID", "") + 1;
 
                     // 插入未含税
@@ -546,6 +549,7 @@ namespace BraraRia.Entities
                     sql.Add("delete from V_XLXSCLQDWLHQ where V_XLXSCLQDWLHQ_ID=:pID  ");
                     sql.ParamByName("pID").Value = nID;
                     db.ExecSQL(sql);
+                    }
                 }
             }
 
@@ -1041,7 +1045,8 @@ namespace BraraRia.Entities
             double dSYBLBL = 1.0;
             string sJGBID = PageParam.GetRTrimString("JGBID");
             // 根据实验结构表明细判断是否是转到了实验明细
-            if (XLBJDUtils.ExistedSYJGBMX(sXLXHID, sXLGGID, sXLBZID, sDYDJID, sJGBID, ref nSYXH, ref dSYHSBL, ref dSYBLBL))
+            if (XLBJDUtils.ExistedSYJGBMX(sXLXHID, sXLGGID, sXLBZID, sDYDJID, sJGBID, ref nSYXH, ref dSYHSBL, ref dSYBLBL)
+                && HasCLQD(sXLXHID, sXLGGID, sXLBZID, sDYDJID) == false)
             {
                 XLBJDUtils.GetJGBMXBySYXH(sJGBID, nSYXH, ref sXLXHID, ref sXLGGID, ref sXLBZID, ref sDYDJID);
             }
