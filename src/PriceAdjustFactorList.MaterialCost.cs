@@ -867,5 +867,13 @@ namespace BraraRia.Entities
                 }
             }
         }
+
+        /// <summary>
+        /// 价格表均价分批：报价单模块（100860000）的报价参数设置 XLXSBJPZ_JGBJJFP 为 Y 时，半卡物料行情取价格表自己的行情
+        /// </summary>
+        private static bool NeedJGBJJFP()
+        {
+            return XLBJDUtils.GetXLXSBJPZXX(100860000).NeedJGBJJFP();
+        }
     }
 }

@@ -244,6 +244,11 @@ namespace BraraRia.Entities
             }
         }
 
+        /// <summary>
+        /// 调价人员行情暂存编号（InsertVHQB 写入）
+        /// </summary>
+        protected HiddenField txtVCLHQID;
+
         private void InsertVHQB(string sJGBID)
         {
             TDatabase dberp = TContextDatabases.GetDatabase("DBERP");
