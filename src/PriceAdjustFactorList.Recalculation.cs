@@ -138,12 +138,7 @@ namespace BraraRia.Entities
                     SQL.ParamByName("pJGBID").Value = sJGBID;
                     SQL.ParamByName("maxXH").Value = maxXH;
 
-                    try
-                    {
-                        dberp.ExecSQL(SQL);
-                    }
-                    catch
-                    { throw; }
+                    dberp.ExecSQL(SQL);
                 }
                 ///工价语句
                 for (int i = 1; i <= 20; i++)
