@@ -161,7 +161,7 @@ namespace BraraRia.Entities
             this.txtWHR.Enabled = false;
             this.datWHSJ.Enabled = false;
 
-            if (ControlState == TControlState.Edit || ControlState == TControlState.Insert || ControlState == TControlState.Append)
+            if (ControlState == TControlState.Edit || ControlState == TControlState.Insert || ControlState == TControlState.Append || ControlState == TControlState.Copy)
             {
                 // All factor boxes start disabled. Only those whose code appears in TJYZList are
                 // then enabled for editing.
@@ -329,7 +329,7 @@ namespace BraraRia.Entities
             string[] yz = YZList.Split(',');
             for (int i = 0; i < yz.Length; i++)
             {
-                if (ControlState == TControlState.Insert || ControlState == TControlState.Append)
+                if (ControlState == TControlState.Insert || ControlState == TControlState.Append || ControlState == TControlState.Copy)
                 {
                     sql.Clear();
                     sql.Add("select XLXSBJDYZZM_XLXHID, XLXSBJDYZZM_XLGGID, XLXSBJDYZZM_DYDJID, XLXSBJDYZZM_BJSLXX, XLXSBJDYZZM_BJSLSX ");

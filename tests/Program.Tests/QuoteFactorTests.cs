@@ -135,6 +135,18 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void Card_CopyOpensTheFactorBoxes_AndRefusesARangeOverlappingItsSource()
+        {
+            string jgb = PriceTable(out string model);
+            Row(jgb, model, 0, 100, "BJ01", 5);
+            Web card = new Web().Get(new Web().Get(List + "?JGBID=" + jgb).CopyCardUrl(0));
+            Assert.True(card.Fields().ContainsKey(card.Name("txtTJYZ1")));
+            card.Post("btnSave", "txtBJSLXX", "50", "txtBJSLSX", "150");
+            Assert.Contains(card.Messages(), m => m.EndsWith("有交集，不允许保存！"));
+            Assert.Null(Value(jgb, model, 150, "BJ01"));
+        }
+
+        [Fact]
         public void List_DeletesSelectedRow_AndAllQueriedRowsAfterConfirm()
         {
             string jgb = PriceTable(out string model);
