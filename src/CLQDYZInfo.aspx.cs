@@ -833,12 +833,12 @@ namespace BraraRia.Entities
             }
         }
         /// <summary>
-        /// Returns the number of decimal places for a factor's box. It starts at 5 and becomes 5
-        /// again when the factor's JJFS is "JJ", so every path shown returns 5.
+        /// Returns the number of decimal places for a factor's box: 2, or 5 when the factor's JJFS
+        /// is "JJ".
         /// </summary>
         private int GetXSWS(string sYZID)
         {
-            int nXSWS = 5;
+            int nXSWS = 2;
             TDatabase tDatabase = TContextDatabases.GetDatabase("DBERP");
             SqlCommandBuilder tSql = new SqlCommandBuilder(tDatabase);
             tSql.Clear();

@@ -187,6 +187,15 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void Card_ShowsAPercentFactorWithTwoDecimals()
+        {
+            string[] t = NewTable();
+            Value(t[0], t[1], "8*1", "JZ01", 1);
+            Value(t[0], t[1], "8*1", "JZ03", 3);
+            Assert.Equal("3.00", Card("ShowPageDialogEdit", t[0], t[1], "8*1").Post("btnRefresh").Value("txtTJYZ3"));
+        }
+
+        [Fact]
         public void Card_CreatesAndCopies_AndRefusesADuplicateKey()
         {
             string[] t = NewTable();
