@@ -703,11 +703,13 @@ namespace BraraRia.Entities
         {
             if (this.ControlState == TControlState.Delete)
             {
+                string sXLXHID = this.cbxXLXHID.SelectedValue.Trim();
                 this.cbxXLXHID.ClearItems();
-                this.cbxXLXHID.Items.Add(new ListItem(this.cbxXLXHID.SelectedValue.Trim(), cbxXLXHID.SelectedValue.Trim()));
+                this.cbxXLXHID.Items.Add(new ListItem(sXLXHID, sXLXHID));
 
+                string sDYDJID = this.cbxDYDJID.SelectedValue.Trim();
                 this.cbxDYDJID.ClearItems();
-                this.cbxDYDJID.Items.Add(new ListItem(this.cbxDYDJID.SelectedValue.Trim(), cbxDYDJID.SelectedValue.Trim()));
+                this.cbxDYDJID.Items.Add(new ListItem(sDYDJID, sDYDJID));
             }
             else if (this.ControlState == TControlState.Copy || this.ControlState == TControlState.Add || this.ControlState == TControlState.Edit)
             {
