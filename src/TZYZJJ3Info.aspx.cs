@@ -310,10 +310,10 @@ namespace BraraRia.Entities
             TDatabase database = TContextDatabases.GetDatabase("DBERP");
             SqlCommandBuilder sqlOpt = new SqlCommandBuilder(database);
 
-            // Saving replaces the whole set: every factor row for the current key is deleted and
-            // then re-inserted from the boxes. A key left out of TJYZList therefore loses its
-            // stored rows.
-            sqlOpt.Add("delete from XLXSJGBYZZ3 where XLXSJGBYZZ3_JGBID=:pJGBID and XLXSJGBYZZ3_XSQYID =:pXSQYID and XLXSJGBYZZ3_DTCLID =:pDTCLID and XLXSJGBYZZ3_XLXHID=:pXLXHID and XLXSJGBYZZ3_ZXJM=:pZXJM");
+            // Saving replaces the listed factors' rows: each TJYZList factor's row for the current
+            // key is deleted and then re-inserted from the boxes. Factors not in TJYZList keep
+            // their stored rows.
+            sqlOpt.Add("delete from XLXSJGBYZZ3 where XLXSJGBYZZ3_JGBID=:pJGBID and XLXSJGBYZZ3_XSQYID =:pXSQYID and XLXSJGBYZZ3_DTCLID =:pDTCLID and XLXSJGBYZZ3_XLXHID=:pXLXHID and XLXSJGBYZZ3_ZXJM=:pZXJM and " + CMISproDataBase.GetWhereEqual("XLXSJGBYZZ3_YZID", TZYZBJAInfo.GetYZIDList(PageParam.GetRTrimString("TJYZList"))));
             sqlOpt.ParamByName("pJGBID").Value = this.txtJGBID.Value.Trim();
             sqlOpt.ParamByName("pXSQYID").Value = (this.cbxXSQYID.SelectedValue.Trim().Equals("")) ? " " : this.cbxXSQYID.SelectedValue.Trim();
             sqlOpt.ParamByName("pDTCLID").Value = this.cbxDTCLID.SelectedValue.Trim();

@@ -178,6 +178,23 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void RegionCard_SaveKeepsTheFactorsNotListed()
+        {
+            string jgb = Db.NewKey("R"), region = Db.NewKey("Q"), material = Db.NewKey("M"), model = Db.NewKey("X");
+            Db.Exec("insert into XSQY(XSQY_XSQYID,XSQY_XSQYMC) values(:p0,'区域')", region);
+            Db.Exec("insert into XLDTCLB(XLDTCLB_DTCLID,XLDTCLB_WLMC,XLDTCLB_WLID) values(:p0,'铜',' ')", material);
+            Db.Exec("insert into XLXHB(XLXHB_XLXHID,XLXHB_DTCLID) values(:p0,:p1)", model, material);
+            Db.Exec("insert into XLXSJGBYZZ3(XLXSJGBYZZ3_JGBID,XLXSJGBYZZ3_XSQYID,XLXSJGBYZZ3_DTCLID,XLXSJGBYZZ3_XLXHID,XLXSJGBYZZ3_ZXJM,XLXSJGBYZZ3_YZID,XLXSJGBYZZ3_YZZ)"
+                + " values(:p0,:p1,:p2,:p3,16,'JZ01',1.1),(:p0,:p1,:p2,:p3,16,'JZ03',30)", jgb, region, material, model);
+
+            new Web().Get("TZYZJJ3Info.aspx?CallAction=ShowPageDialogEdit&XLXSJGBYZZ3_JGBID=" + jgb + "&TJYZList=" + Uri.EscapeDataString("JZ01|系数") + "&FirstYZID=JZ01"
+                + "&XLXSJGBYZZ3_XSQYID=" + region + "&XLXSJGBYZZ3_DTCLID=" + material + "&XLXSJGBYZZ3_XLXHID=" + model + "&XLXSJGBYZZ3_ZXJM=16&XLXSJGBYZZ3_YZID=JZ01")
+                .Post("btnSave", "txtTJYZ1", "1.2");
+            var rows = Db.Query("select XLXSJGBYZZ3_YZID,XLXSJGBYZZ3_YZZ from XLXSJGBYZZ3 where XLXSJGBYZZ3_JGBID=:p0 order by 1", jgb).Rows;
+            Assert.Equal(new[] { "JZ01|1.2", "JZ03|30" }, rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString().Trim() + "|" + ((decimal)r[1]).ToString("0.##")));
+        }
+
+        [Fact]
         public void ModelAttributes_ImportStoresEachCell_FilterAndDelete()
         {
             string model = Db.NewKey("X");
