@@ -232,8 +232,7 @@ namespace BraraRia.Entities
             }
             if (!string.IsNullOrEmpty(CurQueryEntity.FieldByName("CPTX").Value.Trim()))
             {
-                sqlStr.AppendLine(" and YZZ1.XLXSJGBYZZC_CPTX = :pCPTX ");
-                entity.Param.Add("pCPTX", CurQueryEntity.FieldByName("CPTX").Value.Trim().Replace("，", ","));
+                sqlStr.AppendLine(" and " + CMISproDataBase.GetWhereEqual("YZZ1.XLXSJGBYZZC_CPTX", CurQueryEntity.FieldByName("CPTX").Value.Trim().Replace("，", ",")));
             }
             if (!string.IsNullOrEmpty(sTJYZList))
             {

@@ -94,6 +94,20 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void FeatureList_QueryPage_FiltersBySeveralFeatures()
+        {
+            string feature, jgb = NewTable(out feature);
+            InsertFactor(jgb, feature, 1, "JZ01", 1);
+            InsertFactor(jgb, feature + "B", 1, "JZ01", 2);
+            InsertFactor(jgb, feature + "C", 1, "JZ01", 3);
+
+            Web web = new Web();
+            web.Get("TZYZJJCQuery.aspx?QueryKey=/src/TZYZJJCList.aspx").Post("btnOK", "txtJGBID", jgb, "txtCPTX", feature + "," + feature + "B");
+            web.Get("TZYZJJCList.aspx?JGBID=" + jgb).Post("btnQueryDone");
+            Assert.Equal(new[] { feature, feature + "B" }, web.Rows("ContentGrid").Select(r => r[0]));
+        }
+
+        [Fact]
         public void FeatureCard_CreatesEditsAndDeletes_RefusingADuplicate()
         {
             string feature, jgb = NewTable(out feature);
