@@ -105,7 +105,7 @@ namespace BraraRia.Entities
         protected override void OnNewRecorder()
         {
             base.OnNewRecorder();
-            FreightFormulaTextBox.Text = "运价*运重";
+            FreightFormulaTextBox.Text = PageParam.GetRTrimString("YFJSFS").Equals("6") ? "6" : "运价*运重";
             FreightFormulaDistanceTextBox.Text = "运距*运率*运重";
             txtWHR.Text = tSession.UserName;
             txtWHRID.Value = tSession.UserId;

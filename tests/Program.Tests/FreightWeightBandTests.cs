@@ -64,6 +64,16 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void NewRange_FromTheMode6List_IsAMode6Range_OnTheRegionPage()
+        {
+            int b = NewBase();
+            string code = Db.NewKey("S");
+            new Web().Get(Card + "?CallAction=ShowPageDialogInsert&YFJSFS=6").Post("btnSave", "WeightBandCodeTextBox", code,
+                "WeightBandNameTextBox", code, "LowerWeightLimitBox", b.ToString(), "UpperWeightLimitBox", (b + 5).ToString());
+            Assert.Contains(new Web().Get("BJYF_TLJQJInfo.aspx").Rows("grdSHD"), r => r[0] == code);
+        }
+
+        [Fact]
         public void EditBand_LoadsAndSaves_ThroughItsOldNumber()
         {
             int b = NewBase();
