@@ -89,6 +89,20 @@ namespace BraraRia.Entities
             ContentGrid.SelectedIndex = -1;
         }
 
+        //删除后刷新列表
+        protected override bool Master_AfterDeleteAction(object sender, EventArgs e)
+        {
+            if (!base.Master_AfterDeleteAction(sender, e))
+                return false;
+
+            InitEntityByCondition();
+            entity.EntityTable.QuerySelSql = GetSql();
+            entity.GridDataBind(ContentGrid, tSession);
+            ContentGrid.SelectedIndex = -1;
+
+            return true;
+        }
+
         //GridView绑定行
         protected override void moduleGV_RowDataBound(object sender, GridViewRowEventArgs e)
         {

@@ -229,6 +229,17 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ModelAttributes_ListShowsTheRemainingRowsAfterADelete()
+        {
+            string model = Db.NewKey("X");
+            Db.Exec("insert into XLXSBJCPYS(XLXSBJCPYS_XLJBXHID,XLXSBJCPYS_DYDJID,XLXSBJCPYS_XXJGID) values(:p0,' ','A'),(:p0,' ','B')", model);
+            Web web = new Web();
+            web.Get("XLXHCPTXWHQuery.aspx?QueryKey=/src/XLXHCPTXWHList.aspx").Post("btnOK", "txtXLXHID", model);
+            web.Get("XLXHCPTXWHList.aspx").Post("btnQueryDone").Post("btnDelete", "ContentGrid$sel", "0");
+            Assert.Equal(new[] { "B" }, web.Rows("ContentGrid").Select(r => r[2]));
+        }
+
+        [Fact]
         public void QueryPages_CheckTheirCriteria_AndHandThemOver()
         {
             string jgb = Db.NewKey("Q"), jgbA = Db.NewKey("A");
