@@ -217,7 +217,8 @@ create table XLXSBJDMX (
   XLXSBJDMX_TZCPBJ numeric, XLXSBJDMX_CPBJ numeric, XLXSBJDMX_BJJE numeric, XLXSBJDMX_BJTJCZ bpchar,
   XLXSBJDMX_TZZDXJ bpchar, XLXSBJDMX_CLCB numeric, XLXSBJDMX_BJDHQCLCB numeric, XLXSBJDMX_JGBBJTZ bpchar,
   XLXSBJDMX_JGBBJGXSJ timestamp, XLXSBJDMX_BZ bpchar, XLXSBJDMX_BJLY bpchar, XLXSBJDMX_WHR bpchar,
-  XLXSBJDMX_WHRID bpchar, XLXSBJDMX_WHSJ timestamp, primary key (XLXSBJDMX_BJDID, XLXSBJDMX_XH));
+  XLXSBJDMX_WHRID bpchar, XLXSBJDMX_WHSJ timestamp, XLXSBJDMX_ZDXJ numeric, XLXSBJDMX_JSJ numeric,
+  primary key (XLXSBJDMX_BJDID, XLXSBJDMX_XH));
 -- words of the project names, and the project names exempt from the check (ClassChangeRecord)
 create table XLXSBJZDCZ (XLXSBJZDCZ_BJDID bpchar not null, XLXSBJZDCZ_XMCZ bpchar not null);
 create table XLXSBJZDBJYXX (XLXSBJZDBJYXX_XXLX bpchar not null, XLXSBJZDBJYXX_XXNR bpchar not null,
