@@ -15,11 +15,7 @@ using BraraRia.N_MISPRO.Utility;
 using BraraRia.N_MISPROAS;
 using BraraRia.N_MODEL;
 using BraraRia.N_CONTROL;
-using BraraRia.N_MODELA.UM;
 using BraraRia.N_MISPRO;
-using BraraRia.N_MODELA.DBModel;
-using BraraRia.N_PRG2;
-using BraraRia.N_WEBTOOLS2;
 
 
 namespace BraraRia.Entities
@@ -205,7 +201,7 @@ namespace BraraRia.Entities
                 // Material cost is written to both CLCB and BJDHQCLCB. The note is appended to the
                 // existing note rather than replacing it, so importing the same file twice appends
                 // it twice. The line is also marked with source 'SSJGBBJ'.
-                SQL.Add("update XLXSBJDMX set XLXSBJDMX_CLCB =:pCLCB,XLXSBJDMX_BJDHQCLCB =:pCLCB,XLXSBJDMX_JGBBJ =:pJGBBJ, XLXSBJDMX_JGBBJTZ = 'Y', XLXSBJDMX_JGBBJGXSJ = :pJGBBJGXSJ,XLXSBJDMX_BZ = XLXSBJDMX_BZ||:pBZ,XLXSBJDMX_BJLY='SSJGBBJ' ");
+                SQL.Add("update XLXSBJDMX set XLXSBJDMX_CLCB =:pCLCB,XLXSBJDMX_BJDHQCLCB =:pCLCB,XLXSBJDMX_JGBBJ =:pJGBBJ, XLXSBJDMX_JGBBJTZ = 'Y', XLXSBJDMX_JGBBJGXSJ = :pJGBBJGXSJ,XLXSBJDMX_BZ = isnull(XLXSBJDMX_BZ,'')||:pBZ,XLXSBJDMX_BJLY='SSJGBBJ' ");
                 SQL.Add(",XLXSBJDMX_WHR=:pWHR,XLXSBJDMX_WHRID=:pWHRID,XLXSBJDMX_WHSJ=:tWHSJCondition ");
                 SQL.Add("where 1=1 ");
                 SQL.Add(" and XLXSBJDMX_BJDID = :XLXSBJDMX_BJDID ");

@@ -1,14 +1,16 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using BraraRia.Entities;
 using BraraRia.N_MISPRO.Data;
+using NPOI.XSSF.UserModel;
 using Xunit;
 
 namespace Program.Tests
 {
-    /// <summary>The quotation pages: the card XLBJDInfo.aspx (save check), the set-factor dialog, the query
-    /// pages, and PartPhotoEntity.</summary>
+    /// <summary>The quotation pages: the card XLBJDInfo.aspx (save check), the sheet import DRWLB.aspx, the
+    /// set-factor dialog, the query pages, and PartPhotoEntity.</summary>
     public class QuotationTests
     {
         /// <summary>A quotation of a new category whose one line has the given prices (table price,
@@ -72,6 +74,66 @@ namespace Program.Tests
             Assert.Equal(new[] { "7 3 315 " }, Lines(bjd));
             Assert.Equal("报价和表价*上点系数计算结果不一致",
                 Db.Query("select XLXSBJCSYCRZ_YCYY from XLXSBJCSYCRZ where XLXSBJCSYCRZ_BJDID=:p0 and XLXSBJCSYCRZ_XH=1", bjd2).Rows[0][0].ToString().Trim());
+        }
+
+        /// <summary>An .xlsx of the import's 13 columns: the headers, then each line's 序号, 料价, 表价 and 备注.</summary>
+        private static byte[] QuoteSheet(string[] headers, params string[][] lines)
+        {
+            XSSFWorkbook book = new XSSFWorkbook();
+            NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("S0");
+            for (int i = 0; i < headers.Length; i++) (sheet.GetRow(0) ?? sheet.CreateRow(0)).CreateCell(i).SetCellValue(headers[i]);
+            for (int r = 0; r < lines.Length; r++)
+            {
+                string[] cells = { "1", lines[r][0], "YJV", "3x2.5", "", "1kV", "米", "", "", "1", lines[r][1], lines[r][2], lines[r][3] };
+                for (int i = 0; i < cells.Length; i++) (sheet.GetRow(r + 1) ?? sheet.CreateRow(r + 1)).CreateCell(i).SetCellValue(cells[i]);
+            }
+            MemoryStream ms = new MemoryStream();
+            book.Write(ms);
+            return ms.ToArray();
+        }
+
+        private static readonly string[] QuoteHeaders = { "显示顺序", "序号", "型号", "规格", "标准", "电压等级", "计量单位", "颜色", "报价产品", "报价数量", "料价", "表价", "备注" };
+
+        /// <summary>A quotation of two lines (the second 'SSBJ', with a note) and its import dialog.</summary>
+        private static Web QuoteImport(out string bjd)
+        {
+            bjd = Quotation(100, 5, 105, 3, 315);
+            Db.Exec("insert into XLXSBJDMX(XLXSBJDMX_BJDID,XLXSBJDMX_XH,XLXSBJDMX_XSSX,XLXSBJDMX_JGBBJ,XLXSBJDMX_TZCPBJ,XLXSBJDMX_CPBJ,XLXSBJDMX_BJSL,XLXSBJDMX_BJJE,XLXSBJDMX_BJTJCZ,XLXSBJDMX_BZ) values(:p0,2,8,200,0,250,2,500,'SSBJ','旧')", bjd);
+            string bjfl = Db.Query("select XLXSBJD_BJFLID from XLXSBJD where XLXSBJD_BJDID=:p0", bjd).Rows[0][0].ToString().Trim();
+            return new Web().Get("DRWLB.aspx?BJDID=" + bjd + "&BJFLID=" + bjfl + "&YSJDID=&GYSID=&btnRefreshCID=ownRefresh");
+        }
+
+        /// <summary>Each line: CLCB, BJDHQCLCB, JGBBJ, JGBBJTZ, BJLY, BZ, CPBJ, BJJE, ZDXJ, JSJ.</summary>
+        private static string[] ImportedLines(string bjd)
+        {
+            return Db.Query("select XLXSBJDMX_CLCB,XLXSBJDMX_BJDHQCLCB,XLXSBJDMX_JGBBJ,XLXSBJDMX_JGBBJTZ,XLXSBJDMX_BJLY,XLXSBJDMX_BZ,XLXSBJDMX_CPBJ,XLXSBJDMX_BJJE,XLXSBJDMX_ZDXJ,XLXSBJDMX_JSJ from XLXSBJDMX where XLXSBJDMX_BJDID=:p0 order by XLXSBJDMX_XH", bjd)
+                .Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray.Select(v => v is decimal ? ((decimal)v).ToString("0.#####") : v.ToString().Trim()))).ToArray();
+        }
+
+        [Fact]
+        public void SheetImport_WritesListPrices_RecalculatesLinesAndTotal_AndTheCardSavesThem()
+        {
+            string bjd;
+            Web dlg = QuoteImport(out bjd).Upload("fupdPost", "bj.xlsx", QuoteSheet(QuoteHeaders, new[] { "1", "50", "120.456", "新" }, new[] { "2", "60", "300", "改" }), "ImportButton");
+            Assert.Contains("已完成更新！", dlg.Messages());
+            Assert.Contains("gtClickOwner(\"ownRefresh\");gtCloseSelf();", dlg.Html);
+            // 120.456 at the category's 2 decimals is 120.46, +5% is 126.48; x 3 = 379.44; the SSBJ line keeps 250 / 500
+            Assert.Equal(new[] { "50 50 120.456 Y SSJGBBJ 新 126.48 379.44 120.456 120.456", "60 60 300 Y SSJGBBJ 旧改 250 500 300 300" }, ImportedLines(bjd));
+            Assert.Equal(879.44m, Db.Query("select XLXSBJD_ZJE from XLXSBJD where XLXSBJD_BJDID=:p0", bjd).Rows[0][0]);
+            Assert.Empty(SaveCard(bjd).Messages());
+        }
+
+        [Fact]
+        public void SheetImport_WrongHeaderOrNoFile_SaysSo_AndChangesNothing()
+        {
+            string bjd;
+            Web dlg = QuoteImport(out bjd);
+            string[] before = ImportedLines(bjd);
+            string[] headers = (string[])QuoteHeaders.Clone();
+            headers[11] = "价格";
+            Assert.Equal(new[] { "栏目[价格]与导入文件要求的栏目格式不一致！" }, dlg.Upload("fupdPost", "bj.xlsx", QuoteSheet(headers, new[] { "1", "50", "120", "新" }), "ImportButton").Messages());
+            Assert.Equal(new[] { "请选择需要导入的文件！" }, new Web().Get(dlg.Url).Post("ImportButton").Messages());
+            Assert.Equal(before, ImportedLines(bjd));
         }
 
         [Fact]
