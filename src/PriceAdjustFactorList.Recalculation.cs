@@ -49,7 +49,7 @@ namespace BraraRia.Entities
                         SQL.Add("merge into XLXSJGBYZZ0 tar  ");
                         SQL.Add("using ( select XLXSJGBMX_JGBID,XLXSJGBMX_XH,XLXSCLQD_JGBWSCB,XLXSCLQD_JGBHSCB from XLXSJGBMX   ");
                         SQL.Add(" left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and  XLXSCLQD_XLBZID=XLXSJGBMX_XLBZID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID and XLXSCLQD_WPID='ZZZZ'  ");
-                        SQL.Add(" where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>=:maxXH   ");
+                        SQL.Add(" where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>:maxXH   ");
                         SQL.Add(" )sor on(XLXSJGBYZZ0_JGBID=XLXSJGBMX_JGBID and  XLXSJGBMX_XH=XLXSJGBYZZ0_XH)   ");
                         if (sCJGS.Contains("WSCB"))
                             SQL.Add(" when matched then update set XLXSJGBYZZ0_YZZ" + i.ToString().PadLeft(2, '0') + "= XLXSJGBYZZ0_YZZ" + i.ToString().PadLeft(2, '0') + "*isnull(XLXSCLQD_JGBWSCB,0)/100.0 ");
@@ -71,7 +71,7 @@ namespace BraraRia.Entities
                         SQL.Add("merge into XLXSJGBYZZ0 tar  ");
                         SQL.Add("using ( select XLXSJGBMX_JGBID,XLXSJGBMX_XH,XLXSCLQD_JGBWSCB,XLXSCLQD_JGBHSCB from XLXSJGBMX   ");
                         SQL.Add(" left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and  XLXSCLQD_XLBZID=XLXSJGBMX_XLBZID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID and XLXSCLQD_WPID='ZZZZ'  ");
-                        SQL.Add(" where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>=:maxXH   ");
+                        SQL.Add(" where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>:maxXH   ");
                         SQL.Add(" )sor on(XLXSJGBYZZ0_JGBID=XLXSJGBMX_JGBID and  XLXSJGBMX_XH=XLXSJGBYZZ0_XH)   ");
                         if (sCJGS.Contains("WSCB"))
                             SQL.Add(" when matched then update set XLXSJGBYZZ0_YZZ" + i.ToString().PadLeft(2, '0') + "= XLXSJGBYZZ0_YZZ" + i.ToString().PadLeft(2, '0') + "*isnull(XLXSCLQD_JGBWSCB,0)/100.0 ");
@@ -94,14 +94,14 @@ namespace BraraRia.Entities
                 if (iXSLY > 0 && iFJSX > 0)
                 {
                     SQL.Clear();
-                    SQL.Add(string.Format("update XLXSJGBYZZ0 set  XLXSJGBYZZ0_YZZ{0}=XLXSJGBYZZ0_YZZ{0}+XLXSJGBYZZ0_YZZ{1} where  XLXSJGBYZZ0_JGBID=:pJGBID and XLXSJGBYZZ0_XH>=:maxXH    ", iXSLY.ToString().PadLeft(2, '0'), iFJSX.ToString().PadLeft(2, '0')));
+                    SQL.Add(string.Format("update XLXSJGBYZZ0 set  XLXSJGBYZZ0_YZZ{0}=XLXSJGBYZZ0_YZZ{0}+XLXSJGBYZZ0_YZZ{1} where  XLXSJGBYZZ0_JGBID=:pJGBID and XLXSJGBYZZ0_XH>:maxXH    ", iXSLY.ToString().PadLeft(2, '0'), iFJSX.ToString().PadLeft(2, '0')));
                     SQL.ParamByName("pJGBID").Value = sJGBID;
                     SQL.ParamByName("maxXH").Value = maxXH;
                     dberp.ExecSQL(SQL);
                 }
 
                 SQL.Clear();
-                SQL.Add(" update XLXSJGBMX set XLXSJGBMX_CJ = 0.0 where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>=:maxXH  ");
+                SQL.Add(" update XLXSJGBMX set XLXSJGBMX_CJ = 0.0 where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>:maxXH  ");
                 SQL.ParamByName("pJGBID").Value = sJGBID;
                 SQL.ParamByName("maxXH").Value = maxXH;
                 dberp.ExecSQL(SQL);
@@ -126,7 +126,7 @@ namespace BraraRia.Entities
                     SQL.Add("   XLXSJGBYZZ0_YZZ16,XLXSJGBYZZ0_YZZ17,XLXSJGBYZZ0_YZZ18,XLXSJGBYZZ0_YZZ19,XLXSJGBYZZ0_YZZ20");
                     SQL.Add("  from XLXSJGBMX ");
                     SQL.Add("   left join XLXSJGBYZZ0 on XLXSJGBYZZ0_JGBID = XLXSJGBMX_JGBID and XLXSJGBYZZ0_XH = XLXSJGBMX_XH ");
-                    SQL.Add(" where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>=:maxXH   ");
+                    SQL.Add(" where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>:maxXH   ");
                     SQL.Add("       ) tar ");
                     SQL.Add(" on (  ");
                     SQL.Add("       tar.XLXSJGBMX_JGBID = sor.XLXSJGBMX_JGBID  ");
@@ -155,7 +155,7 @@ namespace BraraRia.Entities
                         SQL.Clear();
                         SQL.Add("merge into XLXSJGBYZZ0 tar  ");
                         SQL.Add("using ( select XLXSJGBMX_JGBID,XLXSJGBMX_XH,XLXSJGBMX_CJ from XLXSJGBMX   ");
-                        SQL.Add(" where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>=:maxXH    ");
+                        SQL.Add(" where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>:maxXH    ");
                         SQL.Add(" )sor on(XLXSJGBMX_JGBID=XLXSJGBYZZ0_JGBID and  XLXSJGBMX_XH=XLXSJGBYZZ0_XH)   ");
                         SQL.Add(" when matched then update set XLXSJGBYZZ0_YZZ" + i.ToString().PadLeft(2, '0') + "= XLXSJGBYZZ0_YZZ" + i.ToString().PadLeft(2, '0') + "*XLXSJGBMX_CJ/100.0 ");
                         SQL.ParamByName("pJGBID").Value = sJGBID;
@@ -170,7 +170,7 @@ namespace BraraRia.Entities
                         SQL.Clear();
                         SQL.Add("merge into XLXSJGBYZZ0 tar  ");
                         SQL.Add("using ( select XLXSJGBMX_JGBID,XLXSJGBMX_XH,XLXSJGBMX_CJ from XLXSJGBMX   ");
-                        SQL.Add(" where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>=:maxXH    ");
+                        SQL.Add(" where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>:maxXH    ");
                         SQL.Add(" )sor on(XLXSJGBMX_JGBID=XLXSJGBYZZ0_JGBID and  XLXSJGBMX_XH=XLXSJGBYZZ0_XH)   ");
                         SQL.Add(" when matched then update set XLXSJGBYZZ0_YZZ" + i.ToString().PadLeft(2, '0') + "= XLXSJGBYZZ0_YZZ" + i.ToString().PadLeft(2, '0') + "*XLXSJGBMX_CJ/100.0 ");
                         SQL.ParamByName("pJGBID").Value = sJGBID;
@@ -183,7 +183,7 @@ namespace BraraRia.Entities
                         SQL.Clear();
                         SQL.Add("merge into XLXSJGBYZZ0 tar  ");
                         SQL.Add("using ( select XLXSJGBMX_JGBID,XLXSJGBMX_XH,XLXSJGBMX_CJ from XLXSJGBMX   ");
-                        SQL.Add(" where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>=:maxXH    ");
+                        SQL.Add(" where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>:maxXH    ");
                         SQL.Add(" )sor on(XLXSJGBMX_JGBID=XLXSJGBYZZ0_JGBID and  XLXSJGBMX_XH=XLXSJGBYZZ0_XH)   ");
                         SQL.Add(" when matched then update set XLXSJGBYZZ0_YZZ" + i.ToString().PadLeft(2, '0') + "= XLXSJGBYZZ0_YZZ" + i.ToString().PadLeft(2, '0') + "*XLXSJGBMX_CJ/100.0 ");
                         SQL.ParamByName("pJGBID").Value = sJGBID;
@@ -196,7 +196,7 @@ namespace BraraRia.Entities
                         SQL.Clear();
                         SQL.Add("merge into XLXSJGBYZZ0 tar  ");
                         SQL.Add("using ( select XLXSJGBMX_JGBID,XLXSJGBMX_XH,XLXSJGBMX_CJ from XLXSJGBMX   ");
-                        SQL.Add(" where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>=:maxXH    ");
+                        SQL.Add(" where XLXSJGBMX_JGBID=:pJGBID and XLXSJGBMX_XH>:maxXH    ");
                         SQL.Add(" )sor on(XLXSJGBMX_JGBID=XLXSJGBYZZ0_JGBID and  XLXSJGBMX_XH=XLXSJGBYZZ0_XH)   ");
                         SQL.Add(" when matched then update set XLXSJGBYZZ0_YZZ" + i.ToString().PadLeft(2, '0') + "= XLXSJGBYZZ0_YZZ" + i.ToString().PadLeft(2, '0') + "*XLXSJGBMX_CJ/100.0 ");
                         SQL.ParamByName("pJGBID").Value = sJGBID;
@@ -209,7 +209,7 @@ namespace BraraRia.Entities
                 if (iZZS > 0 && iPTF > 0 && iZJF > 0 && iFXYL > 0 && iQTSH > 0 && iSCDF > 0 && iGJ > 0)
                 {
                     SQL.Clear();
-                    SQL.Add(string.Format("update XLXSJGBYZZ0 set  XLXSJGBYZZ0_YZZ{0}=XLXSJGBYZZ0_YZZ{0}*(XLXSJGBYZZ0_YZZ{1}+(XLXSJGBYZZ0_YZZ{2}* 10000 / 81.2655989526499 / 71.3980341706337)+XLXSJGBYZZ0_YZZ{3}+XLXSJGBYZZ0_YZZ{4}+XLXSJGBYZZ0_YZZ{5}+XLXSJGBYZZ0_YZZ{6}) where  XLXSJGBYZZ0_JGBID=:pJGBID and XLXSJGBYZZ0_XH>=:maxXH    ", iZZS.ToString().PadLeft(2, '0'), iSCDF.ToString().PadLeft(2, '0'), iGJ.ToString().PadLeft(2, '0'), iZJF.ToString().PadLeft(2, '0'), iPTF.ToString().PadLeft(2, '0'), iQTSH.ToString().PadLeft(2, '0'), iFXYL.ToString().PadLeft(2, '0')));
+                    SQL.Add(string.Format("update XLXSJGBYZZ0 set  XLXSJGBYZZ0_YZZ{0}=XLXSJGBYZZ0_YZZ{0}*(XLXSJGBYZZ0_YZZ{1}+(XLXSJGBYZZ0_YZZ{2}* 10000 / 81.2655989526499 / 71.3980341706337)+XLXSJGBYZZ0_YZZ{3}+XLXSJGBYZZ0_YZZ{4}+XLXSJGBYZZ0_YZZ{5}+XLXSJGBYZZ0_YZZ{6}) where  XLXSJGBYZZ0_JGBID=:pJGBID and XLXSJGBYZZ0_XH>:maxXH    ", iZZS.ToString().PadLeft(2, '0'), iSCDF.ToString().PadLeft(2, '0'), iGJ.ToString().PadLeft(2, '0'), iZJF.ToString().PadLeft(2, '0'), iPTF.ToString().PadLeft(2, '0'), iQTSH.ToString().PadLeft(2, '0'), iFXYL.ToString().PadLeft(2, '0')));
                     SQL.ParamByName("pJGBID").Value = sJGBID;
                     SQL.ParamByName("maxXH").Value = maxXH;
                     dberp.ExecSQL(SQL);

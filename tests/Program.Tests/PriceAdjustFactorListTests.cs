@@ -118,6 +118,33 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void UpdateCJGS_LeavesTheLineNumberedMaxXH()
+        {
+            // JZ12 is 其他损耗: a percentage of the material cost, then the difference WSJJ × JZ12 / 100
+            string jgb = Db.NewKey("JGB"), czb = Db.NewKey("CZB"), xh = Db.NewKey("XH"), gg = Db.NewKey("GG"), cl = Db.NewKey("CL");
+            Db.Exec("insert into XLXSTZYZ(XLXSTZYZ_JGBID,XLXSTZYZ_YZID,XLXSTZYZ_YZMC,XLXSTZYZ_MXBH) values(:p0,'JZ12','其他损耗','JZJ')", jgb);
+            Line(jgb, 1, xh, gg, " ", " ");
+            Line(jgb, 2, xh, gg, " ", " ");
+            Db.Exec("update XLXSJGBMX set XLXSJGBMX_WSJJ=200,XLXSJGBMX_CJ=100 where XLXSJGBMX_JGBID=:p0", jgb);
+            // line 1 was recalculated before: 1000 × 5 % ; line 2 is new: 5 %
+            Db.Exec("insert into XLXSJGBYZZ0(XLXSJGBYZZ0_JGBID,XLXSJGBYZZ0_XH,XLXSJGBYZZ0_YZZ12) values(:p0,1,50),(:p0,2,5)", jgb);
+            Db.Exec("insert into dbo.JGBCJGS values(:p0,'WSCB × JZ12 / 100')", jgb);
+            // the product's material list costs 1000
+            Db.Exec("insert into XLJGCZBLM values(:p0,'V1','第1列',:p1,'N',' ','绝缘')", czb, cl);
+            Db.Exec("insert into XLXSBJCL(XLXSBJCL_BJCLID,XLXSBJCL_BJHQ) values(:p0,'1')", cl);
+            Db.Exec("insert into XLXSCLHQ(XLXSCLHQ_JGBID,XLXSCLHQ_BJCLID,XLXSCLHQ_WSJG,XLXSCLHQ_HSJG) values(:p0,:p1,1000,1130)", jgb, cl);
+            Db.Exec("insert into XLXSCLQD(XLXSCLQD_JGCZBID,XLXSCLQD_JGCZBBBID,XLXSCLQD_JGCZBXH,XLXSCLQD_DRHH,XLXSCLQD_XLXHID,XLXSCLQD_XLGGID,XLXSCLQD_XLBZID,XLXSCLQD_DYDJID,XLXSCLQD_WPID,XLXSCLQD_SL1,XLXSCLQD_SHL1,XLXSCLQD_CLJGBL1)"
+                + " values(:p0,'V1',1,1,:p1,:p2,' ',' ','ZZZZ',1,0,1)", czb, xh, gg);
+
+            PriceAdjustFactorList.UpdateCJGS(Erp, new SqlCommandBuilder(Erp), jgb, 1);
+
+            DataTable t = Db.Query("select XLXSJGBYZZ0_YZZ12,XLXSJGBMX_CJ from XLXSJGBYZZ0 join XLXSJGBMX on XLXSJGBMX_JGBID=XLXSJGBYZZ0_JGBID and XLXSJGBMX_XH=XLXSJGBYZZ0_XH"
+                + " where XLXSJGBYZZ0_JGBID=:p0 order by XLXSJGBYZZ0_XH", jgb);
+            Assert.Equal(new object[] { 50m, 100m }, t.Rows[0].ItemArray);
+            Assert.Equal(new object[] { 50m, 100m }, t.Rows[1].ItemArray);
+        }
+
+        [Fact]
         public void ReCalcWSJG_TaxExclusivePricesOfLinesAfterMaxXH()
         {
             string jgb = Db.NewKey("JGB");
