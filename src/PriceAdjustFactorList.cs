@@ -1338,7 +1338,7 @@ namespace BraraRia.Entities
             {
                 // Tool factors run in two passes that share the same rule keys (XLXHID, XLGGID,
                 // DYDJID). The second pass binds the batch join to the rule row instead of to the
-                // line.
+                // line, so the line's XLBZID is matched in its WHERE clause.
                 string[] vsArray = sTJYSList9.Split(',');
                 for (int i = 0; i < vsArray.Length; i++)
                 {
@@ -1354,8 +1354,7 @@ namespace BraraRia.Entities
                         //add 20140430 市场询价
 		                if (!sJGCZBID.Trim().Equals(""))
 		                {
-			                // This batch join leaves out XLBZID, unlike the other categories.
-			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
+			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_XLBZID=XLXSJGBMX_XLBZID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
 		                }
                         //end add
                         sql.Add("  ,XLXSJGBYZZ9 ");
@@ -1423,7 +1422,7 @@ namespace BraraRia.Entities
                         //add 20140430 市场询价
 		                if (!sJGCZBID.Trim().Equals(""))
 		                {
-			                sql.Add(" and XLXSCLQD_JGCZBID=:pJGCZBID and XLXSCLQD_JGCZBBBID=:pJGCZBBBID");
+			                sql.Add(" and XLXSCLQD_JGCZBID=:pJGCZBID and XLXSCLQD_JGCZBBBID=:pJGCZBBBID and XLXSCLQD_XLBZID=XLXSJGBMX_XLBZID");
                             sql.ParamByName("pJGCZBID").Value = sJGCZBID.Trim();
                             sql.ParamByName("pJGCZBBBID").Value = sJGCZBBBID.Trim();
 		                }
@@ -1485,7 +1484,7 @@ namespace BraraRia.Entities
                         //add 20140430 市场询价
 		                if (!sJGCZBID.Trim().Equals(""))
 		                {
-			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
+			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_XLBZID=XLXSJGBMX_XLBZID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
 		                }
                         //end add
                         sql.Add("  ,XLXSJGBYZZA ");
@@ -1555,7 +1554,7 @@ namespace BraraRia.Entities
                         //add 20140430 市场询价
 		                if (!sJGCZBID.Trim().Equals(""))
 		                {
-			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
+			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_XLBZID=XLXSJGBMX_XLBZID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
 		                }
                         //end add
 		                sql.Add("left join XLXHB on XLXHB_XLXHID=XLXSJGBMX_XLXHID ");
@@ -1632,7 +1631,7 @@ namespace BraraRia.Entities
 		                //add 20140430 市场询价
 		                if (!sJGCZBID.Trim().Equals(""))
 		                {
-			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
+			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_XLBZID=XLXSJGBMX_XLBZID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
 		                }
                         //end add
                         sql.Add("  ,XLXSJGBYZZC ");

@@ -67,6 +67,36 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AddPriceFactors_BatchJoinKeepsTheLinesStandard_InCategories9ABC()
+        {
+            // the batch's material list holds the line's model, spec and voltage under two standards
+            string jgb = Db.NewKey("JGB"), czb = Db.NewKey("CZB"), xh = Db.NewKey("XH"), gg = Db.NewKey("GG"), bz = Db.NewKey("BZ"), dy = Db.NewKey("DY");
+            string zh = Db.NewKey("ZH"), ml = Db.NewKey("ML"), tx = Db.NewKey("TX");
+            Db.Exec("insert into XLXSTZYZ(XLXSTZYZ_JGBID,XLXSTZYZ_YZID,XLXSTZYZ_YZMC,XLXSTZYZ_MXBH,XLXSTZYZ_TJYS)"
+                + " values(:p0,'JZ17','因子','JZJ','9'),(:p0,'JZ18','因子','JZJ','A'),(:p0,'JZ19','因子','JZJ','B'),(:p0,'JZ20','因子','JZJ','C')", jgb);
+            Line(jgb, 1, xh, gg, bz, dy);
+            Db.Exec("insert into XLXSJGBYZZ0(XLXSJGBYZZ0_JGBID,XLXSJGBYZZ0_XH) values(:p0,1)", jgb);
+            Db.Exec("insert into XLXSCLQD(XLXSCLQD_JGCZBID,XLXSCLQD_JGCZBBBID,XLXSCLQD_JGCZBXH,XLXSCLQD_DRHH,XLXSCLQD_XLXHID,XLXSCLQD_XLGGID,XLXSCLQD_XLBZID,XLXSCLQD_DYDJID,XLXSCLQD_WPID)"
+                + " values(:p0,'V1',1,1,:p1,:p2,:p3,:p4,'ZZZZ'),(:p0,'V1',1,2,:p1,:p2,:p5,:p4,'ZZZZ')", czb, xh, gg, bz, dy, Db.NewKey("BZ"));
+            // section 240 (A, B, C), the model's catalogue entry (A) and product feature (C)
+            Db.Exec("insert into XLXSBJXLGGTHB values(:p0,:p0)", gg);
+            Db.Exec("insert into XLGGB(XLGGB_XLGGID,XLGGB_XLGGJDGZ,XLGGB_DTJMZHID) values(:p0,'0',:p1)", gg, zh);
+            Db.Exec("insert into XLDTJMZHB values(:p0,240)", zh);
+            Db.Exec("insert into XLXSBJTJXHML values(:p0,:p1,:p2)", xh, dy, ml);
+            Db.Exec("insert into XLXSCPML(XLXSCPML_CPMLID,XLXSCPML_CPMLIDS) values(:p0,:p0)", ml);
+            Db.Exec("insert into XLXSBJCPYS(XLXSBJCPYS_XLJBXHID,XLXSBJCPYS_DYDJID,XLXSBJCPYS_XXJGID) values(:p0,:p1,:p2)", xh, dy, tx);
+            Db.Exec("insert into XLXSJGBYZZ9 values(:p0,'JZ17',0.1,:p1,:p2,:p3)", jgb, xh, gg, dy);
+            Db.Exec("insert into XLXSJGBYZZA values(:p0,'JZ18',0.3,:p1,'240')", jgb, ml);
+            Db.Exec("insert into XLXSJGBYZZB values(:p0,'JZ19',0.4,100,0)", jgb);
+            Db.Exec("insert into XLXSJGBYZZC(XLXSJGBYZZC_JGBID,XLXSJGBYZZC_YZID,XLXSJGBYZZC_YZZ,XLXSJGBYZZC_ZXJM,XLXSJGBYZZC_CPTX) values(:p0,'JZ20',0.2,240,:p1)", jgb, tx);
+
+            PriceAdjustFactorList.AddPriceFactors(Erp, "JZJ", jgb, "", "", "", "", "", "", "JZ17", "JZ18", "JZ19", "JZ20", false, czb, "V1", 0);
+
+            DataRow r = Db.Query("select XLXSJGBYZZ0_YZZ17,XLXSJGBYZZ0_YZZ18,XLXSJGBYZZ0_YZZ19,XLXSJGBYZZ0_YZZ20 from XLXSJGBYZZ0 where XLXSJGBYZZ0_JGBID=:p0", jgb).Rows[0];
+            Assert.Equal(new object[] { 0.1m, 0.3m, 0.4m, 0.2m }, r.ItemArray);
+        }
+
+        [Fact]
         public void AddPriceFactors_RefusesAFactorIdThatIsNoColumnName_BeforeWriting()
         {
             string jgb = Db.NewKey("JGB");
