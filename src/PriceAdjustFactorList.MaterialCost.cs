@@ -436,7 +436,8 @@ namespace BraraRia.Entities
                                 SQL.Add("    left join XLXSBJCL on XLXSBJCL_BJCLID=XLXSBJCLWL_BJCLID");
                                 SQL.Add("      where 1=1");
                                 // Depending on NeedJGBJJFP, market prices come either from this
-                                // price table's own rows or from general rows valid today.
+                                // price table's own rows or from the general row valid today with
+                                // the latest start date.
                                 if (NeedJGBJJFP())
                                 {
                                     SQL.Add("    and XLXSWLHQ_JGBID=:pJGBID_JJFP");
@@ -446,6 +447,7 @@ namespace BraraRia.Entities
                                 {
                                     SQL.Add("    and XLXSWLHQ_JGBID=' '");
                                     SQL.Add("    and XLXSWLHQ_YXQS<=:pRQ and (XLXSWLHQ_YXQZ>=:pRQ or XLXSWLHQ_YXQZ is null)");
+                                    SQL.Add("    and XLXSWLHQ_YXQS=(select max(h.XLXSWLHQ_YXQS) from XLXSWLHQ h where h.XLXSWLHQ_WLID=XLXSWLHQ.XLXSWLHQ_WLID and h.XLXSWLHQ_JGBID=' ' and h.XLXSWLHQ_YXQS<=:pRQ and (h.XLXSWLHQ_YXQZ>=:pRQ or h.XLXSWLHQ_YXQZ is null))");
                                     SQL.ParamByName("pRQ").Value = System.DateTime.Now.ToShortDateString();
                                 }
                                 SQL.Add(String.Format(") c{0} on c{0}.XLXSWLHQ_WLID=XLXSCLQDWL_WLID{0} ", sCLQDL.Replace("第", "").Replace("列", "")));
@@ -609,6 +611,7 @@ namespace BraraRia.Entities
                             {
                                 cursor_merge += "    and XLXSWLHQ_JGBID=' '";
                                 cursor_merge += "    and XLXSWLHQ_YXQS<=:pRQ and (XLXSWLHQ_YXQZ>=:pRQ or XLXSWLHQ_YXQZ is null)";
+                                cursor_merge += "    and XLXSWLHQ_YXQS=(select max(h.XLXSWLHQ_YXQS) from XLXSWLHQ h where h.XLXSWLHQ_WLID=XLXSWLHQ.XLXSWLHQ_WLID and h.XLXSWLHQ_JGBID=' ' and h.XLXSWLHQ_YXQS<=:pRQ and (h.XLXSWLHQ_YXQZ>=:pRQ or h.XLXSWLHQ_YXQZ is null))";
                             }
                             cursor_merge += string.Format(") c{0} on c{0}.XLXSWLHQ_WLID=XLXSCLQDWL_WLID{0} ", array[j]);
 
@@ -708,6 +711,7 @@ namespace BraraRia.Entities
                             {
                                 cursor_merge += "    and XLXSWLHQ_JGBID=' '";
                                 cursor_merge += "    and XLXSWLHQ_YXQS<=:pRQ and (XLXSWLHQ_YXQZ>=:pRQ or XLXSWLHQ_YXQZ is null)";
+                                cursor_merge += "    and XLXSWLHQ_YXQS=(select max(h.XLXSWLHQ_YXQS) from XLXSWLHQ h where h.XLXSWLHQ_WLID=XLXSWLHQ.XLXSWLHQ_WLID and h.XLXSWLHQ_JGBID=' ' and h.XLXSWLHQ_YXQS<=:pRQ and (h.XLXSWLHQ_YXQZ>=:pRQ or h.XLXSWLHQ_YXQZ is null))";
                             }
                             cursor_merge += string.Format(") c{0} on c{0}.XLXSWLHQ_WLID=XLXSCLQDWL_WLID{0} ", array[j]);
 

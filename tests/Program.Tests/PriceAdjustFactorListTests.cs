@@ -134,6 +134,25 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void UpdateCLSH_TakesTheLatestOpenEndedMarketPriceOfAnItem()
+        {
+            string jgb = Db.NewKey("JGB"), czb = Db.NewKey("CZB"), xh = Db.NewKey("XH"), gg = Db.NewKey("GG"), cl = Db.NewKey("CL"), wl = Db.NewKey("WL");
+            Line(jgb, 1, xh, gg, " ", " ");
+            Db.Exec("insert into XLJGCZBLM values(:p0,'V1','第1列',:p1,'N',' ','绝缘')", czb, cl);
+            Db.Exec("insert into XLXSBJCL(XLXSBJCL_BJCLID,XLXSBJCL_BJHQ) values(:p0,'2')", cl);
+            Db.Exec("insert into XLXSWLHQ(XLXSWLHQ_WLID,XLXSWLHQ_JGBID,XLXSWLHQ_YXQS,XLXSWLHQ_WSJG,XLXSWLHQ_HSJG) values(:p0,' ','1999-01-01',8,9.04),(:p0,' ','2000-01-01',10,11.3)", wl);
+            Db.Exec("insert into XLXSCLQD(XLXSCLQD_JGCZBID,XLXSCLQD_JGCZBBBID,XLXSCLQD_JGCZBXH,XLXSCLQD_DRHH,XLXSCLQD_XLXHID,XLXSCLQD_XLGGID,XLXSCLQD_XLBZID,XLXSCLQD_DYDJID,XLXSCLQD_WPID,XLXSCLQD_SL1,XLXSCLQD_SHL1,XLXSCLQD_CLJGBL1)"
+                + " values(:p0,'V1',1,1,:p1,:p2,' ',' ','ZZZZ',3,0,1)", czb, xh, gg);
+            Db.Exec("insert into XLXSCLQDWL(XLXSCLQDWL_JGCZBID,XLXSCLQDWL_JGCZBBBID,XLXSCLQDWL_JGCZBXH,XLXSCLQDWL_DRHH,XLXSCLQDWL_WLID1) values(:p0,'V1',1,1,:p1)", czb, wl);
+
+            PriceAdjustFactorList.UpdateCLSH(Erp, new SqlCommandBuilder(Erp), jgb, "", 0);
+
+            // 3 × 10 ; 3 × 11.3 (the price from 2000 over the one from 1999)
+            DataRow r = Db.Query("select XLXSCLQD_JGBWSCB,XLXSCLQD_JGBHSCB from XLXSCLQD where XLXSCLQD_JGCZBID=:p0", czb).Rows[0];
+            Assert.Equal(new object[] { 30m, 33.9m }, r.ItemArray);
+        }
+
+        [Fact]
         public void UpdateCJGS_AppliesTheDifferenceFormulaOnWSCB()
         {
             string jgb = Db.NewKey("JGB");
