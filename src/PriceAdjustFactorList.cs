@@ -1287,10 +1287,13 @@ namespace BraraRia.Entities
                         // through ISNULL.
                         sql.Add(string.Format(",ISNULL(XLXSJGBYZZ8_YZZ * XLXSCLQD_CLZL/1000,0) as YZZ{0},:pTIMESTAMP,:pWHR,:pWHRID,:pWHSJ ",vsArray[i].Trim().Replace("JZ", "")));
                         sql.Add("  from XLXSJGBMX,XLXSTZYZ,XLXSJGBYZZ8 ");
-                        // The XLXSCLQD join here does not depend on sJGCZBID, because it also
-                        // supplies CLZL. It is keyed on the rule row's columns, which the WHERE
-                        // clause ties to the line's four ids.
+                        // The XLXSCLQD join here is made with or without sJGCZBID, because it also
+                        // supplies CLZL; without a batch it takes the product's 'ZZZZ' list. It is
+                        // keyed on the rule row's columns, which the WHERE clause ties to the line's
+                        // four ids.
                         sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBYZZ8_XLXHID and XLXSCLQD_XLGGID=XLXSJGBYZZ8_XLGGID and XLXSCLQD_XLBZID=XLXSJGBYZZ8_XLBZID and XLXSCLQD_DYDJID=XLXSJGBYZZ8_DYDJID ");
+                        if (sJGCZBID.Trim().Equals(""))
+                            sql.Add("  and XLXSCLQD_WPID='ZZZZ' ");
                         sql.Add("  where XLXSJGBMX_JGBID=:pJGBID ");
 		                if(!(maxXH==0))
 		                {

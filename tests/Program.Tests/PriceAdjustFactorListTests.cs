@@ -97,6 +97,24 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AddPriceFactors_Category8WithoutBatch_ScalesByTheProductsZZZZList()
+        {
+            string jgb = Db.NewKey("JGB"), czb = Db.NewKey("CZB"), xh = Db.NewKey("XH"), gg = Db.NewKey("GG"), bz = Db.NewKey("BZ"), dy = Db.NewKey("DY");
+            Db.Exec("insert into XLXSTZYZ(XLXSTZYZ_JGBID,XLXSTZYZ_YZID,XLXSTZYZ_YZMC,XLXSTZYZ_MXBH,XLXSTZYZ_TJYS) values(:p0,'JZ11','因子','JZJ','8')", jgb);
+            Db.Exec("insert into XLXSJGBYZZ8 values(:p0,'JZ11',2.5,:p1,:p2,:p3,:p4)", jgb, xh, gg, bz, dy);
+            Line(jgb, 1, xh, gg, bz, dy);
+            Db.Exec("insert into XLXSJGBYZZ0(XLXSJGBYZZ0_JGBID,XLXSJGBYZZ0_XH) values(:p0,1)", jgb);
+            // the product's own list and another version of it
+            Db.Exec("insert into XLXSCLQD(XLXSCLQD_JGCZBID,XLXSCLQD_JGCZBBBID,XLXSCLQD_JGCZBXH,XLXSCLQD_DRHH,XLXSCLQD_XLXHID,XLXSCLQD_XLGGID,XLXSCLQD_XLBZID,XLXSCLQD_DYDJID,XLXSCLQD_WPID,XLXSCLQD_CLZL)"
+                + " values(:p0,'V1',1,1,:p1,:p2,:p3,:p4,'ZZZZ',4000),(:p0,'V2',1,1,:p1,:p2,:p3,:p4,:p5,8000)", czb, xh, gg, bz, dy, Db.NewKey("WP"));
+
+            PriceAdjustFactorList.AddPriceFactors(Erp, "JZJ", jgb, "", "", "", "", "", "JZ11", "", "", "", "", false, "", "", 0);
+
+            // 2.5 × 4000 / 1000
+            Assert.Equal(10m, Cell("select XLXSJGBYZZ0_YZZ11 from XLXSJGBYZZ0 where XLXSJGBYZZ0_JGBID=:p0", jgb));
+        }
+
+        [Fact]
         public void AddPriceFactors_RefusesAFactorIdThatIsNoColumnName_BeforeWriting()
         {
             string jgb = Db.NewKey("JGB");
