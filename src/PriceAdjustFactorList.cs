@@ -1287,10 +1287,13 @@ namespace BraraRia.Entities
                         // through ISNULL.
                         sql.Add(string.Format(",ISNULL(XLXSJGBYZZ8_YZZ * XLXSCLQD_CLZL/1000,0) as YZZ{0},:pTIMESTAMP,:pWHR,:pWHRID,:pWHSJ ",vsArray[i].Trim().Replace("JZ", "")));
                         sql.Add("  from XLXSJGBMX,XLXSTZYZ,XLXSJGBYZZ8 ");
-                        // The XLXSCLQD join here does not depend on sJGCZBID, because it also
-                        // supplies CLZL. It is keyed on the rule row's columns, which the WHERE
-                        // clause ties to the line's four ids.
+                        // The XLXSCLQD join here is made with or without sJGCZBID, because it also
+                        // supplies CLZL; without a batch it takes the product's 'ZZZZ' list. It is
+                        // keyed on the rule row's columns, which the WHERE clause ties to the line's
+                        // four ids.
                         sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBYZZ8_XLXHID and XLXSCLQD_XLGGID=XLXSJGBYZZ8_XLGGID and XLXSCLQD_XLBZID=XLXSJGBYZZ8_XLBZID and XLXSCLQD_DYDJID=XLXSJGBYZZ8_DYDJID ");
+                        if (sJGCZBID.Trim().Equals(""))
+                            sql.Add("  and XLXSCLQD_WPID='ZZZZ' ");
                         sql.Add("  where XLXSJGBMX_JGBID=:pJGBID ");
 		                if(!(maxXH==0))
 		                {
@@ -1338,7 +1341,7 @@ namespace BraraRia.Entities
             {
                 // Tool factors run in two passes that share the same rule keys (XLXHID, XLGGID,
                 // DYDJID). The second pass binds the batch join to the rule row instead of to the
-                // line.
+                // line, so the line's XLBZID is matched in its WHERE clause.
                 string[] vsArray = sTJYSList9.Split(',');
                 for (int i = 0; i < vsArray.Length; i++)
                 {
@@ -1354,8 +1357,7 @@ namespace BraraRia.Entities
                         //add 20140430 市场询价
 		                if (!sJGCZBID.Trim().Equals(""))
 		                {
-			                // This batch join leaves out XLBZID, unlike the other categories.
-			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
+			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_XLBZID=XLXSJGBMX_XLBZID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
 		                }
                         //end add
                         sql.Add("  ,XLXSJGBYZZ9 ");
@@ -1423,7 +1425,7 @@ namespace BraraRia.Entities
                         //add 20140430 市场询价
 		                if (!sJGCZBID.Trim().Equals(""))
 		                {
-			                sql.Add(" and XLXSCLQD_JGCZBID=:pJGCZBID and XLXSCLQD_JGCZBBBID=:pJGCZBBBID");
+			                sql.Add(" and XLXSCLQD_JGCZBID=:pJGCZBID and XLXSCLQD_JGCZBBBID=:pJGCZBBBID and XLXSCLQD_XLBZID=XLXSJGBMX_XLBZID");
                             sql.ParamByName("pJGCZBID").Value = sJGCZBID.Trim();
                             sql.ParamByName("pJGCZBBBID").Value = sJGCZBBBID.Trim();
 		                }
@@ -1485,7 +1487,7 @@ namespace BraraRia.Entities
                         //add 20140430 市场询价
 		                if (!sJGCZBID.Trim().Equals(""))
 		                {
-			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
+			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_XLBZID=XLXSJGBMX_XLBZID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
 		                }
                         //end add
                         sql.Add("  ,XLXSJGBYZZA ");
@@ -1555,7 +1557,7 @@ namespace BraraRia.Entities
                         //add 20140430 市场询价
 		                if (!sJGCZBID.Trim().Equals(""))
 		                {
-			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
+			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_XLBZID=XLXSJGBMX_XLBZID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
 		                }
                         //end add
 		                sql.Add("left join XLXHB on XLXHB_XLXHID=XLXSJGBMX_XLXHID ");
@@ -1632,7 +1634,7 @@ namespace BraraRia.Entities
 		                //add 20140430 市场询价
 		                if (!sJGCZBID.Trim().Equals(""))
 		                {
-			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
+			                sql.Add("  left join XLXSCLQD on XLXSCLQD_XLXHID=XLXSJGBMX_XLXHID and XLXSCLQD_XLGGID=XLXSJGBMX_XLGGID and XLXSCLQD_XLBZID=XLXSJGBMX_XLBZID and XLXSCLQD_DYDJID=XLXSJGBMX_DYDJID ");
 		                }
                         //end add
                         sql.Add("  ,XLXSJGBYZZC ");

@@ -67,6 +67,54 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AddPriceFactors_BatchJoinKeepsTheLinesStandard_InCategories9ABC()
+        {
+            // the batch's material list holds the line's model, spec and voltage under two standards
+            string jgb = Db.NewKey("JGB"), czb = Db.NewKey("CZB"), xh = Db.NewKey("XH"), gg = Db.NewKey("GG"), bz = Db.NewKey("BZ"), dy = Db.NewKey("DY");
+            string zh = Db.NewKey("ZH"), ml = Db.NewKey("ML"), tx = Db.NewKey("TX");
+            Db.Exec("insert into XLXSTZYZ(XLXSTZYZ_JGBID,XLXSTZYZ_YZID,XLXSTZYZ_YZMC,XLXSTZYZ_MXBH,XLXSTZYZ_TJYS)"
+                + " values(:p0,'JZ17','因子','JZJ','9'),(:p0,'JZ18','因子','JZJ','A'),(:p0,'JZ19','因子','JZJ','B'),(:p0,'JZ20','因子','JZJ','C')", jgb);
+            Line(jgb, 1, xh, gg, bz, dy);
+            Db.Exec("insert into XLXSJGBYZZ0(XLXSJGBYZZ0_JGBID,XLXSJGBYZZ0_XH) values(:p0,1)", jgb);
+            Db.Exec("insert into XLXSCLQD(XLXSCLQD_JGCZBID,XLXSCLQD_JGCZBBBID,XLXSCLQD_JGCZBXH,XLXSCLQD_DRHH,XLXSCLQD_XLXHID,XLXSCLQD_XLGGID,XLXSCLQD_XLBZID,XLXSCLQD_DYDJID,XLXSCLQD_WPID)"
+                + " values(:p0,'V1',1,1,:p1,:p2,:p3,:p4,'ZZZZ'),(:p0,'V1',1,2,:p1,:p2,:p5,:p4,'ZZZZ')", czb, xh, gg, bz, dy, Db.NewKey("BZ"));
+            // section 240 (A, B, C), the model's catalogue entry (A) and product feature (C)
+            Db.Exec("insert into XLXSBJXLGGTHB values(:p0,:p0)", gg);
+            Db.Exec("insert into XLGGB(XLGGB_XLGGID,XLGGB_XLGGJDGZ,XLGGB_DTJMZHID) values(:p0,'0',:p1)", gg, zh);
+            Db.Exec("insert into XLDTJMZHB values(:p0,240)", zh);
+            Db.Exec("insert into XLXSBJTJXHML values(:p0,:p1,:p2)", xh, dy, ml);
+            Db.Exec("insert into XLXSCPML(XLXSCPML_CPMLID,XLXSCPML_CPMLIDS) values(:p0,:p0)", ml);
+            Db.Exec("insert into XLXSBJCPYS(XLXSBJCPYS_XLJBXHID,XLXSBJCPYS_DYDJID,XLXSBJCPYS_XXJGID) values(:p0,:p1,:p2)", xh, dy, tx);
+            Db.Exec("insert into XLXSJGBYZZ9 values(:p0,'JZ17',0.1,:p1,:p2,:p3)", jgb, xh, gg, dy);
+            Db.Exec("insert into XLXSJGBYZZA values(:p0,'JZ18',0.3,:p1,'240')", jgb, ml);
+            Db.Exec("insert into XLXSJGBYZZB values(:p0,'JZ19',0.4,100,0)", jgb);
+            Db.Exec("insert into XLXSJGBYZZC(XLXSJGBYZZC_JGBID,XLXSJGBYZZC_YZID,XLXSJGBYZZC_YZZ,XLXSJGBYZZC_ZXJM,XLXSJGBYZZC_CPTX) values(:p0,'JZ20',0.2,240,:p1)", jgb, tx);
+
+            PriceAdjustFactorList.AddPriceFactors(Erp, "JZJ", jgb, "", "", "", "", "", "", "JZ17", "JZ18", "JZ19", "JZ20", false, czb, "V1", 0);
+
+            DataRow r = Db.Query("select XLXSJGBYZZ0_YZZ17,XLXSJGBYZZ0_YZZ18,XLXSJGBYZZ0_YZZ19,XLXSJGBYZZ0_YZZ20 from XLXSJGBYZZ0 where XLXSJGBYZZ0_JGBID=:p0", jgb).Rows[0];
+            Assert.Equal(new object[] { 0.1m, 0.3m, 0.4m, 0.2m }, r.ItemArray);
+        }
+
+        [Fact]
+        public void AddPriceFactors_Category8WithoutBatch_ScalesByTheProductsZZZZList()
+        {
+            string jgb = Db.NewKey("JGB"), czb = Db.NewKey("CZB"), xh = Db.NewKey("XH"), gg = Db.NewKey("GG"), bz = Db.NewKey("BZ"), dy = Db.NewKey("DY");
+            Db.Exec("insert into XLXSTZYZ(XLXSTZYZ_JGBID,XLXSTZYZ_YZID,XLXSTZYZ_YZMC,XLXSTZYZ_MXBH,XLXSTZYZ_TJYS) values(:p0,'JZ11','因子','JZJ','8')", jgb);
+            Db.Exec("insert into XLXSJGBYZZ8 values(:p0,'JZ11',2.5,:p1,:p2,:p3,:p4)", jgb, xh, gg, bz, dy);
+            Line(jgb, 1, xh, gg, bz, dy);
+            Db.Exec("insert into XLXSJGBYZZ0(XLXSJGBYZZ0_JGBID,XLXSJGBYZZ0_XH) values(:p0,1)", jgb);
+            // the product's own list and another version of it
+            Db.Exec("insert into XLXSCLQD(XLXSCLQD_JGCZBID,XLXSCLQD_JGCZBBBID,XLXSCLQD_JGCZBXH,XLXSCLQD_DRHH,XLXSCLQD_XLXHID,XLXSCLQD_XLGGID,XLXSCLQD_XLBZID,XLXSCLQD_DYDJID,XLXSCLQD_WPID,XLXSCLQD_CLZL)"
+                + " values(:p0,'V1',1,1,:p1,:p2,:p3,:p4,'ZZZZ',4000),(:p0,'V2',1,1,:p1,:p2,:p3,:p4,:p5,8000)", czb, xh, gg, bz, dy, Db.NewKey("WP"));
+
+            PriceAdjustFactorList.AddPriceFactors(Erp, "JZJ", jgb, "", "", "", "", "", "JZ11", "", "", "", "", false, "", "", 0);
+
+            // 2.5 × 4000 / 1000
+            Assert.Equal(10m, Cell("select XLXSJGBYZZ0_YZZ11 from XLXSJGBYZZ0 where XLXSJGBYZZ0_JGBID=:p0", jgb));
+        }
+
+        [Fact]
         public void AddPriceFactors_RefusesAFactorIdThatIsNoColumnName_BeforeWriting()
         {
             string jgb = Db.NewKey("JGB");
@@ -104,6 +152,25 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void UpdateCLSH_TakesTheLatestOpenEndedMarketPriceOfAnItem()
+        {
+            string jgb = Db.NewKey("JGB"), czb = Db.NewKey("CZB"), xh = Db.NewKey("XH"), gg = Db.NewKey("GG"), cl = Db.NewKey("CL"), wl = Db.NewKey("WL");
+            Line(jgb, 1, xh, gg, " ", " ");
+            Db.Exec("insert into XLJGCZBLM values(:p0,'V1','第1列',:p1,'N',' ','绝缘')", czb, cl);
+            Db.Exec("insert into XLXSBJCL(XLXSBJCL_BJCLID,XLXSBJCL_BJHQ) values(:p0,'2')", cl);
+            Db.Exec("insert into XLXSWLHQ(XLXSWLHQ_WLID,XLXSWLHQ_JGBID,XLXSWLHQ_YXQS,XLXSWLHQ_WSJG,XLXSWLHQ_HSJG) values(:p0,' ','1999-01-01',8,9.04),(:p0,' ','2000-01-01',10,11.3)", wl);
+            Db.Exec("insert into XLXSCLQD(XLXSCLQD_JGCZBID,XLXSCLQD_JGCZBBBID,XLXSCLQD_JGCZBXH,XLXSCLQD_DRHH,XLXSCLQD_XLXHID,XLXSCLQD_XLGGID,XLXSCLQD_XLBZID,XLXSCLQD_DYDJID,XLXSCLQD_WPID,XLXSCLQD_SL1,XLXSCLQD_SHL1,XLXSCLQD_CLJGBL1)"
+                + " values(:p0,'V1',1,1,:p1,:p2,' ',' ','ZZZZ',3,0,1)", czb, xh, gg);
+            Db.Exec("insert into XLXSCLQDWL(XLXSCLQDWL_JGCZBID,XLXSCLQDWL_JGCZBBBID,XLXSCLQDWL_JGCZBXH,XLXSCLQDWL_DRHH,XLXSCLQDWL_WLID1) values(:p0,'V1',1,1,:p1)", czb, wl);
+
+            PriceAdjustFactorList.UpdateCLSH(Erp, new SqlCommandBuilder(Erp), jgb, "", 0);
+
+            // 3 × 10 ; 3 × 11.3 (the price from 2000 over the one from 1999)
+            DataRow r = Db.Query("select XLXSCLQD_JGBWSCB,XLXSCLQD_JGBHSCB from XLXSCLQD where XLXSCLQD_JGCZBID=:p0", czb).Rows[0];
+            Assert.Equal(new object[] { 30m, 33.9m }, r.ItemArray);
+        }
+
+        [Fact]
         public void UpdateCJGS_AppliesTheDifferenceFormulaOnWSCB()
         {
             string jgb = Db.NewKey("JGB");
@@ -115,6 +182,33 @@ namespace Program.Tests
             PriceAdjustFactorList.UpdateCJGS(Erp, new SqlCommandBuilder(Erp), jgb, 0);
 
             Assert.Equal(20m, Cell("select XLXSJGBMX_CJ from XLXSJGBMX where XLXSJGBMX_JGBID=:p0", jgb));
+        }
+
+        [Fact]
+        public void UpdateCJGS_LeavesTheLineNumberedMaxXH()
+        {
+            // JZ12 is 其他损耗: a percentage of the material cost, then the difference WSJJ × JZ12 / 100
+            string jgb = Db.NewKey("JGB"), czb = Db.NewKey("CZB"), xh = Db.NewKey("XH"), gg = Db.NewKey("GG"), cl = Db.NewKey("CL");
+            Db.Exec("insert into XLXSTZYZ(XLXSTZYZ_JGBID,XLXSTZYZ_YZID,XLXSTZYZ_YZMC,XLXSTZYZ_MXBH) values(:p0,'JZ12','其他损耗','JZJ')", jgb);
+            Line(jgb, 1, xh, gg, " ", " ");
+            Line(jgb, 2, xh, gg, " ", " ");
+            Db.Exec("update XLXSJGBMX set XLXSJGBMX_WSJJ=200,XLXSJGBMX_CJ=100 where XLXSJGBMX_JGBID=:p0", jgb);
+            // line 1 was recalculated before: 1000 × 5 % ; line 2 is new: 5 %
+            Db.Exec("insert into XLXSJGBYZZ0(XLXSJGBYZZ0_JGBID,XLXSJGBYZZ0_XH,XLXSJGBYZZ0_YZZ12) values(:p0,1,50),(:p0,2,5)", jgb);
+            Db.Exec("insert into dbo.JGBCJGS values(:p0,'WSCB × JZ12 / 100')", jgb);
+            // the product's material list costs 1000
+            Db.Exec("insert into XLJGCZBLM values(:p0,'V1','第1列',:p1,'N',' ','绝缘')", czb, cl);
+            Db.Exec("insert into XLXSBJCL(XLXSBJCL_BJCLID,XLXSBJCL_BJHQ) values(:p0,'1')", cl);
+            Db.Exec("insert into XLXSCLHQ(XLXSCLHQ_JGBID,XLXSCLHQ_BJCLID,XLXSCLHQ_WSJG,XLXSCLHQ_HSJG) values(:p0,:p1,1000,1130)", jgb, cl);
+            Db.Exec("insert into XLXSCLQD(XLXSCLQD_JGCZBID,XLXSCLQD_JGCZBBBID,XLXSCLQD_JGCZBXH,XLXSCLQD_DRHH,XLXSCLQD_XLXHID,XLXSCLQD_XLGGID,XLXSCLQD_XLBZID,XLXSCLQD_DYDJID,XLXSCLQD_WPID,XLXSCLQD_SL1,XLXSCLQD_SHL1,XLXSCLQD_CLJGBL1)"
+                + " values(:p0,'V1',1,1,:p1,:p2,' ',' ','ZZZZ',1,0,1)", czb, xh, gg);
+
+            PriceAdjustFactorList.UpdateCJGS(Erp, new SqlCommandBuilder(Erp), jgb, 1);
+
+            DataTable t = Db.Query("select XLXSJGBYZZ0_YZZ12,XLXSJGBMX_CJ from XLXSJGBYZZ0 join XLXSJGBMX on XLXSJGBMX_JGBID=XLXSJGBYZZ0_JGBID and XLXSJGBMX_XH=XLXSJGBYZZ0_XH"
+                + " where XLXSJGBYZZ0_JGBID=:p0 order by XLXSJGBYZZ0_XH", jgb);
+            Assert.Equal(new object[] { 50m, 100m }, t.Rows[0].ItemArray);
+            Assert.Equal(new object[] { 50m, 100m }, t.Rows[1].ItemArray);
         }
 
         [Fact]
