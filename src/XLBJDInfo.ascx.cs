@@ -156,6 +156,8 @@ namespace BraraRia.Entities
                 string sBJFLCPBJMRXSWS = bjflXX.XLXSBJFL_CPBJMRXSWS.Trim();
                 foreach (GridViewRow row in this.grdXLBJDMX.NewRows)
                 {
+                    if (row.Attributes["EditAction"].Equals("D"))
+                        continue;
                     string sXH = this.grdXLBJDMX.GetValueByFieldName("XLXSBJDMX_XH", row).Trim();
                     string sXSSX = this.grdXLBJDMX.GetValueByFieldName("XLXSBJDMX_XSSX", row).Trim();
                     string strYZBH01 = this.grdXLBJDMX.GetValueByFieldName("TZYZ_BJ01", row).Trim();

@@ -126,6 +126,15 @@ namespace BraraRia.N_CONTROL
                         string value = HttpUtility.HtmlDecode(row.Cells[i].Text).Replace("\u00a0", " ").Trim();
                         row.Cells[i].Text = "<input type=\"text\" name=\"" + EditName(row, i) + "\" value=\"" + HttpUtility.HtmlAttributeEncode(value) + "\" />";
                     }
+            // a bill page's line is deleted by its button: the row, hidden, comes back as "D" in <id>$act$<row> (NewRows)
+            if (Page is BraraRia.N_MODEL.Page.BDOBillBase)
+                foreach (GridViewRow row in Rows)
+                {
+                    string act = (Page.Request.Form[UniqueID + "$act$" + row.RowIndex] ?? "").Trim();
+                    if (act == "D") row.Style["display"] = "none";
+                    row.Cells.Add(new TableCell { Text = "<input type=\"hidden\" name=\"" + UniqueID + "$act$" + row.RowIndex + "\" value=\"" + HttpUtility.HtmlAttributeEncode(act)
+                        + "\" /><input type=\"button\" value=\"删除\" onclick=\"this.previousSibling.value='D';this.parentNode.parentNode.style.display='none'\" />" });
+                }
             base.Render(writer);
         }
     }

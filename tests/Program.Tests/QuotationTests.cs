@@ -75,6 +75,16 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void SaveCheck_LeavesOutTheLinesDeleted()
+        {
+            // line 2's amount 300 is not 200 x 2: its row (1) is deleted before the save
+            string bjd = Quotation(100, 5, 105, 3, 315);
+            Db.Exec("insert into XLXSBJDMX(XLXSBJDMX_BJDID,XLXSBJDMX_XH,XLXSBJDMX_XSSX,XLXSBJDMX_JGBBJ,XLXSBJDMX_TZCPBJ,XLXSBJDMX_CPBJ,XLXSBJDMX_BJSL,XLXSBJDMX_BJJE,XLXSBJDMX_BJTJCZ) values(:p0,2,8,200,0,200,2,300,' ')", bjd);
+            Assert.Empty(SaveCard(bjd, "grdXLBJDMX$act$1", "D").Messages());
+            Assert.Equal(new[] { "1 3 315 " }, Lines(bjd));
+        }
+
+        [Fact]
         public void SetFactorDialog_HandsFactorValueAndScopeToOpener()
         {
             Web dialog = new Web().Get("XLBJD_JGBYZInfo.aspx?PLSZAll=N&YZMC=铜价&YZID=JZ01&txtPLSZAllCID=ownAll&txtPLSZYZListCID=ownList&btnRefreshCID=ownRefresh");
