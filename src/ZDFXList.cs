@@ -374,12 +374,13 @@ namespace BraraRia.Entities
 
         protected override void moduleGV_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
+            XLXSBJPZXX oXLXSBJPZXX = XLBJDUtils.GetXLXSBJPZXX(UMID);
             base.InitEntityByCondition();
 
             //----------校验当前页面的比较条件中，是否有必输项没有输入----start----
             string sZDLX1 = qryEntity.FieldByName("ZDLX").Value.Trim();
 
-            if (sZDLX1.Equals("") || sZDLX1.Contains("4"))
+            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_XMMCCZCF == "Y" || sZDLX1.Contains("4"))
             {
                 if (this.txtCZCFGS.Value <= 0d)
                 {
@@ -388,7 +389,7 @@ namespace BraraRia.Entities
                 }
             }
 
-            if (sZDLX1.Equals("") || sZDLX1.Contains("5"))
+            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_CPCF == "Y" || sZDLX1.Contains("5"))
             {
                 if (this.txtCPCFGS.Value <= 0d)
                 {
@@ -403,7 +404,7 @@ namespace BraraRia.Entities
                 }
             }
 
-            if (sZDLX1.Equals("") || sZDLX1.Contains("6"))
+            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_CPSLCF == "Y" || sZDLX1.Contains("6"))
             {
                 if (this.txtCPSLCFGS.Value <= 0d)
                 {
@@ -411,7 +412,7 @@ namespace BraraRia.Entities
                     return;
                 }
             }
-            if (sZDLX1.Equals("") || sZDLX1.Contains("16"))
+            if (sZDLX1.Equals("") && ZDFXPZHelper.IsGGSLCFEnabled() || sZDLX1.Contains("16"))
             {
                 if (this.txtGGSLCFGS.Value <= 0d)
                 {
@@ -420,7 +421,7 @@ namespace BraraRia.Entities
                 }
             }
 
-            if (sZDLX1.Equals("") || sZDLX1.Contains("7"))
+            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_XHGGCF == "Y" || sZDLX1.Contains("7"))
             {
                 if (this.txtXHGGCFBL.Value <= 0d)
                 {

@@ -117,10 +117,10 @@ namespace Program.Tests
             Assert.Contains("产品重复比例不允许大于100", list.Messages());
             list.Post("btnCXCX", "txtCPCFBL", "50", "txtGGSLCFBL", "101");
             Assert.Contains("规格+数量重复比例不允许大于100", list.Messages());
-            list.Post("btnCXCX", "txtGGSLCFBL", "50", "txtXHGGCFBL", "0");
-            Assert.Contains("型号规格重复比例必须大于0", list.Messages());
+            list.Post("btnCXCX", "txtGGSLCFBL", "50", "txtCPCFBL", "0");
+            Assert.Contains("产品重复比例必须大于0", list.Messages());
 
-            list.Post("btnCXCX", "txtXHGGCFBL", "50", "txtCPCFGS", "3", "txtGGSLCFGS", "2");
+            list.Post("btnCXCX", "txtCPCFBL", "50", "txtCPCFGS", "3", "txtGGSLCFGS", "2");
             Assert.Empty(list.Messages());
             Assert.Equal(new[] { k + "D" }, Reasons(list).Keys.Where(id => id.StartsWith(k)));
             Assert.Equal("规格+数量重复;", Reasons(list)[k + "D"]);
@@ -136,7 +136,8 @@ namespace Program.Tests
             Web list = Analyse(k, "2");
             List<string> first = list.Rows(Grid).Select(r => r[0]).ToList();
             Assert.Equal(20, first.Count(id => id.StartsWith(k)));
-            list.Post(null, "__EVENTTARGET", GridName, "__EVENTARGUMENT", "Page$2");
+            // the box of the spec + quantity check, which is off, left blank
+            list.Post(null, "__EVENTTARGET", GridName, "__EVENTARGUMENT", "Page$2", "txtGGSLCFGS", "");
             List<string> second = list.Rows(Grid).Select(r => r[0]).Where(id => id.StartsWith(k)).ToList();
             Assert.Single(second);
             Assert.DoesNotContain(second[0], first);
