@@ -251,7 +251,7 @@ namespace BraraRia.Entities
             //----------校验当前页面的比较条件中，是否有必输项没有输入----start----
             string sZDLX1 = qryEntity.FieldByName("ZDLX").Value.Trim();
 
-            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_XMMCCZCF == "Y" || sZDLX1.Contains("4"))
+            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_XMMCCZCF == "Y" || ("," + sZDLX1 + ",").Contains(",4,"))
             {
                 if (this.txtCZCFGS.Value <= 0d)
                 {
@@ -260,7 +260,7 @@ namespace BraraRia.Entities
                 }
             }
 
-            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_CPCF == "Y" || sZDLX1.Contains("5"))
+            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_CPCF == "Y" || ("," + sZDLX1 + ",").Contains(",5,"))
             {
                 if (this.txtCPCFGS.Value <= 0d)
                 {
@@ -275,7 +275,7 @@ namespace BraraRia.Entities
                 }
             }
 
-            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_CPSLCF == "Y" || sZDLX1.Contains("6"))
+            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_CPSLCF == "Y" || ("," + sZDLX1 + ",").Contains(",6,"))
             {
                 if (this.txtCPSLCFGS.Value <= 0d)
                 {
@@ -285,7 +285,7 @@ namespace BraraRia.Entities
             }
 
             
-            if (sZDLX1.Equals("") && ZDFXPZHelper.IsGGSLCFEnabled() || sZDLX1.Contains("16"))
+            if (sZDLX1.Equals("") && ZDFXPZHelper.IsGGSLCFEnabled() || ("," + sZDLX1 + ",").Contains(",16,"))
             {
                 if (this.txtGGSLCFGS.Value <= 0d)
                 {
@@ -294,7 +294,7 @@ namespace BraraRia.Entities
                 }
             }
 
-            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_XHGGCF == "Y" || sZDLX1.Contains("7"))
+            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_XHGGCF == "Y" || ("," + sZDLX1 + ",").Contains(",7,"))
             {
                 if (this.txtXHGGCFBL.Value <= 0d)
                 {
@@ -319,7 +319,7 @@ namespace BraraRia.Entities
                 string sZDFXYY = CurQueryEntity.FieldByName("ZDYY").Value.Trim() + ",";
 
                 //外部选择韵律词组重复处理
-                if (sZDFXYY.Contains("4"))
+                if (("," + sZDFXYY + ",").Contains(",4,"))
                 {
                     //如果选择了韵律词组重复，则要判断，报备项目与撞到项目是否是在远两年以内
                     DateTime dQTBJDBJRQ = CMISproConvert.StrToDateTime(grdContentGrid.DataKeys[e.Row.RowIndex]["XLXSBJD_BJRQ"].ToString().Trim());
@@ -380,7 +380,7 @@ namespace BraraRia.Entities
             //----------校验当前页面的比较条件中，是否有必输项没有输入----start----
             string sZDLX1 = qryEntity.FieldByName("ZDLX").Value.Trim();
 
-            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_XMMCCZCF == "Y" || sZDLX1.Contains("4"))
+            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_XMMCCZCF == "Y" || ("," + sZDLX1 + ",").Contains(",4,"))
             {
                 if (this.txtCZCFGS.Value <= 0d)
                 {
@@ -389,7 +389,7 @@ namespace BraraRia.Entities
                 }
             }
 
-            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_CPCF == "Y" || sZDLX1.Contains("5"))
+            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_CPCF == "Y" || ("," + sZDLX1 + ",").Contains(",5,"))
             {
                 if (this.txtCPCFGS.Value <= 0d)
                 {
@@ -404,7 +404,7 @@ namespace BraraRia.Entities
                 }
             }
 
-            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_CPSLCF == "Y" || sZDLX1.Contains("6"))
+            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_CPSLCF == "Y" || ("," + sZDLX1 + ",").Contains(",6,"))
             {
                 if (this.txtCPSLCFGS.Value <= 0d)
                 {
@@ -412,7 +412,7 @@ namespace BraraRia.Entities
                     return;
                 }
             }
-            if (sZDLX1.Equals("") && ZDFXPZHelper.IsGGSLCFEnabled() || sZDLX1.Contains("16"))
+            if (sZDLX1.Equals("") && ZDFXPZHelper.IsGGSLCFEnabled() || ("," + sZDLX1 + ",").Contains(",16,"))
             {
                 if (this.txtGGSLCFGS.Value <= 0d)
                 {
@@ -421,7 +421,7 @@ namespace BraraRia.Entities
                 }
             }
 
-            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_XHGGCF == "Y" || sZDLX1.Contains("7"))
+            if (sZDLX1.Equals("") && oXLXSBJPZXX.XLXSBJPZ_XHGGCF == "Y" || ("," + sZDLX1 + ",").Contains(",7,"))
             {
                 if (this.txtXHGGCFBL.Value <= 0d)
                 {
@@ -460,7 +460,7 @@ namespace BraraRia.Entities
 
             string sZDYY = CurQueryEntity.FieldByName("ZDYY").Value.Trim();
             //韵律词组重复个数列显示
-            if (sZDYY.Contains("4"))
+            if (("," + sZDYY + ",").Contains(",4,"))
             {
                 grdContentGrid.FindColumnByFieldName("CZXTGS").Visible = true;
                 grdContentGrid.FindColumnByFieldName("CZXTNR").Visible = true;
@@ -472,7 +472,7 @@ namespace BraraRia.Entities
             }
 
             //撞单原因为产品重复
-            if (sZDYY.Contains("5") || sZDYY.Contains("14"))
+            if (("," + sZDYY + ",").Contains(",5,") || ("," + sZDYY + ",").Contains(",14,"))
             {
                 grdContentGrid.FindColumnByFieldName("CPCFBL").Visible = true;
                 grdContentGrid.FindColumnByFieldName("sameBJCPS").Visible = true;
@@ -483,7 +483,7 @@ namespace BraraRia.Entities
                 grdContentGrid.FindColumnByFieldName("sameBJCPS").Visible = false;
             }
             //撞单原因为产品+数量重复
-            if (sZDYY.Contains("6"))
+            if (("," + sZDYY + ",").Contains(",6,"))
             {
                 grdContentGrid.FindColumnByFieldName("sameBJCPSLS").Visible = true;
                 grdContentGrid.FindColumnByFieldName("sameBJCPSLBL").Visible = true;
@@ -493,7 +493,7 @@ namespace BraraRia.Entities
                 grdContentGrid.FindColumnByFieldName("sameBJCPSLS").Visible = false;
                 grdContentGrid.FindColumnByFieldName("sameBJCPSLBL").Visible = false;
             }
-            if (sZDYY.Contains("16"))
+            if (("," + sZDYY + ",").Contains(",16,"))
             {
                 grdContentGrid.FindColumnByFieldName("sameBJGGSLS").Visible = true;
                 grdContentGrid.FindColumnByFieldName("sameBJGGSLSBL").Visible = true;
@@ -506,7 +506,7 @@ namespace BraraRia.Entities
 
             
                         //撞单原因为型号规格重复
-            if (sZDYY.Contains("7"))
+            if (("," + sZDYY + ",").Contains(",7,"))
                     {
                 grdContentGrid.FindColumnByFieldName("GGXHCFBL").Visible = true;
             }
@@ -516,7 +516,7 @@ namespace BraraRia.Entities
             }
 
             //撞单原因为系统库客户重复，项目重复，项目+客户重复
-            if (sZDYY.Contains("8") || sZDYY.Contains("9") || sZDYY.Contains("10"))
+            if (("," + sZDYY + ",").Contains(",8,") || ("," + sZDYY + ",").Contains(",9,") || ("," + sZDYY + ",").Contains(",10,"))
             {
                 grdContentGrid.FindColumnByFieldName("BAXMKH").Visible = true;
                 grdContentGrid.FindColumnByFieldName("YXXM_TXY").Visible = true;
@@ -856,26 +856,26 @@ namespace BraraRia.Entities
             //增加【参考外库】标志
             stbSQL.AppendLine("XLXSBJD_ZB as ZBQK,");
             //韵律词组重复个数
-            if (sZDYY.Contains("4"))
+            if (("," + sZDYY + ",").Contains(",4,"))
                 stbSQL.AppendLine(" CZXTGS, ");
             else
                 stbSQL.AppendLine(" 0 as CZXTGS, ");
             //产品重复列,只对产品相同+数量相同的撞单有效
-            if (sZDYY.Contains("5") || sZDYY.Contains("14"))
+            if (("," + sZDYY + ",").Contains(",5,") || ("," + sZDYY + ",").Contains(",14,"))
                 stbSQL.AppendLine(" (case when MX.SL>MXCount.MXCounts then round(100.0*sameCPBJD.sameBJCPS/MX.SL,2) else round(100.0*sameCPBJD.sameBJCPS/MXCount.MXCounts,2) end) AS CPCFBL,sameBJCPS,");
             else
                 stbSQL.AppendLine(" 0 as CPCFBL,0 as sameBJCPS, ");
             //产品+数量重复列
-            if (sZDYY.Contains("6"))
+            if (("," + sZDYY + ",").Contains(",6,"))
                 stbSQL.AppendLine(" sameBJCPSLS,(case when MX.SL>MXCount.MXCounts then round(100.0*sameCPSLBJD.sameBJCPSLS/MX.SL,2) else round(100.0*sameCPSLBJD.sameBJCPSLS/MXCount.MXCounts,2) end) as sameBJCPSLBL, ");
             else
                 stbSQL.AppendLine(" 0 as sameBJCPSLS,0 as sameBJCPSLBL, ");
-            if (sZDYY.Contains("16"))
+            if (("," + sZDYY + ",").Contains(",16,"))
                 stbSQL.AppendLine(" sameBJGGSLS,(case when MX.SL>MXCount.MXCounts then round(100.0*sameGGSLBJD.sameBJGGSLS/MX.SL,2) else round(100.0*sameGGSLBJD.sameBJGGSLS/MXCount.MXCounts,2) end) as sameBJGGSLSBL, ");
             else
                 stbSQL.AppendLine(" 0 as sameBJGGSLS,0 as sameBJGGSLSBL, ");
             //撞单原因仅为产品型号规格重复列
-            if (sZDYY.Contains("7"))
+            if (("," + sZDYY + ",").Contains(",7,"))
             {
                 stbSQL.AppendLine(" (case when MX.SL>MXCount.MXCounts then round(100.0*sameXHGGBJD.sameXHGGS/MX.SL,2) else round(100.0*sameXHGGBJD.sameXHGGS/MXCount.MXCounts,2) end) as GGXHCFBL,  ");
             }
@@ -885,7 +885,7 @@ namespace BraraRia.Entities
             }
             stbSQL.AppendLine(" SL, ");
             //系统库项目列,仅选择系统库客户，系统库项目，系统库项目+销售员重复时要撞出研发系统库里面的数据
-            if (sZDYY.Contains("8") || sZDYY.Contains("9") || sZDYY.Contains("10"))
+            if (("," + sZDYY + ",").Contains(",8,") || ("," + sZDYY + ",").Contains(",9,") || ("," + sZDYY + ",").Contains(",10,"))
                 stbSQL.AppendLine(" YXXM_TXY,YXXM_BARQS,YXXM_BARQZ,isNull(K1MC,'')||isNull(K2MC,'')||isNull(K3MC,'')||isNull(K4MC,'') as BAXMKH, ");
             else
                 stbSQL.AppendLine(" ' ' as YXXM_TXY,CONVERT(datetime,NULL) as YXXM_BARQS,CONVERT(datetime,NULL) as YXXM_BARQZ,'' as BAXMKH,  ");
@@ -1038,7 +1038,7 @@ namespace BraraRia.Entities
             }
             else
                 stbSQL.AppendLine(" left join (select XLXSBJDMX_BJDID as BJDID,count(XLXSBJDMX_XH) as SL from XLXSBJDMX where  XLXSBJDMX_BJDID in " + sQTBJDIDGather + " group by XLXSBJDMX_BJDID)MX on MX.BJDID=XLXSBJD_BJDID ");
-            if (sZDYY.Contains("4"))
+            if (("," + sZDYY + ",").Contains(",4,"))
             {
                 #region |--------------- 词组重复 ---------------|
                 stbSQL.AppendLine("left join (select XLXSBJZDCZ_BJDID as BJDID,count(1)as CZXTGS  ");
@@ -1069,7 +1069,7 @@ namespace BraraRia.Entities
                 stbSQL.AppendLine("	 )group by GJCA.XLXSBJZDCZ_BJDID)A ON A.BJDID=XLXSBJD_BJDID ");
                 #endregion
             }
-            if (sZDYY.Contains("5") || sZDYY.Contains("14"))
+            if (("," + sZDYY + ",").Contains(",5,") || ("," + sZDYY + ",").Contains(",14,"))
             {
                 #region |--------------- 产品重复 ---------------|
                 stbSQL.AppendLine("	left join (select a.XLXSBJDMX_BJDID as BJDID,sum(case when isnull(BZSL,0) = 0 then 0 else case when isNull(ZCSL,0)<BZSL then ZCSL else BZSL end end )as sameBJCPS  ");
@@ -1192,7 +1192,7 @@ namespace BraraRia.Entities
                 #endregion
 
             }
-            if (sZDYY.Contains("6"))
+            if (("," + sZDYY + ",").Contains(",6,"))
             {
                 #region |--------------- 产品+数量重复 ---------------|
                 stbSQL.AppendLine("	left join (select a.XLXSBJDMX_BJDID as BJDID,sum(case when isnull(BZSL,0) = 0 then 0 else case when isNull(ZCSL,0)<BZSL then ZCSL else BZSL end end)as sameBJCPSLS  ");
@@ -1302,7 +1302,7 @@ namespace BraraRia.Entities
                 stbSQL.AppendLine("	               group by a.XLXSBJDMX_BJDID)sameCPSLBJD on sameCPSLBJD.BJDID=XLXSBJD_BJDID");
                 #endregion
             }
-            if (sZDYY.Contains("16"))
+            if (("," + sZDYY + ",").Contains(",16,"))
             {
                 #region |--------------- 规格+数量重复 ---------------|
                 stbSQL.AppendLine("	left join (select a.XLXSBJDMX_BJDID as BJDID,sum(case when isnull(BZSL,0) = 0 then 0 else case when isNull(ZCSL,0)<BZSL then ZCSL else BZSL end end)as sameBJGGSLS  ");
@@ -1333,7 +1333,7 @@ namespace BraraRia.Entities
                 stbSQL.AppendLine("	               group by a.XLXSBJDMX_BJDID)sameGGSLBJD on sameGGSLBJD.BJDID=XLXSBJD_BJDID");
                 #endregion
             }
-            if (sZDYY.Contains("7"))
+            if (("," + sZDYY + ",").Contains(",7,"))
             {
                 #region |--------------- 型号规格重复 ---------------|
                 stbSQL.AppendLine("	left join (select a.XLXSBJDMX_BJDID as BJDID,sum(case when isnull(BZSL,0) = 0 then 0 else case when isNull(ZCSL,0)<BZSL then ZCSL else BZSL end end)as sameXHGGS  ");
@@ -1356,7 +1356,7 @@ namespace BraraRia.Entities
                 stbSQL.AppendLine("	               group by a.XLXSBJDMX_BJDID)sameXHGGBJD on sameXHGGBJD.BJDID=XLXSBJD_BJDID");
                 #endregion
             }
-            if (sZDYY.Contains("5") || sZDYY.Contains("6") || sZDYY.Contains("16") || sZDYY.Contains("7") || sZDYY.Contains("14"))
+            if (("," + sZDYY + ",").Contains(",5,") || ("," + sZDYY + ",").Contains(",6,") || ("," + sZDYY + ",").Contains(",16,") || ("," + sZDYY + ",").Contains(",7,") || ("," + sZDYY + ",").Contains(",14,"))
             {
                 if (bXLXHGG)
                 {
@@ -1366,7 +1366,7 @@ namespace BraraRia.Entities
                     stbSQL.AppendLine(" left join (select count(1) as MXCounts,XLXSBJDMX_BJDID from XLXSBJDMX where XLXSBJDMX_BJDID=:pBJDID group by XLXSBJDMX_BJDID)MXCount on MXCount.XLXSBJDMX_BJDID=:pBJDID ");
             }
             //项目名称+客户名称撞单项目客户名称
-            if (sZDYY.Contains("8") || sZDYY.Contains("9") || sZDYY.Contains("10"))
+            if (("," + sZDYY + ",").Contains(",8,") || ("," + sZDYY + ",").Contains(",9,") || ("," + sZDYY + ",").Contains(",10,"))
             {
                 stbSQL.AppendLine("   left join (select YXXM_XMID as XMID,YXXM_TXY,YXXM_BARQS,YXXM_BARQZ,");
                 stbSQL.AppendLine(" 	                  K1.KHXX_MC as K1MC,K2.KHXX_MC as K2MC, K3.KHXX_MC as K3MC,K4.KHXX_MC as K4MC ");

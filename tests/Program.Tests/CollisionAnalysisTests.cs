@@ -127,6 +127,18 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void Reason16_IsNotReason6()
+        {
+            string k = Quotations();
+            Web list = Analyse(k, "16", "txtZDLX", "16");
+            Assert.Contains("规格+数量相同数", list.Headers(Grid));
+            Assert.DoesNotContain("产品+数量相同数", list.Headers(Grid));
+            list.Post("btnCXCX", "txtCPSLCFGS", "0");
+            Assert.Empty(list.Messages());
+            Assert.Equal("规格+数量重复;", Reasons(list)[k + "E"]);
+        }
+
+        [Fact]
         public void Paging_ShowsTheNextCollidingQuotations()
         {
             string k = Db.NewKey("ZP");
