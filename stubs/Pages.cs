@@ -175,14 +175,22 @@ namespace BraraRia.N_MODEL.Page
             if (CurMaster != null) CurMaster.Attach(this);
         }
 
-        /// <summary>Runs the work in a transaction on the database: committed when it ends, rolled back when it throws.</summary>
-        protected static void InTransaction(TDatabase db, Action work)
+        /// <summary>Runs the work in a transaction on the database: committed when it ends, rolled back when it throws;
+        /// what the database refuses is shown as a message (false).</summary>
+        protected bool InTransaction(TDatabase db, Action work)
         {
             db.BeginTrans();
             try
             {
                 work();
                 db.CommitTrans();
+                return true;
+            }
+            catch (System.Data.Common.DbException ex)
+            {
+                db.RollbackTrans();
+                ShowMessage(ex.Message);
+                return false;
             }
             catch
             {
@@ -344,7 +352,7 @@ namespace BraraRia.N_MODEL.Page
             if (rows.Count == 0) rows.Add(ModuleGV.SelectedIndex);
             List<string> keysFromRow = new List<string>();
             TDatabase db = CurEntity.Database;
-            InTransaction(db, () =>
+            if (!InTransaction(db, () =>
             {
                 foreach (int row in rows)
                 {
@@ -365,7 +373,7 @@ namespace BraraRia.N_MODEL.Page
                     done = false;
                     AfterDelete(db, ref done);
                 }
-            });
+            })) return;
             Master_AfterDeleteAction(sender, e);
         }
 
@@ -507,7 +515,7 @@ namespace BraraRia.N_MODEL.Page
             if (!Master_BeforeSaveAction(sender, e)) return;
             CurEntity.FromControls(ContentRoot);
             TDatabase db = CurEntity.Database;
-            InTransaction(db, () =>
+            if (!InTransaction(db, () =>
             {
                 bool done = false;
                 BeforeSave(db, ref done);
@@ -519,7 +527,7 @@ namespace BraraRia.N_MODEL.Page
                 }
                 done = false;
                 AfterSave(db, ref done);
-            });
+            })) return;
             if (!Master_AfterSaveAction(sender, e)) return;
             ControlState = TControlState.Editting;
             SetControlState();
@@ -530,14 +538,14 @@ namespace BraraRia.N_MODEL.Page
             if (!Master_BeforeDeleteAction(sender, e)) return;
             CurEntity.FromControls(ContentRoot);
             TDatabase db = CurEntity.Database;
-            InTransaction(db, () =>
+            if (!InTransaction(db, () =>
             {
                 bool done = false;
                 BeforeDelete(db, ref done);
                 if (!done) CurEntity.Delete();
                 done = false;
                 AfterDelete(db, ref done);
-            });
+            })) return;
             if (!Master_AfterDeleteAction(sender, e)) return;
             CloseWindow();
         }
