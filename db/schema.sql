@@ -5,7 +5,7 @@
 create table XLXSTZYZ (
   XLXSTZYZ_JGBID bpchar not null, XLXSTZYZ_YZID bpchar not null, XLXSTZYZ_YZMC bpchar, XLXSTZYZ_MXBH bpchar,
   XLXSTZYZ_TJYS bpchar, XLXSTZYZ_FGQCP bpchar, XLXSTZYZ_JJFS bpchar, XLXSTZYZ_XSXH numeric, XLXSTZYZ_MRTBYZ bpchar,
-  XLXSTZYZ_YZZJDKCJSFS bpchar, primary key (XLXSTZYZ_JGBID, XLXSTZYZ_YZID));
+  XLXSTZYZ_YZZJDKCJSFS bpchar, XLXSTZYZ_TYZZYZID bpchar, primary key (XLXSTZYZ_JGBID, XLXSTZYZ_YZID));
 create table XLXSJGBYZ (XLXSJGBYZ_JGBID bpchar not null, XLXSJGBYZ_YZID bpchar not null,
   primary key (XLXSJGBYZ_JGBID, XLXSJGBYZ_YZID));
 create table XLXSJGBYZZ (XLXSJGBYZZ_JGBID bpchar not null, XLXSJGBYZZ_YZID bpchar not null, XLXSJGBYZZ_YZZ numeric);

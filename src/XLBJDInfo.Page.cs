@@ -111,8 +111,8 @@ namespace BraraRia.Entities
         }
 
         /// <summary>
-        /// Converts a factor value through the volume factor it depends on. Unreachable while
-        /// XLBJDUtils.GetTYZZYZIDXX links no factor; the conversion rule is not in these files.
+        /// Converts a factor value through the volume factor it depends on (XLXSTZYZ_TYZZYZID, read by
+        /// XLBJDUtils.GetTYZZYZIDXX); the conversion rule is not in these files.
         /// </summary>
         private double GetTYZZ(string sTZZYZID, double dValue, Dictionary<string, double> dicTY)
         {

@@ -67,14 +67,18 @@ namespace BraraRia.Entities
         }
 
         /// <summary>
-        /// 体积因子：each factor column id of the model mapped to the factor whose value it converts
-        /// (GetTYZZ). No file here names such a link, so every factor maps to "" (no conversion).
+        /// 体积因子：each factor column id of the model mapped to the volume factor its value is converted
+        /// by (XLXSTZYZ_TYZZYZID, GetTYZZ); "" where the factor has no such link.
         /// </summary>
         public static Dictionary<string, string> GetTYZZYZIDXX(string sMXBH)
         {
+            TDatabase pDataServer = TContextDatabases.GetDatabase("DBERP");
+            SqlCommandBuilder pSQL = new SqlCommandBuilder(pDataServer);
+            pSQL.Add("select XLXSTZYZ_YZID,max(XLXSTZYZ_TYZZYZID) from XLXSTZYZ where XLXSTZYZ_MXBH=:pMXBH group by XLXSTZYZ_YZID");
+            pSQL.ParamByName("pMXBH").Value = sMXBH;
             Dictionary<string, string> result = new Dictionary<string, string>();
-            foreach (string sYZID in GetMXYZID(sMXBH))
-                result[sYZID] = string.Empty;
+            foreach (DataRow row in pDataServer.OpenDataSet(pSQL).Tables[0].Rows)
+                result[row[0].ToString().Trim()] = row[1].ToString().Trim();
             return result;
         }
 
