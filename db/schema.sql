@@ -135,6 +135,9 @@ create table XLXSBJCL (
 create table XLXSWLHQ (XLXSWLHQ_WLID bpchar not null, XLXSWLHQ_JGBID bpchar not null, XLXSWLHQ_YXQS timestamp, XLXSWLHQ_YXQZ timestamp,
   XLXSWLHQ_WSJG numeric, XLXSWLHQ_HSJG numeric, XLXSWLHQ_WSJGF numeric, XLXSWLHQ_HSJGF numeric,
   XLXSWLHQ_JGYBJCLID1 bpchar, XLXSWLHQ_JGBL1 numeric);
+-- a quotation's own item prices (the material cost trace reads them before the market price)
+create table XLXSBJDWLHQ (XLXSBJDWLHQ_BJDID bpchar not null, XLXSBJDWLHQ_WLID bpchar not null, XLXSBJDWLHQ_WSJG numeric,
+  XLXSBJDWLHQ_HSJG numeric, primary key (XLXSBJDWLHQ_BJDID, XLXSBJDWLHQ_WLID));
 create table XLXSCLHQ (XLXSCLHQ_JGBID bpchar not null, XLXSCLHQ_BJCLID bpchar not null, XLXSCLHQ_WSJG numeric, XLXSCLHQ_HSJG numeric,
   XLXSCLHQ_WSJGF numeric, XLXSCLHQ_HSJGF numeric, XLXSCLHQ_BZ bpchar, XLXSCLHQ_JGYBJCLID1 bpchar, XLXSCLHQ_HSJG1 numeric,
   XLXSCLHQ_WSJG1 numeric, XLXSCLHQ_JGBL1 numeric, XLXSCLHQ_YXQS timestamp, XLXSCLHQ_YXQZ timestamp,

@@ -10,7 +10,6 @@ using BraraRia.N_MISPRO;
 using BraraRia.N_MISPRO.Data;
 using BraraRia.N_MISPRO.Utility;
 using BraraRia.N_CONTROL;
-using Newtonsoft.Json;
 using BraraRia.N_MODEL;
 namespace BraraRia.Entities
 {

@@ -214,6 +214,12 @@ namespace BraraRia.N_MODEL.Page
             OpenDialog(param);
         }
 
+        /// <summary>Opens a dialog of another module, as OpenModuleDialog does.</summary>
+        public void OpenFuncModuleDialog(int umid, TPageParams param)
+        {
+            OpenDialog(param);
+        }
+
         /// <summary>Closes this dialog; the opener refreshes through the button it passed (btnRefreshCID), or
         /// requeries.</summary>
         public void CloseWindow()
@@ -267,7 +273,7 @@ namespace BraraRia.N_MODEL.Page
     {
         private readonly TPageParams linkPageParam = new TPageParams();
 
-        public GridView ModuleGV { get; set; }
+        public gtGridView ModuleGV { get; set; }
         public string sURLTarget { get; set; }
         public string sQueryURLTarget { get; set; }
         public string[] DataKeyNames { get; set; }
