@@ -311,12 +311,13 @@ namespace BraraRia.Entities
                 sql.Add("select XLXSCLQD_JGCZBID,XLXSCLQD_JGCZBBBID,XLXSCLQD_JGCZBXH,XLXSCLQD_DRHH");
                 sql.Add(" from XLXSCLQD ");
                 sql.Add(" where XLXSCLQD_XLXHID=:pXLXHID and XLXSCLQD_XLGGID=:pXLGGID and XLXSCLQD_XLBZID=:pXLBZID and XLXSCLQD_DYDJID=:pDYDJID");
+                sql.Add("   and XLXSCLQD_WPID='ZZZZ'");
                 sql.ParamByName("pXLXHID").Value = sXLXHID;
                 sql.ParamByName("pXLGGID").Value = sXLGGID;
                 sql.ParamByName("pXLBZID").Value = sXLBZID;
                 sql.ParamByName("pDYDJID").Value = sDYDJID;
                 dsWLHQ = db.OpenDataSet(sql);
-                // Only the first XLXSCLQD row for the product is used to key the scratch rows. If
+                // Only the first current ('ZZZZ') XLXSCLQD row for the product is used to key the scratch rows. If
                 // there are no rows, ds stays null and every aWLHQ price falls back to a literal
                 // 0.
                 if (dsWLHQ.Tables[0].Rows.Count > 0)

@@ -20,7 +20,7 @@ namespace Program.Tests
             {
                 Db.Exec("insert into XLXSBJCL(XLXSBJCL_BJCLID,XLXSBJCL_BJCLMC,XLXSBJCL_BJHQ) values(:p0,:p1,:p2)", czb + "M" + n, "材料" + n, bjhq);
                 Db.Exec("insert into XLJGCZBLM(XLJGCZBLM_JGCZBID,XLJGCZBLM_JGCZBBBID,XLJGCZBLM_CLQDL,XLJGCZBLM_BJCLID) values(:p0,'01',:p1,:p2)", czb, "第" + n + "列", czb + "M" + n);
-                Db.Exec(string.Format("update XLXSCLQD set XLXSCLQD_SL{0}=:p1,XLXSCLQD_SHL{0}=0,XLXSCLQD_CLJGBL{0}=1 where XLXSCLQD_JGCZBID=:p0", n), czb, usage[n - 1]);
+                Db.Exec(string.Format("update XLXSCLQD set XLXSCLQD_SL{0}=:p1,XLXSCLQD_SHL{0}=0,XLXSCLQD_CLJGBL{0}=1 where XLXSCLQD_JGCZBID=:p0 and XLXSCLQD_JGCZBBBID='01'", n), czb, usage[n - 1]);
             }
         }
 
@@ -88,6 +88,23 @@ namespace Program.Tests
             Assert.Equal(20m, Total(page));
             Assert.Equal(k + "  G  V", Label(page, "ResultProductLabel"));
             Assert.Equal(k + "T  G  V", Label(page, "CostPriceLink"));
+        }
+
+        [Fact]
+        public void Trace_PricesAnItemColumnFromTheCurrentListsItem_NotAnotherVersions()
+        {
+            string k = Db.NewKey("CW");
+            // another version of the product's list (WPID 0002) quotes item B in column 1; the current one item A
+            Db.Exec("insert into XLXSCLQD(XLXSCLQD_JGCZBID,XLXSCLQD_JGCZBBBID,XLXSCLQD_JGCZBXH,XLXSCLQD_DRHH,XLXSCLQD_XLXHID,XLXSCLQD_XLGGID,XLXSCLQD_XLBZID,XLXSCLQD_DYDJID,XLXSCLQD_WPID)"
+                + " values(:p0,'02',1,1,:p0,'G','B','V','0002')", k);
+            Bill(k, k, "2", 2);
+            Db.Exec("insert into XLXSCLQDWL(XLXSCLQDWL_JGCZBID,XLXSCLQDWL_JGCZBBBID,XLXSCLQDWL_JGCZBXH,XLXSCLQDWL_DRHH,XLXSCLQDWL_WLID1) values(:p0,'01',1,1,:p1),(:p0,'02',1,1,:p2)", k, k + "A", k + "B");
+            Db.Exec("insert into WL(WL_WLID,WL_MC,WL_GG) values(:p0,'物料A','GA'),(:p1,'物料B','GB')", k + "A", k + "B");
+            Db.Exec("insert into XLXSWLHQ(XLXSWLHQ_WLID,XLXSWLHQ_JGBID,XLXSWLHQ_YXQS,XLXSWLHQ_WSJG,XLXSWLHQ_HSJG) values(:p0,' ','2024-01-01',10,11.3),(:p1,' ','2024-01-01',20,22.6)", k + "A", k + "B");
+
+            Web page = Open(k);
+            Assert.Equal(new[] { k + "A|物料A|GA", "10" }, page.Rows(Grid).Single().Skip(3).Take(2));
+            Assert.Equal(20m, Total(page));
         }
     }
 }
