@@ -860,7 +860,7 @@ namespace BraraRia.Entities
             // places.
             if (sJSBLFS.Equals("C1") || sJSBLFS.Equals("C2") && sTJYSLY == "3")
             {
-                MaterialCostBox.Value = Math.Ceiling(MaterialCostBox.Value * Math.Pow(10, nMoney)) / Math.Pow(10, nMoney);
+                MaterialCostBox.Value = Math.Ceiling(Math.Round(MaterialCostBox.Value * Math.Pow(10, nMoney), 8)) / Math.Pow(10, nMoney);
             }
 
             // This matches InitControl. When a trial detail is used and there is no material bill

@@ -106,5 +106,17 @@ namespace Program.Tests
             Assert.Equal(new[] { k + "A|物料A|GA", "10" }, page.Rows(Grid).Single().Skip(3).Take(2));
             Assert.Equal(20m, Total(page));
         }
+
+        [Fact]
+        public void Trace_C1_RoundsUpARoundedTotalNoFurther()
+        {
+            string k = Db.NewKey("CC");
+            Db.Exec("insert into XLXSJGB(XLXSJGB_JGBID,XLXSJGB_MXBH,XLXSJGB_JSBLFS) values(:p0,'JGB','C1')", k);
+            Bill(k, k, "1", 1);
+            Price(k, k + "M1", "2024-01-01", 1.1);
+
+            // the total is rounded up to BJU002 (Web.config: 5) places: 1.1 stays 1.1
+            Assert.Equal(1.1m, Total(Open(k)));
+        }
     }
 }
