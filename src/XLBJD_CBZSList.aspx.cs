@@ -280,7 +280,7 @@ namespace BraraRia.Entities
             TDatabase db = TContextDatabases.GetDatabase("DBERP");
             SqlCommandBuilder sql = new SqlCommandBuilder(db);
             sql.Clear();
-            sql.Add("select XLJGCZBLM_CLQDL,XLJGCZBLM_BJCLID,XLXSBJCL_BJHQ");
+            sql.Add("select XLJGCZBLM_CLQDL,XLJGCZBLM_BJCLID,isnull(XLXSBJCL_BJHQ,'1') as XLXSBJCL_BJHQ");
             sql.Add(" from XLJGCZBLM");
             sql.Add(" left join XLXSCLQD on XLXSCLQD_JGCZBID=XLJGCZBLM_JGCZBID and XLXSCLQD_JGCZBBBID = XLJGCZBLM_JGCZBBBID  ");
             sql.Add(" left join XLXSBJCL on XLXSBJCL_BJCLID=XLJGCZBLM_BJCLID");
@@ -293,8 +293,8 @@ namespace BraraRia.Entities
             sql.ParamByName("pXLBZID").Value = sXLBZID;
             sql.ParamByName("pDYDJID").Value = sDYDJID;
             DataSet dsCLQD = db.OpenDataSet(sql);
-            // Only rows whose BJHQ is "1" (material market price) or "2" (item market price) are
-            // kept. Other values are dropped and never appear in the generated CASE lists.
+            // Only rows whose BJHQ is "1" (material market price; NULL reads as "1") or "2" (item
+            // market price) are kept. Other values are dropped and never appear in the generated CASE lists.
             for (int i = 0; i < dsCLQD.Tables[0].Rows.Count; i++)
             {
                 // Dictionary.Add throws if the same CLQDL value appears twice within one group.
@@ -556,7 +556,7 @@ namespace BraraRia.Entities
             sql = new SqlCommandBuilder(db);
             sql.Clear();
             sql.Add("select XLJGCZBLM_BJCLID,XLJGCZBLM_CLQDL,XLXSBJCL_BJCLMC,XLXSBJCL_BJHQ,WLXX,CLJG,CLSL,px0,SHL,CLJGBL,CLCB from(  ");
-            sql.Add("select XLJGCZBLM_BJCLID,XLJGCZBLM_CLQDL,bjcl.XLXSBJCL_BJCLMC, case bjcl.XLXSBJCL_BJHQ when '1' then '1|材料行情' else '2|物料行情' end as XLXSBJCL_BJHQ ,");
+            sql.Add("select XLJGCZBLM_BJCLID,XLJGCZBLM_CLQDL,bjcl.XLXSBJCL_BJCLMC, case isnull(bjcl.XLXSBJCL_BJHQ,'1') when '1' then '1|材料行情' else '2|物料行情' end as XLXSBJCL_BJHQ ,");
 
             // When neither group has keys, every computed column is a constant 0 or blank. The
             // outer filter CLSL>0 then returns no rows.

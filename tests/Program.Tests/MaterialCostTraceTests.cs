@@ -118,5 +118,17 @@ namespace Program.Tests
             // the total is rounded up to BJU002 (Web.config: 5) places: 1.1 stays 1.1
             Assert.Equal(1.1m, Total(Open(k)));
         }
+
+        [Fact]
+        public void Trace_AMaterialWithoutAPriceSource_IsPricedFromTheMaterialPrices()
+        {
+            string k = Db.NewKey("CN");
+            Bill(k, k, null, 2);
+            Price(k, k + "M1", "2024-01-01", 10);
+
+            Web page = Open(k);
+            Assert.Equal(new[] { k + "M1", "材料1", "1|材料行情" }, page.Rows(Grid).Single().Take(3));
+            Assert.Equal(20m, Total(page));
+        }
     }
 }
