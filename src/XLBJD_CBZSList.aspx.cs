@@ -10,7 +10,6 @@ using BraraRia.N_MISPRO;
 using BraraRia.N_MISPRO.Data;
 using BraraRia.N_MISPRO.Utility;
 using BraraRia.N_CONTROL;
-using Newtonsoft.Json;
 using BraraRia.N_MODEL;
 namespace BraraRia.Entities
 {
@@ -281,7 +280,7 @@ namespace BraraRia.Entities
             TDatabase db = TContextDatabases.GetDatabase("DBERP");
             SqlCommandBuilder sql = new SqlCommandBuilder(db);
             sql.Clear();
-            sql.Add("select XLJGCZBLM_CLQDL,XLJGCZBLM_BJCLID,XLXSBJCL_BJHQ");
+            sql.Add("select XLJGCZBLM_CLQDL,XLJGCZBLM_BJCLID,isnull(XLXSBJCL_BJHQ,'1') as XLXSBJCL_BJHQ");
             sql.Add(" from XLJGCZBLM");
             sql.Add(" left join XLXSCLQD on XLXSCLQD_JGCZBID=XLJGCZBLM_JGCZBID and XLXSCLQD_JGCZBBBID = XLJGCZBLM_JGCZBBBID  ");
             sql.Add(" left join XLXSBJCL on XLXSBJCL_BJCLID=XLJGCZBLM_BJCLID");
@@ -294,8 +293,8 @@ namespace BraraRia.Entities
             sql.ParamByName("pXLBZID").Value = sXLBZID;
             sql.ParamByName("pDYDJID").Value = sDYDJID;
             DataSet dsCLQD = db.OpenDataSet(sql);
-            // Only rows whose BJHQ is "1" (material market price) or "2" (item market price) are
-            // kept. Other values are dropped and never appear in the generated CASE lists.
+            // Only rows whose BJHQ is "1" (material market price; NULL reads as "1") or "2" (item
+            // market price) are kept. Other values are dropped and never appear in the generated CASE lists.
             for (int i = 0; i < dsCLQD.Tables[0].Rows.Count; i++)
             {
                 // Dictionary.Add throws if the same CLQDL value appears twice within one group.
@@ -312,12 +311,13 @@ namespace BraraRia.Entities
                 sql.Add("select XLXSCLQD_JGCZBID,XLXSCLQD_JGCZBBBID,XLXSCLQD_JGCZBXH,XLXSCLQD_DRHH");
                 sql.Add(" from XLXSCLQD ");
                 sql.Add(" where XLXSCLQD_XLXHID=:pXLXHID and XLXSCLQD_XLGGID=:pXLGGID and XLXSCLQD_XLBZID=:pXLBZID and XLXSCLQD_DYDJID=:pDYDJID");
+                sql.Add("   and XLXSCLQD_WPID='ZZZZ'");
                 sql.ParamByName("pXLXHID").Value = sXLXHID;
                 sql.ParamByName("pXLGGID").Value = sXLGGID;
                 sql.ParamByName("pXLBZID").Value = sXLBZID;
                 sql.ParamByName("pDYDJID").Value = sDYDJID;
                 dsWLHQ = db.OpenDataSet(sql);
-                // Only the first XLXSCLQD row for the product is used to key the scratch rows. If
+                // Only the first current ('ZZZZ') XLXSCLQD row for the product is used to key the scratch rows. If
                 // there are no rows, ds stays null and every aWLHQ price falls back to a literal
                 // 0.
                 if (dsWLHQ.Tables[0].Rows.Count > 0)
@@ -556,7 +556,7 @@ namespace BraraRia.Entities
             sql = new SqlCommandBuilder(db);
             sql.Clear();
             sql.Add("select XLJGCZBLM_BJCLID,XLJGCZBLM_CLQDL,XLXSBJCL_BJCLMC,XLXSBJCL_BJHQ,WLXX,CLJG,CLSL,px0,SHL,CLJGBL,CLCB from(  ");
-            sql.Add("select XLJGCZBLM_BJCLID,XLJGCZBLM_CLQDL,bjcl.XLXSBJCL_BJCLMC, case bjcl.XLXSBJCL_BJHQ when '1' then '1|材料行情' else '2|物料行情' end as XLXSBJCL_BJHQ ,");
+            sql.Add("select XLJGCZBLM_BJCLID,XLJGCZBLM_CLQDL,bjcl.XLXSBJCL_BJCLMC, case isnull(bjcl.XLXSBJCL_BJHQ,'1') when '1' then '1|材料行情' else '2|物料行情' end as XLXSBJCL_BJHQ ,");
 
             // When neither group has keys, every computed column is a constant 0 or blank. The
             // outer filter CLSL>0 then returns no rows.
@@ -860,7 +860,7 @@ namespace BraraRia.Entities
             // places.
             if (sJSBLFS.Equals("C1") || sJSBLFS.Equals("C2") && sTJYSLY == "3")
             {
-                MaterialCostBox.Value = Math.Ceiling(MaterialCostBox.Value * Math.Pow(10, nMoney)) / Math.Pow(10, nMoney);
+                MaterialCostBox.Value = Math.Ceiling(Math.Round(MaterialCostBox.Value * Math.Pow(10, nMoney), 8)) / Math.Pow(10, nMoney);
             }
 
             // This matches InitControl. When a trial detail is used and there is no material bill
