@@ -1,8 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using NPOI.SS.UserModel;
-using NPOI.XSSF.UserModel;
 using Xunit;
 
 namespace Program.Tests
@@ -125,20 +122,6 @@ namespace Program.Tests
             Assert.Null(RatioOf(a[1], r));
         }
 
-        /// <summary>An .xlsx of one sheet, the rows as given.</summary>
-        private static byte[] Sheet(params object[][] rows)
-        {
-            IWorkbook book = new XSSFWorkbook();
-            ISheet sheet = book.CreateSheet("Sheet1");
-            for (int i = 0; i < rows.Length; i++)
-            {
-                IRow row = sheet.CreateRow(i);
-                for (int j = 0; j < rows[i].Length; j++)
-                    if (rows[i][j] is double) row.CreateCell(j).SetCellValue((double)rows[i][j]); else row.CreateCell(j).SetCellValue((string)rows[i][j]);
-            }
-            using (MemoryStream ms = new MemoryStream()) { book.Write(ms); return ms.ToArray(); }
-        }
-
         private static Web Import(string mode, byte[] xlsx)
         {
             // bands numbered by an earlier import of the other mode would collide with this one's numbers
@@ -150,7 +133,7 @@ namespace Program.Tests
         public void Import_Mode6_WritesPriceRangesAndRatios()
         {
             string[] a = Region();
-            Web w = Import("6", Sheet(new object[] { "省份", "城市", "铜价50000-60000", "铜价60000-70000" },
+            Web w = Import("6", Web.Sheet(new object[] { "省份", "城市", "铜价50000-60000", "铜价60000-70000" },
                 new object[] { a[0], a[1], "3%", 2.5 }));
             Assert.Contains("导入成功！", w.Messages());
             var bands = Db.Query("select * from XLXSBJYFJZQJ where XLXSBJYFJZQJ_YFJSGS='6' order by XLXSBJYFJZQJ_YFJZQH");
@@ -166,7 +149,7 @@ namespace Program.Tests
         public void Import_Mode1_ReadsBracketsFromTheTwoHeaderRows_AndWritesRates()
         {
             string[] a = Region();
-            Web w = Import("1", Sheet(new object[] { "省份", "城市", "运价", "运价", "运价" }, new object[] { "", "", "零担报价", "零担报价", "零担报价" },
+            Web w = Import("1", Web.Sheet(new object[] { "省份", "城市", "运价", "运价", "运价" }, new object[] { "", "", "零担报价", "零担报价", "零担报价" },
                 new object[] { "", "", "5吨以下", "5-10吨", "10吨以上" }, new object[] { a[0], a[1], 100.0, 90.0, 80.0 }));
             Assert.Contains("导入成功！", w.Messages());
             var bands = Db.Query("select * from XLXSBJYFJZQJ where XLXSBJYFJZQJ_YFJZQH in ('1','2','3') order by XLXSBJYFJZQJ_YFJZQH");
@@ -183,14 +166,14 @@ namespace Program.Tests
             string[] a = Region();
             string r = Range();
             Ratio(a[1], r, 6);
-            Web w = Import("6", Sheet(new object[] { "省份", "城市" }, new object[] { a[0], a[1] }));
+            Web w = Import("6", Web.Sheet(new object[] { "省份", "城市" }, new object[] { a[0], a[1] }));
             Assert.Contains("Excel文件中未找到重量区间列", w.Messages());
             Assert.Equal(1, Db.Query("select 1 from XLXSBJYFJZQJ where XLXSBJYFJZQJ_YFJZQH=:p0 and XLXSBJYFJZQJ_YFJSGS='6'", r).Rows.Count);
             Assert.Equal(6, RatioOf(a[1], r));
 
             // a row whose city is not in the region table stops the import, and the rows before it are not kept
             string[] b = Region();
-            w = Import("6", Sheet(new object[] { "省份", "城市", "铜价1-2" }, new object[] { b[0], b[1], 3.0 }, new object[] { b[0], "无此城市", 4.0 }));
+            w = Import("6", Web.Sheet(new object[] { "省份", "城市", "铜价1-2" }, new object[] { b[0], b[1], 3.0 }, new object[] { b[0], "无此城市", 4.0 }));
             Assert.Contains("未找到省份城市：" + b[0] + " 无此城市", w.Messages());
             Assert.Null(RatioOf(b[1], "1"));
             Assert.Equal(6, RatioOf(a[1], r));

@@ -1,10 +1,8 @@
 using System;
 using System.Data;
-using System.IO;
 using System.Linq;
 using BraraRia.Entities;
 using BraraRia.N_MISPRO.Data;
-using NPOI.XSSF.UserModel;
 using Xunit;
 
 namespace Program.Tests
@@ -79,17 +77,7 @@ namespace Program.Tests
         /// <summary>An .xlsx of the import's 13 columns: the headers, then each line's 序号, 料价, 表价 and 备注.</summary>
         private static byte[] QuoteSheet(string[] headers, params string[][] lines)
         {
-            XSSFWorkbook book = new XSSFWorkbook();
-            NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("S0");
-            for (int i = 0; i < headers.Length; i++) (sheet.GetRow(0) ?? sheet.CreateRow(0)).CreateCell(i).SetCellValue(headers[i]);
-            for (int r = 0; r < lines.Length; r++)
-            {
-                string[] cells = { "1", lines[r][0], "YJV", "3x2.5", "", "1kV", "米", "", "", "1", lines[r][1], lines[r][2], lines[r][3] };
-                for (int i = 0; i < cells.Length; i++) (sheet.GetRow(r + 1) ?? sheet.CreateRow(r + 1)).CreateCell(i).SetCellValue(cells[i]);
-            }
-            MemoryStream ms = new MemoryStream();
-            book.Write(ms);
-            return ms.ToArray();
+            return Web.Sheet(new object[][] { headers }.Concat(lines.Select(l => new object[] { "1", l[0], "YJV", "3x2.5", "", "1kV", "米", "", "", "1", l[1], l[2], l[3] })).ToArray());
         }
 
         private static readonly string[] QuoteHeaders = { "显示顺序", "序号", "型号", "规格", "标准", "电压等级", "计量单位", "颜色", "报价产品", "报价数量", "料价", "表价", "备注" };

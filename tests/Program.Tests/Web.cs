@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
 using Xunit;
 
 namespace Program.Tests
@@ -58,6 +61,20 @@ namespace Program.Tests
             string keys = WebUtility.HtmlDecode(Regex.Match(Html, "data-row=\"" + row + "\"[^>]*data-keys=\"([^\"]*)\"").Groups[1].Value);
             string newParams = Regex.Unescape(page.Groups[2].Value);
             return page.Groups[1].Value + "?CallAction=ShowPageDialogCopy&" + keys + (newParams != "" ? "&" + newParams : "");
+        }
+
+        /// <summary>An .xlsx of one sheet, the rows as given (a double as a number, else text), for Upload.</summary>
+        public static byte[] Sheet(params object[][] rows)
+        {
+            IWorkbook book = new XSSFWorkbook();
+            ISheet sheet = book.CreateSheet("Sheet1");
+            for (int i = 0; i < rows.Length; i++)
+            {
+                IRow row = sheet.CreateRow(i);
+                for (int j = 0; j < rows[i].Length; j++)
+                    if (rows[i][j] is double) row.CreateCell(j).SetCellValue((double)rows[i][j]); else row.CreateCell(j).SetCellValue((string)rows[i][j]);
+            }
+            using (MemoryStream ms = new MemoryStream()) { book.Write(ms); return ms.ToArray(); }
         }
 
         /// <summary>Posts the form with a file in the upload field (a name ending).</summary>
