@@ -1375,7 +1375,7 @@ namespace BraraRia.Entities
                 stbSQL.AppendLine(" 	left join KHXX K2 on K2.KHXX_CRMKHID=YXXM_CRMKHID2");
                 stbSQL.AppendLine(" 	left join KHXX K3 on K3.KHXX_CRMKHID=YXXM_CRMKHID3");
                 stbSQL.AppendLine(" 	left join KHXX K4 on K4.KHXX_CRMKHID=YXXM_CRMKHID4");
-                stbSQL.AppendLine(" 	and YXXM_WPID not in ('ZZZZ','ZZZY')");
+                stbSQL.AppendLine(" 	where YXXM_WPID not in ('ZZZZ','ZZZY')");
                 stbSQL.AppendLine(" 	)XM on XM.XMID=XLXSBJD_XMID");
             }
             stbSQL.AppendLine("   where XLXSBJD_BJDID<>:pBJDID ");

@@ -98,11 +98,14 @@ namespace Program.Tests
             Db.Exec("insert into BJD(BJD_BJDID) values(:p0)", k + "B");
             Assert.Equal(new[] { k + "B" }, Reasons(Analyse(k, "2", "cbxYFK", "True")).Keys.Where(id => id.StartsWith(k)));
 
-            Db.Exec("insert into YXXM(YXXM_XMID,YXXM_BARQS,YXXM_BARQZ) values(:p0,now()-interval '9 day',now()+interval '9 day')", k);
+            Db.Exec("insert into YXXM(YXXM_XMID,YXXM_BARQS,YXXM_BARQZ,YXXM_WPID) values(:p0,now()-interval '9 day',now()+interval '9 day',' ')", k);
             Db.Exec("update XLXSBJD set XLXSBJD_XMID=:p0 where XLXSBJD_BJDID like :p1", k, k + "%");
             Web list = Analyse(k, "9", "datBACKRQ", System.DateTime.Today.ToString("yyyy-MM-dd"));
             Assert.Equal("备案项目名称重复;", Reasons(list)[k + "C"]);
             Assert.Equal(2, Reasons(list).Keys.Count(id => id.StartsWith(k)));
+            // a closed project is no longer a filed one
+            Db.Exec("update YXXM set YXXM_WPID='ZZZZ' where YXXM_XMID=:p0", k);
+            Assert.DoesNotContain(k + "C", Reasons(Analyse(k, "9")).Keys);
         }
 
         [Fact]
