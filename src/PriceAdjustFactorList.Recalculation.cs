@@ -112,6 +112,9 @@ namespace BraraRia.Entities
                     sCJGS = sCJGS.Replace("JZ", "tar.XLXSJGBYZZ0_YZZ");
                     sCJGS = sCJGS.Replace("XXX01", "sor.XLXSJGBMX_HSJJ");
                     sCJGS = sCJGS.Replace("XXX02", "sor.XLXSJGBMX_HSJJ");
+                    sCJGS = sCJGS.Replace("XXX03", "sor.XLXSJGBMX_HSBJ");
+                    sCJGS = sCJGS.Replace("XXX04", "sor.XLXSJGBMX_HSBJ");
+                    sCJGS = sCJGS.Replace("XXX05", "sor.XLXSJGBMX_HSBJ");
                     sCJGS = sCJGS.Replace("XXX06", "sor.XLXSJGBMX_HSJJ");
                     sCJGS = sCJGS.Replace("XXX07", "sor.XLXSJGBMX_WSJJ");
                     sCJGS = sCJGS.Replace(" ", "").Replace("×", "*").Replace("100", "100.00");

@@ -182,6 +182,12 @@ namespace Program.Tests
             PriceAdjustFactorList.UpdateCJGS(Erp, new SqlCommandBuilder(Erp), jgb, 0);
 
             Assert.Equal(20m, Cell("select XLXSJGBMX_CJ from XLXSJGBMX where XLXSJGBMX_JGBID=:p0", jgb));
+
+            // JGBBJ, CPBJ and ZDXJ are the price table's quote price
+            Db.Exec("update XLXSJGBMX set XLXSJGBMX_HSBJ=300 where XLXSJGBMX_JGBID=:p0", jgb);
+            Db.Exec("update dbo.JGBCJGS set CJGS='(JGBBJ + CPBJ - ZDXJ) × JZ15 / 100' where JGBID=:p0", jgb);
+            PriceAdjustFactorList.UpdateCJGS(Erp, new SqlCommandBuilder(Erp), jgb, 0);
+            Assert.Equal(30m, Cell("select XLXSJGBMX_CJ from XLXSJGBMX where XLXSJGBMX_JGBID=:p0", jgb));
         }
 
         [Fact]
