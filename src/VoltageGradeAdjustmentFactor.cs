@@ -9,8 +9,7 @@ using BraraRia.N_MISPRO;
 namespace BraraRia.Entities
 {
     // Rows are matched by JGBID and YZID with the OLD_ copies of DTLX and DYDJID in UpdateSql, but by the
-    // current values in DeleteSql. The delete ignores YZID, so all factors for that conductor type
-    // and voltage grade go together.
+    // current values in DeleteSql.
     [TableMapAttribute(DB = "DBERP", DbTableName = "XLXSBJDYZZK", Umid = 100860152, IsWorkFlow = false, IsAttach = false, UseWhr = false,
       QuerySelSql = @"select XLXSBJDYZZK_JGBID, XLXSBJDYZZK_DTLX,XLXSBJDYZZK_DYDJID,  
  XLXSBJDYZZK_YZID, XLXSBJDYZZK_YZZ, XLXSBJDYZZK_WHR, XLXSBJDYZZK_WHRID, XLXSBJDYZZK_WHSJ 
@@ -29,7 +28,7 @@ XLXSBJDYZZK_WHSJ=:XLXSBJDYZZK_WHSJ
  and XLXSBJDYZZK_YZID=:XLXSBJDYZZK_YZID ",
       InsertSql = " select XLXSBJDYZZK_JGBID from XLXSBJDYZZK where 1 <> 1 ",
       DeleteSql = " delete from XLXSBJDYZZK where XLXSBJDYZZK_JGBID =:XLXSBJDYZZK_JGBID " +
-                   " and XLXSBJDYZZK_DTLX=:XLXSBJDYZZK_DTLX and XLXSBJDYZZK_DYDJID=:XLXSBJDYZZK_DYDJID  " 
+                   " and XLXSBJDYZZK_DTLX=:XLXSBJDYZZK_DTLX and XLXSBJDYZZK_DYDJID=:XLXSBJDYZZK_DYDJID and XLXSBJDYZZK_YZID=:XLXSBJDYZZK_YZID " 
       )]
     public class VoltageGradeAdjustmentFactor : EntityManager
     {
